@@ -1,0 +1,10 @@
+namespace Sage.MINOVIO.DMBusiness
+{
+    internal interface IMessageQProcessor
+    {
+        string MessageSource { get; }
+        bool IsCriticalMessageSource { get; }
+
+        void ProcessMessages();
+    }
+}

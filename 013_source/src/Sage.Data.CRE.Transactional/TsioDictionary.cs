@@ -1,0 +1,31 @@
+namespace Sage.Data.CRE.Transactional
+{
+    using Sage.Data.CRE;
+
+    public sealed class TsioDictionary : CachedDictionary
+    {
+        public TsioDictionary(int fileNum) : base(fileNum)
+        {
+        }
+
+        protected override unsafe xio_rls_secure_def* GetXioSecureDef(xio_rls_secure_def* c, int num)
+        {
+            Module1.tn(c);
+            string text1;
+            short recordNumber = Module1.tsio_get_secure_def((short) this.m_fileNum, (short) num, c);
+            text1 = "";
+            Module1.ot(recordNumber, 0, false, text1, text1);
+            return c;
+        }
+
+        protected override unsafe xio_rls_auth_def* GetXioAuthDef(xio_rls_auth_def* c, int num)
+        {
+            Module1.tk(c);
+            string text1;
+            short recordNumber = Module1.tsio_get_auth_def((short) this.m_fileNum, (short) num, c);
+            text1 = "";
+            Module1.ot(recordNumber, 0, false, text1, text1);
+            return c;
+        }
+    }
+}

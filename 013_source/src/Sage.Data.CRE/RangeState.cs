@@ -1,0 +1,8 @@
+namespace Sage.Data.CRE
+{
+    class RangeState : GenericState
+    {
+        private a.v _charset;
+        private int _length;
+    }
+}
