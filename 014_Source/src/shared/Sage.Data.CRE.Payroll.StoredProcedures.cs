@@ -27,7 +27,7 @@ using Sage.LiveCode.CodeSpace;
 using System.Data.Common;
 namespace Sage.Data.CRE.Payroll
 {
-	public class StoredProcedures
+	public partial class StoredProcedures
 	{
 		[StoredProcedureAliasInformation(new string[] { }, new string[] { }, new string[] { "PRM_MASTER_EMPLOYEE_TAX" }, new string[] { "PRM_MASTER_EMPLOYEE_TAX" })]
 		[StoredProcedureTableName("PRM_MASTER_EMPLOYEE_TAX")]

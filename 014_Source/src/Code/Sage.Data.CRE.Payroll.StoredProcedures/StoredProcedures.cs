@@ -3,7 +3,7 @@ namespace Sage.Data.CRE.Payroll
     using Sage.LiveCode.CodeSpace;
         
     
-    public class StoredProcedures
+    public partial class StoredProcedures
     {
         [Sage.Data.CRE.StoredProcedureOriginalQueryAttribute("CREATE PROCEDURE spUnionLocal () AS SELECT LOCUNID, LOCID, LOCDESC FROM PRS_SYSTEM_UNION_LOCAL")]
         [Sage.Data.CRE.StoredProcedureCallAttribute("call tspath://shared/Sage.Data.CRE.Payroll.StoredProcedures.dll;Sage.Data.CRE.Payroll.StoredProcedures;spUnionLocal ")]

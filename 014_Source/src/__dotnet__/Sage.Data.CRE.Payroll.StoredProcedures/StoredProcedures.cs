@@ -10,7 +10,7 @@ using Sage.Data.CRE.Interfaces;
 
 namespace Sage.Data.CRE.Payroll
 {
-	public class StoredProcedures
+	public partial class StoredProcedures
 	{
 		[StoredProcedureOriginalQuery("CREATE PROCEDURE spGetEmployeeTable(@PRM_EmployeeTableName String) AS SELECT EMPID, ENAME, EOCCUP, EADDR1, EADDR2, ECITY, ESTATE, EZIP, EFSTATE, EFZIP, EEMAIL, EPHONE, ESSN, ESIN, EPGID, EGEND, EBORN, ERACE, ERES2, EWORK2, EFSTAT, EPEX, EUNION, ELOCAL, ECLASS, EPEN, ETPSICK, EHIRE, EHIREQL, EREHIRE, ETERM, ETRMRES, ELROEDT, EPYGRSS, EYGROSS, EPYDED, EYDED, EPYNET, EYNET, EPYREGH, EYREGH, EPYOTH, EYOTH FROM @PRM_EmployeeTableName<PRM_MASTER_EMPLOYEE>")]
 		[StoredProcedureCall("call tspath://shared/Sage.Data.CRE.Payroll.StoredProcedures.dll;Sage.Data.CRE.Payroll.StoredProcedures;spGetEmployeeTable [!String:PRM_EmployeeTableName:Default:@PRM_EmployeeTableName]")]

@@ -60,7 +60,7 @@ namespace Sage.Data.CRE.Payroll
 		}
 
 
-		[StoredProcedureOriginalQueryAttribute("CREATE PROCEDURE spEmployeeFringeCountForEmployeeAndFringeId (@employeeID System.String, @fringeID System.String) AS SELECT COUNT(EFFRGID) FROM PRM_MASTER_EMPLOYEE_FRINGE WHERE EDEMPID=@employeeID and EDDEDID=@fringeID")]
+		[StoredProcedureOriginalQueryAttribute("CREATE PROCEDURE spEmployeeFringeCountForEmployeeAndFringeId (@employeeID System.String, @fringeID System.String) AS SELECT COUNT(EFFRGID) FROM PRM_MASTER_EMPLOYEE_FRINGE WHERE EFEMPID=@employeeID and EFFRGID=@fringeID")]
 		[StoredProcedureCallAttribute("call tspath://shared/Sage.Data.CRE.Payroll.StoredProcedures.dll;Sage.Data.CRE.Payroll.StoredProcedures;spEmployeeFringeCountForEmployeeAndFringeId [!String:employeeID:Default:@employeeID], [!String:fringeID:Default:@fringeID]")]
 		[StoredProcedureTableNameAttribute("PRM_MASTER_EMPLOYEE_FRINGE")]
 		[StoredProcedureColumnsAttribute(new System.String[] {"EFFRGID"})]
@@ -82,7 +82,7 @@ namespace Sage.Data.CRE.Payroll
 			Hashtable wherevalues = new Hashtable();
 			recordsaffected = 0;
 			DataTable tempdatatable = null;
-			tempdatatable = dbconnection.ExecuteScan("PRM_MASTER_EMPLOYEE_FRINGE" , " EDEMPID = __paramemployeeID   AND   EDDEDID = __paramfringeID ", namevaluereplacements, namevaluereplacementsforstring, columnnames, wherevalues, LockAction.None, "");
+			tempdatatable = dbconnection.ExecuteScan("PRM_MASTER_EMPLOYEE_FRINGE" , " EFEMPID = __paramemployeeID   AND   EFFRGID = __paramfringeID ", namevaluereplacements, namevaluereplacementsforstring, columnnames, wherevalues, LockAction.None, "");
 			returndataset.Tables.Add(tempdatatable);
 			if(tempdatatable != null)
 			{

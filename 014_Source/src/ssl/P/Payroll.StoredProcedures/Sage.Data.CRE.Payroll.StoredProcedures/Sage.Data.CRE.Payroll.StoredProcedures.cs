@@ -8,7 +8,7 @@ namespace Sage.Data.CRE.Payroll {
     using Sage.Data.CRE.Interfaces;
     using Sage.LiveCode.CodeSpace.StoredProcedures;
 
-    public class StoredProcedures {
+    public partial class StoredProcedures {
 
         [StoredProcedureCallAttribute(@"call tspath://shared/Sage.Data.CRE.Payroll.StoredProcedures.dll;Sage.Data.CRE.Payroll.StoredProcedures;spPRIntercompanyAccounts_UPDATE [!String:HDUETO:Default:@HDUETO], [!String:HDFROM:Default:@HDFROM]")]
         [StoredProcedureTableNameAttribute("PRS_SYSTEM_GL_ENTRY_SETTINGS")]
