@@ -12,6 +12,9 @@ namespace BackEndHost
 			{ "storedproc", StoredProcCommand.Run },
 			{ "mapper", MapperCommand.Run },
 			{ "pmconstants", PMConstantsCommand.Run },
+			{ "sendmail", SendMailCommand.Run },
+			{ "validate-location", ValidateLocationCommand.Run },
+			{ "product", ProductCommand.Run },
 		};
 
 		public static int Main(string[] args)
