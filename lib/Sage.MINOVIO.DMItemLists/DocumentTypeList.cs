@@ -158,7 +158,8 @@ namespace Sage.MINOVIO.DMItemLists
 				el.AppendChild(idx.ToXml(doc));
 			XmlElement security = doc.CreateElement("Security");
 			_security.SaveTo(security);
-			el.AppendChild(security);
+			if (security.HasChildNodes)
+				el.AppendChild(security);
 			return el;
 		}
 	}
