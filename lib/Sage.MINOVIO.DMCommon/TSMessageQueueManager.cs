@@ -17,13 +17,10 @@ namespace Sage.MINOVIO.DMCommon
 		private static string _storeFolder;
 		private readonly Dictionary<string, SortedList> _queues = new Dictionary<string, SortedList>();
 
-		/// <summary>The folder of the queue files (default: DMMessageQueues under the local application data).</summary>
+		/// <summary>The folder of the queue files (default: Queues in the DM services' folder).</summary>
 		public static string StoreFolder
 		{
-			get
-			{
-				return _storeFolder ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DMMessageQueues");
-			}
+			get { return _storeFolder ?? Path.Combine(Stubs.DMServices.ServiceFolder.Path, "Queues"); }
 			set { _storeFolder = value; }
 		}
 
