@@ -12,6 +12,8 @@ namespace BackEndHost
 			{ "storedproc", StoredProcCommand.Run },
 			{ "mapper", MapperCommand.Run },
 			{ "pmconstants", PMConstantsCommand.Run },
+			{ "activity", ActivityCommand.Run },
+			{ "tasklist", TaskListCommand.Run },
 		};
 
 		public static int Main(string[] args)

@@ -95,7 +95,7 @@ namespace Sage.ActivitySecurity.MINOVIO
             builder.Append(companyName);
             if (builder.Length > _legacyMaxSecurityIdLength)
             {
-                builder.Remove(19, builder.Length - _legacyMaxSecurityIdLength);
+                builder.Remove(_legacyMaxSecurityIdLength, builder.Length - _legacyMaxSecurityIdLength);
             }
 
             String uniqueActivityName = GetUniqueActivityName(builder.ToString());
@@ -115,16 +115,17 @@ namespace Sage.ActivitySecurity.MINOVIO
             int count = 0;
             var activityServices = new ActivityServices();
             activityServices.SessionInfo = SecuritySetup.RetrieveSession();
+            activityServices.GetActivityByName(uniqueActivityName);
             while (activityServices.CachedActivity != null &&
                     count <= 10000)
             {
-                activityServices.GetActivityByName(uniqueActivityName);
                 count++;
                 string countString = count.ToString(CultureInfo.InvariantCulture);
                 uniqueActivityName = uniqueActivityName.Remove(uniqueActivityName.Length - countString.Length,
                                                                 countString.Length);
                 uniqueActivityName =
                     uniqueActivityName.Insert(uniqueActivityName.Length - 1, countString);
+                activityServices.GetActivityByName(uniqueActivityName);
             }
             return uniqueActivityName;
         }

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace Sage.AOF
+{
+	/// <summary>
+	/// The values an application's agents share by name. Immediate values belong to this working set;
+	/// Global values are shared by every working set in the process.
+	/// </summary>
+	public class WorkingSet
+	{
+		private static readonly Dictionary<string, object> global = new Dictionary<string, object>();
+		private readonly Dictionary<string, object> immediate = new Dictionary<string, object>();
+
+		public bool Contains(string key, WorkingSetScope scope)
+		{
+			lock (global)
+				return Values(scope).ContainsKey(key);
+		}
+
+		public object GetValue(string key, WorkingSetScope scope)
+		{
+			object value;
+			lock (global)
+				Values(scope).TryGetValue(key, out value);
+			return value;
+		}
+
+		public void AddValue(string key, object value, WorkingSetScope scope)
+		{
+			lock (global)
+				Values(scope)[key] = value;
+		}
+
+		private Dictionary<string, object> Values(WorkingSetScope scope)
+		{
+			return scope == WorkingSetScope.Global ? global : immediate;
+		}
+	}
+}
