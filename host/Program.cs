@@ -14,6 +14,9 @@ namespace BackEndHost
 			{ "pmconstants", PMConstantsCommand.Run },
 			{ "activity", ActivityCommand.Run },
 			{ "tasklist", TaskListCommand.Run },
+			{ "sendmail", SendMailCommand.Run },
+			{ "validate-location", ValidateLocationCommand.Run },
+			{ "product", ProductCommand.Run },
 		};
 
 		public static int Main(string[] args)
