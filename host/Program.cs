@@ -12,6 +12,7 @@ namespace BackEndHost
 			{ "storedproc", StoredProcCommand.Run },
 			{ "mapper", MapperCommand.Run },
 			{ "pmconstants", PMConstantsCommand.Run },
+			{ "cloud", CloudCommand.Run },
 		};
 
 		public static int Main(string[] args)

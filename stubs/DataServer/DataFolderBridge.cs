@@ -111,7 +111,7 @@ namespace Stubs.DataServer
 			return data;
 		}
 
-		private void SaveTable(string name, DataTable data)
+		public void SaveTable(string name, DataTable data)
 		{
 			XElement root = new XElement("Table");
 			foreach (DataColumn column in data.Columns)

@@ -40,7 +40,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                     service.Traces = traces;
                     if (string.IsNullOrEmpty(dataFolderPath) || !Directory.Exists(dataFolderPath))
                     {
-                        var error = string.Format(StringResource.PathForCompanyError, dataFolderPath);
+                        var error = string.Format(Common.StringResource.PathForCompanyError, dataFolderPath);
                         errors.Add(new ErrorInformation(error, error));
                         result = false;
                         dataConnectionProvider.Dispose();
@@ -146,7 +146,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                     service.Traces = traces;
                     if (string.IsNullOrEmpty(dataFolderPath) || !Directory.Exists(dataFolderPath))
                     {
-                        var error = string.Format(StringResource.PathForCompanyError, dataFolderPath);
+                        var error = string.Format(Common.StringResource.PathForCompanyError, dataFolderPath);
                         errors.Add(new ErrorInformation(error, error));
                         result = false;
                         dataConnectionProvider.Dispose();
@@ -239,7 +239,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                     service.Traces = traces;
                     if (string.IsNullOrEmpty(dataFolderPath) || !Directory.Exists(dataFolderPath))
                     {
-                        var error = string.Format(StringResource.PathForCompanyError, dataFolderPath);
+                        var error = string.Format(Common.StringResource.PathForCompanyError, dataFolderPath);
                         errors.Add(new ErrorInformation(error, error));
                         result = false;
                         dataConnectionProvider.Dispose();

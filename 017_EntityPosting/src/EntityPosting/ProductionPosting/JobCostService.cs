@@ -98,7 +98,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                     }
                     catch (Exception e)
                     {
-                        LogHelper.CreateEntry(StringResource.SCAProductionUnits, StringResource.ErrorCreatingProductionUnits, e);
+                        LogHelper.CreateEntry(Common.StringResource.SCAProductionUnits, Common.StringResource.ErrorCreatingProductionUnits, e);
                         RejectedProductionUnits.Add(CreateEntityError(prodUnit, e.Message));
                         hasFailed = true;
                     }
@@ -174,7 +174,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                 pResource.InitDataFileResource(strFileAbbr, nFileCode, nFileId);
                 pResource.SetFileNum(nFileNum);
                 m_dfmResources.AddResource(pResource);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(pResource);
+                Marshal.ReleaseComObject(pResource);
             }
         }
 
@@ -184,7 +184,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
             {
                 m_transManager.CloseBatch();
                 m_transManager.ReleaseResources();
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_transManager);
+                Marshal.FinalReleaseComObject(m_transManager);
                 m_transManager = null;
             }
         }
@@ -302,82 +302,82 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
 
             if (m_dfmObjectInitializer != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfmObjectInitializer);
+                Marshal.FinalReleaseComObject(m_dfmObjectInitializer);
                 m_dfmObjectInitializer = null;
             }
 
             if (m_dfrObjectInitializer != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfrObjectInitializer);
+                Marshal.FinalReleaseComObject(m_dfrObjectInitializer);
                 m_dfrObjectInitializer = null;
             }
 
             if (m_dfmInitializer != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfmInitializer);
+                Marshal.FinalReleaseComObject(m_dfmInitializer);
                 m_dfmInitializer = null;
 
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_objDataFileManager);
+                Marshal.FinalReleaseComObject(m_objDataFileManager);
                 m_objDataFileManager = null;
             }
 
             if (m_dfrInitializer != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfrInitializer);
+                Marshal.FinalReleaseComObject(m_dfrInitializer);
                 m_dfrInitializer = null;
             }
 
             if (m_dfResolver != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfResolver);
+                Marshal.FinalReleaseComObject(m_dfResolver);
                 m_dfResolver = null;
             }
 
             if (m_requireResolver != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_requireResolver);
+                Marshal.FinalReleaseComObject(m_requireResolver);
                 m_requireResolver = null;
             }
 
             if (m_dfmControl != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfmControl);
+                Marshal.FinalReleaseComObject(m_dfmControl);
                 m_dfmControl = null;
             }
 
             if (m_dfmResources != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfmResources);
+                Marshal.FinalReleaseComObject(m_dfmResources);
                 m_dfmResources = null;
             }
 
             if (m_dfManager != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_dfManager);
+                Marshal.FinalReleaseComObject(m_dfManager);
                 m_dfManager = null;
             }
 
             if (m_factoryManager != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_factoryManager);
+                Marshal.FinalReleaseComObject(m_factoryManager);
                 m_factoryManager = null;
             }
 
             if (m_transData != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_transData);
+                Marshal.FinalReleaseComObject(m_transData);
                 m_transData = null;
             }
 
             if (m_objFactory != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_objFactory);
+                Marshal.FinalReleaseComObject(m_objFactory);
                 m_objFactory = null;
             }
 
             if (m_suiteManager != null)
             {
-                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_suiteManager);
+                Marshal.FinalReleaseComObject(m_suiteManager);
                 m_suiteManager = null;
             }
             GC.Collect();

@@ -40,7 +40,7 @@ namespace Interop.tsSending
         }
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             global::System.GC.SuppressFinalize(this);
         }
     }
@@ -82,7 +82,7 @@ namespace Interop.tsSending
         }
         public void Dispose()
         {
-            Finalize();
+            typeof(object).GetMethod("Finalize", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             global::System.GC.SuppressFinalize(this);
         }
     }
