@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using Sage.Data.CRE.Connect;
 using Stubs.DataServer;
@@ -18,7 +19,7 @@ namespace Sage.MINOVIO.CloudIntegration.Common
 
 		public static string Text(this DataRow row, string column)
 		{
-			return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToString(row[column]) : null;
+			return row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToString(row[column], CultureInfo.InvariantCulture) : null;
 		}
 	}
 }
