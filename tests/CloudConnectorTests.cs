@@ -95,6 +95,18 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void WithoutThePayrollMasterFileNoTimeIsTaken()
+		{
+			foreach (string file in Directory.GetFiles(company, "PRM_MASTER_*.xml"))
+				File.Delete(file);
+			string output = Cloud("PostTimeEntry", Input("time.xml"));
+			Assert.Contains("AcceptedPostings: 0\n", output);
+			Assert.Equal(3, output.Split('\n').Count(l => l.Contains("Error=Unable to configure Payroll to accept time.")));
+			Assert.Contains("  An exception was encountered beginning a batch:\n    Data file MASTER.PRM not found in " + company, output);
+			Assert.Empty(Rows("PRT_NEW_TIME"));
+		}
+
+		[Fact]
 		public void ProductionUnitsArePostedToCurrentJobCost()
 		{
 			string output = Cloud("PostProductionUnitEntry", Input("units.xml"));
