@@ -17,6 +17,7 @@ namespace BackEndHost
 			{ "sendmail", SendMailCommand.Run },
 			{ "validate-location", ValidateLocationCommand.Run },
 			{ "product", ProductCommand.Run },
+			{ "cloud", CloudCommand.Run },
 		};
 
 		public static int Main(string[] args)
