@@ -18,6 +18,10 @@ namespace BackEndHost
 			{ "validate-location", ValidateLocationCommand.Run },
 			{ "product", ProductCommand.Run },
 			{ "cloud", CloudCommand.Run },
+			{ "move", MoveCommand.Run },
+			{ "tableagent", TableAgentCommand.Run },
+			{ "metadata", MetaDataCommand.Run },
+			{ "fkagent", FkAgentCommand.Run },
 		};
 
 		public static int Main(string[] args)

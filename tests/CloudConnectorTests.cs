@@ -7,6 +7,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>The cloud-connector plug-in (015-017) as the connector calls it: BackEndHost cloud over a company data folder.</summary>
+	[Collection("CRE session")]
 	public class CloudConnectorTests
 	{
 		private readonly string company = HostRun.CopyData("cloud/company");

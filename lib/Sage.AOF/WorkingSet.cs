@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Sage.Messaging;
 
 namespace Sage.AOF
 {
@@ -10,6 +11,7 @@ namespace Sage.AOF
 	{
 		private static readonly Dictionary<string, object> global = new Dictionary<string, object>();
 		private readonly Dictionary<string, object> immediate = new Dictionary<string, object>();
+		private static readonly Dictionary<WorkingSetScope, IMessageBoard> boards = new Dictionary<WorkingSetScope, IMessageBoard>();
 
 		public bool Contains(string key, WorkingSetScope scope)
 		{
@@ -29,6 +31,32 @@ namespace Sage.AOF
 		{
 			lock (global)
 				Values(scope)[key] = value;
+		}
+
+		public bool Contains(string key)
+		{
+			return Contains(key, WorkingSetScope.Immediate);
+		}
+
+		public object GetValue(string key)
+		{
+			return GetValue(key, WorkingSetScope.Immediate);
+		}
+
+		public void AddValue(string key, object value)
+		{
+			AddValue(key, value, WorkingSetScope.Immediate);
+		}
+
+		/// <summary>The message board of a scope, one for the process per scope; its routes are loaded by whoever listens.</summary>
+		public IMessageBoard MessageBoard(WorkingSetScope scope)
+		{
+			lock (boards)
+			{
+				if (!boards.ContainsKey(scope))
+					boards[scope] = MessageBoardFactory.CreateMessageBoardFromDefaultCatalogFile();
+				return boards[scope];
+			}
 		}
 
 		private Dictionary<string, object> Values(WorkingSetScope scope)

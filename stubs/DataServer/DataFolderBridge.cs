@@ -82,6 +82,19 @@ namespace Stubs.DataServer
 			ExecuteNonQuery(table, alias, parameters, values, nonQueryType, unused, out recordsAffected);
 		}
 
+		/// <summary>Deletes the rows matching the where clause.</summary>
+		public void ExecuteDelete(string table, string alias, Hashtable parameters, out int recordsAffected)
+		{
+			string name = Resolve(table, parameters);
+			CheckNotLockedByOther(name);
+			DataTable data = LoadTable(name);
+			List<DataRow> rows = Where(data, alias, parameters);
+			foreach (DataRow row in rows)
+				data.Rows.Remove(row);
+			SaveTable(name, data);
+			recordsAffected = rows.Count;
+		}
+
 		/// <summary>Creates an empty data file of the given dictionary (record layout); an existing file is kept.</summary>
 		public void CreateFile(string fileName, string dictionary, int options)
 		{

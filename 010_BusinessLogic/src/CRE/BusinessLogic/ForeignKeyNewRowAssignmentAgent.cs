@@ -48,7 +48,7 @@ namespace Sage.Business.CRE
 						if ((fk.RelatedTable.ExtendedProperties.ContainsKey(FOCUS_ROW)) && (fk.RelatedTable.ExtendedProperties[FOCUS_ROW] != null))
                         {
                             if(fk.Columns.GetLength(0)==1)
-                                e.Row[fk.Columns[0]] = ((DataRow)fk.RelatedTable.ExtendedProperties[FOCUS_ROW])[fk.RelatedTable.Columns[0]];
+                                e.Row[fk.Columns[0]] = ((DataRow)fk.RelatedTable.ExtendedProperties[FOCUS_ROW])[fk.RelatedColumns[0]];
                             // else broken (assumes one parent column)
                         }
                         else

@@ -512,7 +512,7 @@ namespace Sage.Business.CRE
 
 			if (row.RowState == DataRowState.Added)
 			{
-				ret = (row[c] != c.DefaultValue);
+				ret = !row[c].Equals(c.DefaultValue);
 			}
 			else if (row.HasVersion(DataRowVersion.Original))
 			{
@@ -763,7 +763,6 @@ namespace Sage.Business.CRE
 
 			// Unsigned ints are never signed
 			if ((field.DataType == typeof(byte))	// 1 byte (8 bits)
-				|| (field.DataType == typeof(sbyte))	// 1 byte
 				|| (field.DataType == typeof(ushort))	// 2 bytes (16 bits)
 				|| (field.DataType == typeof(uint)))		// 4 bytes (32 bits)
 			{

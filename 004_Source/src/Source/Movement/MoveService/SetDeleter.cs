@@ -1,4 +1,5 @@
 using System.Data;
+using Sage.Data.AOF;
 using Sage.AOF;
 using Sage.Diagnostics;
 

@@ -211,6 +211,8 @@ namespace Sage.Business.CRE
                {
                   string errorMessage = (string)ws.GetValue("ErrorMessage");
                   string description = GetDescription(tableData, row);
+                  if (description == string.Empty)
+                     description = row[0].ToString();
                   _validationFailureHelper.AddFailure(errorMessage, description);
                }
 

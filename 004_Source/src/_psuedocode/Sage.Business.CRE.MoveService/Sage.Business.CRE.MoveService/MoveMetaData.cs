@@ -175,7 +175,6 @@ namespace Sage.Business.CRE
 			StringReader sr = new StringReader(node.OuterXml); 
 			XmlReader xr = new XmlTextReader(sr); 
 			XmlValidatingReader vr = new XmlValidatingReader(xr); 
-			vr.XmlResolver = null; 
 			vr.ValidationType = ValidationType.Schema; 
 			vr.Schemas.Add(null, xtr); 
 			vr.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(OnValidation); 
