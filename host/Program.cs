@@ -12,6 +12,7 @@ namespace BackEndHost
 			{ "storedproc", StoredProcCommand.Run },
 			{ "mapper", MapperCommand.Run },
 			{ "pmconstants", PMConstantsCommand.Run },
+			{ "datafile", DataFileCommand.Run },
 		};
 
 		public static int Main(string[] args)

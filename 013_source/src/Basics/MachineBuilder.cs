@@ -6,7 +6,7 @@ namespace Sage.Data.CRE
 	/// Converts a SQL-based regular expression into a tree of matching pattern objects
 	/// called A CharState machine.
 	/// </summary>
-	internal class MachineBuilder
+	internal partial class MachineBuilder
 	{
 	}
 }

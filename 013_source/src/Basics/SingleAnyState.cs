@@ -20,16 +20,7 @@ namespace Sage.Data.CRE
 			 * pass ( sbyte already consumed in prior state )and on 
 			 * our second character match we move into=our next state.
 			 */
-			if (_matched == false)
-			{
-				_matched = true;
-			}
-			else
-			{
-				currentThread.SetNextState(_nextState);
-				_nextState.MatchChar(c, currentThread);
-				_matched = false;
-			}
+			currentThread.SetNextState(_nextState);
 			_processed = true;
 		}
 	}

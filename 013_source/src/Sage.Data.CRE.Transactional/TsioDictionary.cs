@@ -2,7 +2,7 @@ namespace Sage.Data.CRE.Transactional
 {
     using Sage.Data.CRE;
 
-    public sealed class TsioDictionary : CachedDictionary
+    public sealed partial class TsioDictionary : CachedDictionary
     {
         public TsioDictionary(int fileNum) : base(fileNum)
         {

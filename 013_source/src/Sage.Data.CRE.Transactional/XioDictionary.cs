@@ -3,7 +3,7 @@ namespace Sage.Data.CRE.Transactional
     using Sage.Data.CRE;
     using System.Runtime.InteropServices;
 
-    public sealed class XioDictionary : CachedDictionary
+    public sealed partial class XioDictionary : CachedDictionary
     {
         private IVirtualDataFolder m_df;
         private bool m_standardLookup;

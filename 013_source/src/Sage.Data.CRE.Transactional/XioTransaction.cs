@@ -2,7 +2,7 @@ namespace Sage.Data.CRE.Transactional
 {
     using Sage.Data.CRE;
 
-    public sealed class XioTransaction : IDataTransaction
+    public sealed partial class XioTransaction : IDataTransaction
     {
         private IDataConnection m_con;
         private short m_tgn;

@@ -1,6 +1,6 @@
 namespace Sage.Data.CRE
 {
-    internal class NotRangeState : GenericState
+    internal partial class NotRangeState : GenericState
     {
         private a.v _charset;
         private int _length;

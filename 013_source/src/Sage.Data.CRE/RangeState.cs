@@ -1,6 +1,6 @@
 namespace Sage.Data.CRE
 {
-    class RangeState : GenericState
+    partial class RangeState : GenericState
     {
         private a.v _charset;
         private int _length;

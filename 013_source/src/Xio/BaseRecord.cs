@@ -6,7 +6,7 @@ namespace Sage.Data.CRE.Transactional
 	/// <summary>
 	/// Base Record class that contains common interfaces.
 	/// </summary>
-	public abstract class BaseRecord:IVirtualBaseRecord
+	public abstract partial class BaseRecord:IVirtualBaseRecord
 	{
 		protected FilterManager m_filterManager;
 		

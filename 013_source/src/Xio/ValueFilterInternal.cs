@@ -2,7 +2,7 @@ using System;
 
 namespace Sage.Data.CRE.Transactional
 {
-	public class ValueFilterInternal: ValueFilter
+	public partial class ValueFilterInternal: ValueFilter
 	{
 		private x_value_def	_c_value;
 		private int		_otherFieldNumber;

@@ -10,7 +10,7 @@ namespace Sage.Data.CRE.Transactional
 	/// manages, and closes a TSIO dictionary file. Additionally, this class opens and
 	/// closes the accompanying data file.
 	/// </remarks>
-	public sealed class TsioDictionaryFile : Sage.Data.CRE.Transactional.IVirtualDictionaryFile
+	public sealed partial class TsioDictionaryFile : Sage.Data.CRE.Transactional.IVirtualDictionaryFile
 	{
 		private System.String m_filename;
 		private Sage.Data.CRE.Transactional.CursorMode m_mode;
@@ -115,7 +115,7 @@ namespace Sage.Data.CRE.Transactional
 		public void Dispose()
 		{
 			System.GC.SuppressFinalize(this);
-			typeof(System.Object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+			Close();
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace Sage.Data.CRE.Transactional
 	/// <summary>
 	/// Represents a header managed by the TransSQL TSIO layer.
 	/// </summary>
-	public sealed class TsioHeader : BaseRecord, IVirtualHeader
+	public sealed partial class TsioHeader : BaseRecord, IVirtualHeader
 	{
 		private Sage.Data.CRE.Transactional.IVirtualDictionary m_dict;
 		private Sage.Data.CRE.Transactional.FileDef m_fd;
@@ -148,6 +148,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool FetchCurrent([MarshalAs(UnmanagedType.U1)] System.Boolean doLock)
 		{
+			System.Int16 status = global::Module1.tsio_rd_header((System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)(doLock == true ? 1 : 0));
 			if (m_filterManager.InUse())
 			{
 				System.Boolean result = m_filterManager.EvaluateRecord(this);
@@ -156,7 +157,6 @@ namespace Sage.Data.CRE.Transactional
 					return false;
 				}
 			}
-			System.Int16 status = global::Module1.tsio_rd_header((System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)(doLock == true ? 1 : 0));
 			return HandleError(status, "FetchCurrent");
 		}
 

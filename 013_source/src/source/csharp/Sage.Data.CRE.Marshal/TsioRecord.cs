@@ -7,7 +7,7 @@ namespace Sage.Data.CRE.Transactional
 	/// <summary>
 	/// Represents a record managed by the TransSQL TSIO layer.
 	/// </summary>
-	public sealed class TsioRecord : BaseRecord, IVirtualRecord
+	public sealed partial class TsioRecord : BaseRecord, IVirtualRecord
 	{
 		private Sage.Data.CRE.Transactional.IVirtualDictionary m_dict;
 		private Sage.Data.CRE.Transactional.FileDef m_fd;
@@ -262,6 +262,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
+			global::Module1.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			System.Int16 status = global::Module1.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError(status, true, "FetchLast");
 		}

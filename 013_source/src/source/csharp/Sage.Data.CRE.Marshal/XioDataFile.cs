@@ -170,7 +170,7 @@ namespace Sage.Data.CRE.Transactional
 		public void Dispose()
 		{
 			System.GC.SuppressFinalize(this);
-			typeof(System.Object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+			Close();
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Sage.Data.CRE.Transactional
 	/// manages, and closes a XIO dictionary file. Additionally, this class opens and
 	/// closes the accompanying data file.
 	/// </remarks>
-	public sealed class XioDictionaryFile : Sage.Data.CRE.Transactional.IVirtualDictionaryFile
+	public sealed partial class XioDictionaryFile : Sage.Data.CRE.Transactional.IVirtualDictionaryFile
 	{
 		private Sage.Data.CRE.Transactional.IVirtualDataFolder m_df;
 		private System.String m_filename;
@@ -94,7 +94,7 @@ namespace Sage.Data.CRE.Transactional
 		public void Dispose()
 		{
 			System.GC.SuppressFinalize(this);
-			typeof(System.Object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+			Close();
 		}
 	}
 }

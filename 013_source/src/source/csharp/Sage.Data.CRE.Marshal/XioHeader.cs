@@ -149,6 +149,7 @@ namespace Sage.Data.CRE.Transactional
 		[return:MarshalAs(UnmanagedType.U1)]
 		public unsafe bool FetchCurrent([MarshalAs(UnmanagedType.U1)] System.Boolean doLock)
 		{
+			System.Int32 status = global::Module1.uj(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, doLock);
 			if (m_filterManager.InUse())
 			{
 				System.Boolean result = m_filterManager.EvaluateRecord(this);
@@ -157,7 +158,6 @@ namespace Sage.Data.CRE.Transactional
 					return false;
 				}
 			}
-			System.Int32 status = global::Module1.uj(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, doLock);
 			return HandleError(status, "FetchCurrent");
 		}
 

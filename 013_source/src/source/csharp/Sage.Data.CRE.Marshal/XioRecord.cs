@@ -7,7 +7,7 @@ namespace Sage.Data.CRE.Transactional
 	/// <summary>
 	/// Represents a record managed by the Bee TransData XIO layer.
 	/// </summary>
-	public sealed class XioRecord : BaseRecord, IVirtualRecord
+	public sealed partial class XioRecord : BaseRecord, IVirtualRecord
 	{
 		private Sage.Data.CRE.Transactional.IVirtualDataFolder m_df;
 		private Sage.Data.CRE.Transactional.IVirtualDictionary m_dict;

@@ -1,0 +1,8 @@
+namespace Sage.Data.CRE.Transactional
+{
+	public enum FilterConnector
+	{
+		filterConnectionAnd,
+		filterConnectionOr
+	}
+}

@@ -1,0 +1,11 @@
+namespace Sage.Data.CRE.Transactional
+{
+	public enum TransactionMode
+	{
+		None,
+		Empty,
+		Full,
+		Committed,
+		Rolled
+	}
+}

@@ -1,0 +1,26 @@
+namespace Sage.Data.CRE.Transactional
+{
+	/// <summary>
+	/// Field values and definitions of the record read last.
+	/// </summary>
+	public sealed partial class TsioRecord
+	{
+		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
+		{
+			short type;
+			HandleError(Module1.tsio_get_field((short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), true, "GetRawField");
+		}
+
+		protected override unsafe SimpleFieldDefinition GetFieldDefinition(int fieldNum)
+		{
+			SimpleFieldDefinition def = (SimpleFieldDefinition)m_fields[fieldNum];
+			if (def == null)
+			{
+				xio_fld_def fd;
+				HandleError(Module1.tsio_get_fld_def((short)m_fileNum, (short)fieldNum, &fd, (short)sizeof(xio_fld_def)), true, "GetFieldDefinition");
+				m_fields[fieldNum] = def = new SimpleFieldDefinition(&fd);
+			}
+			return def;
+		}
+	}
+}
