@@ -22,6 +22,7 @@ namespace BackEndHost
 			{ "tableagent", TableAgentCommand.Run },
 			{ "metadata", MetaDataCommand.Run },
 			{ "fkagent", FkAgentCommand.Run },
+			{ "datafile", DataFileCommand.Run },
 		};
 
 		public static int Main(string[] args)
