@@ -109,8 +109,9 @@ namespace Sage.Install.Sparrow
                     logger.AddLogEntry("EXCEPTION: " + anyXpt.Message, ENTRY_TYPE.FATAL_EXCEPTION);
                     anyXpt = anyXpt.InnerException;
                 }
+                if (this.patch != null) {
                 logger.GetNewXMLLogName(this.patch, StrMan.ExpVar(this.patch.PatchBackupFolder + @"\..\"));
-                logger.WriteXML(this.patch, StrMan.ExpVar(this.patch.PatchBackupFolder + @"\..\TempLog.xml"));
+                logger.WriteXML(this.patch, StrMan.ExpVar(this.patch.PatchBackupFolder + @"\..\TempLog.xml")); }
             }
 
             if (sbExecutionMode == SPARROW_BEHAVIOR.DEFAULT ||
@@ -882,6 +883,7 @@ namespace Sage.Install.Sparrow
                                             else if (oPatchFile.IgnoreDateTimeCheck)
                                                 logger.AddLogEntry("Skipping date/time check on file: " + StrMan.ExpVar(oPatchFile.Target()), ENTRY_TYPE.STANDARD_MESSAGE);
                                         }
+                                        returnMask = returnMask | clientState;
                                     }
                                 }
                             }
@@ -1664,8 +1666,8 @@ namespace Sage.Install.Sparrow
             }
             catch (Exception anyXpt)
             {
-                logger.AddLogEntry("Exception Caught in UninstallServices(" + sLevel + ", " + sProduct + ", " + sKey + ") - " + Sage.Install.SparrowSDK.Resources.Errors.ERROR_UNINSTALL_SERVICE_1 + ": " + anyXpt.Message, ENTRY_TYPE.FATAL_ERROR);
-                throw new ApplicationException(Sage.Install.SparrowSDK.Resources.Errors.ERROR_UNINSTALL_SERVICE_1, anyXpt);
+                logger.AddLogEntry("Exception Caught in InstallServices(" + sLevel + ", " + sProduct + ", " + sKey + ") - " + Sage.Install.SparrowSDK.Resources.Errors.ERROR_INSTALL_SERVICE_1 + ": " + anyXpt.Message, ENTRY_TYPE.FATAL_ERROR);
+                throw new ApplicationException(Sage.Install.SparrowSDK.Resources.Errors.ERROR_INSTALL_SERVICE_1, anyXpt);
             }
         }
 
