@@ -97,10 +97,10 @@ static class Answerer {
 			}
 		}
 
-		/// <summary>The messages of the patch log (written beside the backup folder).</summary>
+		/// <summary>The messages of the patch log (written beside the backup folder, named after the patch).</summary>
 		private static string Log(string root)
 		{
-			string log = Directory.GetFiles(Path.Combine(root, Updates), "*.xml").Single(f => !f.EndsWith("PatchManifest.xml"));
+			string log = Directory.GetFiles(Path.Combine(root, Updates), "Sample Update 1 *.xml").Single();
 			return string.Join("\n", XElement.Load(log).Descendants("Message").Select(m => m.Value));
 		}
 
@@ -191,6 +191,28 @@ static class Answerer {
 			Assert.Contains(reason, Log(root));
 			Assert.Equal("9.8.0.12", Version(root, Installed));
 			Assert.False(Directory.Exists(Path.Combine(root, Updates, "Backup")));
+		}
+
+		[Theory]
+		[InlineData(new[] { "/S:AD" }, "exit 0")]
+		[InlineData(new[] { "", "OK", "Abort", "Yes", "OK", "No" }, "Ready to Install Sample Update 1 -> OK\nSample Update 1 -> Abort\nExit Installation? -> Yes\nUpdate Error -> OK\nUpdate Error -> No\nexit 0")]
+		public void ARunningBannedProgramCancelsTheUpdate(string[] argumentsAndAnswers, string shown)
+		{
+			string root = LayOut(patch => patch.Element("BannedProcesses").Element("BannedProcess").SetElementValue("Name", "sleep"));
+			using (Process banned = Process.Start("sleep", "60"))
+			{
+				try
+				{
+					Assert.Equal(shown, Run(root, argumentsAndAnswers[0], argumentsAndAnswers.Skip(1).ToArray()));
+				}
+				finally
+				{
+					banned.Kill();
+				}
+			}
+			Assert.Contains("The following Banned Process(es) were running:\n  -> sleep", Log(root));
+			Assert.Contains("EXCEPTION: The installation of Sample Update 1 was cancelled.", Log(root));
+			Assert.Equal("9.8.0.12", Version(root, Installed));
 		}
 
 		[Fact]
