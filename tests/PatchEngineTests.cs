@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Microsoft.CSharp;
 using Xunit;
@@ -91,9 +92,13 @@ static class Answerer {
 				start.EnvironmentVariables.Remove("DISPLAY");
 			using (Process process = Process.Start(start))
 			{
-				string output = process.StandardOutput.ReadToEnd();
-				Assert.True(process.WaitForExit(120000), "PatchEngine.exe did not end");
-				return output + "exit " + process.ExitCode;
+				Task<string> output = process.StandardOutput.ReadToEndAsync();
+				if (!process.WaitForExit(120000))
+				{
+					process.Kill();
+					Assert.True(false, "PatchEngine.exe did not end: " + output.Result);
+				}
+				return output.Result + "exit " + process.ExitCode;
 			}
 		}
 
