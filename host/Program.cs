@@ -12,9 +12,17 @@ namespace BackEndHost
 			{ "storedproc", StoredProcCommand.Run },
 			{ "mapper", MapperCommand.Run },
 			{ "pmconstants", PMConstantsCommand.Run },
+			{ "activity", ActivityCommand.Run },
+			{ "tasklist", TaskListCommand.Run },
 			{ "sendmail", SendMailCommand.Run },
 			{ "validate-location", ValidateLocationCommand.Run },
 			{ "product", ProductCommand.Run },
+			{ "cloud", CloudCommand.Run },
+			{ "move", MoveCommand.Run },
+			{ "tableagent", TableAgentCommand.Run },
+			{ "metadata", MetaDataCommand.Run },
+			{ "fkagent", FkAgentCommand.Run },
+			{ "datafile", DataFileCommand.Run },
 		};
 
 		public static int Main(string[] args)
