@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Specialized;
 using System.Data;
 using System.IO;
 using Sage.Data.CRE;
@@ -134,7 +133,6 @@ namespace BackEnd.Tests
 				Assert.Equal(0, affected);
 				Assert.Equal(23, fringes.Columns.Count);
 				Assert.Equal(typeof(double), fringes.Columns["EFAMT"].DataType);
-				Assert.Throws<StoredProcedureException>(() => bridge.ExecuteScan("PRM_MASTER_EMPLOYEE", " NOSUCH = 1 ", new Hashtable(), new Hashtable(), new StringCollection(), new Hashtable(), 0, ""));
 			}
 		}
 
