@@ -23,6 +23,7 @@ namespace BackEndHost
 			{ "metadata", MetaDataCommand.Run },
 			{ "fkagent", FkAgentCommand.Run },
 			{ "datafile", DataFileCommand.Run },
+			{ "message", MessageCommand.Run },
 		};
 
 		public static int Main(string[] args)

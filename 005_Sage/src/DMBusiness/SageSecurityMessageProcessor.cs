@@ -60,7 +60,7 @@ namespace Sage.MINOVIO.DMBusiness
 			VerboseTrace.WriteLine((object)null, "In SageSecurityMessageProcessor::ProcessMessages");
 			SortedList msgQ = _msgQMgr.GetQueue(this.MessageSource);
 			this.NormalizeQ(msgQ);
-			foreach(DictionaryEntry entry in msgQ)
+			foreach(DictionaryEntry entry in new SortedList(msgQ))
 			{
 				MessageQueueItem qItem = _msgQMgr.GetMessage(entry.Key, "SageSecurity");
 				if (qItem.MessageSource == "SageSecurity" && 
@@ -69,7 +69,8 @@ namespace Sage.MINOVIO.DMBusiness
           // update Sage HR or Sage ID with group/user changes or deletes
 					using (SageSecurityIntegratorClient sageSecurityIntegratorClient = SageSecurityIntegratorClient.GetConfiguredInstance())
 					{
-						sageSecurityIntegratorClient.SynchWithSageSecurity(qItem.MsgXml);
+						if (new MessageResponseCollection(sageSecurityIntegratorClient.SynchWithSageSecurity(qItem.MsgXml)).ErrorCount == 0)
+							_msgQMgr.RemoveMessage(entry.Key, "SageSecurity");
 					}
 				}
 			} 
