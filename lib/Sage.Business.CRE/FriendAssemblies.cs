@@ -2,5 +2,6 @@ using System.Runtime.CompilerServices;
 
 // The host and the tests play the parts of this assembly that were not shipped (the MoveService
 // orchestrator, the entity framework), which use its internal classes.
-[assembly: InternalsVisibleTo("BackEndHost")]
-[assembly: InternalsVisibleTo("BackEnd.Tests")]
+// BackEnd.dll is strong-named (BackEnd.snk), so its friends are named by their public key and signed with the same key.
+[assembly: InternalsVisibleTo("BackEndHost, PublicKey=0024000004800000940000000602000000240000525341310004000001000100b1614a45e418b39501a4dcba26a507808de46728e2353221f67678f135a450ff539aacdf813b56c5aee66454511e44c0cd84f8a56eeb8c20193c65c291c2116d231cb780e6e8c75e0e499f05f08be10dca956afd9655d15f6a1bf3b370d285df3f2902ae94763b04618db8535ecbbd71ef2d8cfd6dade7d4f3a53a3d734fdb8d")]
+[assembly: InternalsVisibleTo("BackEnd.Tests, PublicKey=0024000004800000940000000602000000240000525341310004000001000100b1614a45e418b39501a4dcba26a507808de46728e2353221f67678f135a450ff539aacdf813b56c5aee66454511e44c0cd84f8a56eeb8c20193c65c291c2116d231cb780e6e8c75e0e499f05f08be10dca956afd9655d15f6a1bf3b370d285df3f2902ae94763b04618db8535ecbbd71ef2d8cfd6dade7d4f3a53a3d734fdb8d")]
