@@ -23,6 +23,8 @@ namespace BackEndHost
 			{ "metadata", MetaDataCommand.Run },
 			{ "fkagent", FkAgentCommand.Run },
 			{ "datafile", DataFileCommand.Run },
+			{ "dm-document", DMDocumentCommand.Run },
+			{ "routing", RoutingCommand.Run },
 		};
 
 		public static int Main(string[] args)

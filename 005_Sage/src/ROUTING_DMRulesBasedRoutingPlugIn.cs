@@ -268,7 +268,7 @@ namespace Sage.MINOVIO.DMBusiness
                 string locResponse = string.Empty;
 
                 locMsgType["MethodName"] = "SetWorkflowIndexes";
-                locMsgType["CypressDocId"] = locTrackingResults.DocumentId;
+                locMsgType["CypressDocId"] = Sage.Xml.XmlStringEscape.Escape(locTrackingResults.DocumentId);
                 locMsgType["RecipientNeedToRespond"] = "true";
 
                 string locIdxString = "<Indexes>";

@@ -83,6 +83,11 @@ namespace RulesBasedRoutingSupport
 			return Respond(routeTrackingId, operatorId, Op.Review, comment, null);
 		}
 
+		public static void ReviewAndForward(Guid routeTrackingId, Guid operatorId, string comment, List<Guid> recipients)
+		{
+			Respond(routeTrackingId, operatorId, Op.Review, comment, recipients);
+		}
+
 		public static void Forward(Guid routeTrackingId, Guid operatorId, string comment, List<Guid> recipients)
 		{
 			Respond(routeTrackingId, operatorId, Op.Forward, comment, recipients);

@@ -495,7 +495,7 @@ namespace Sage.MINOVIO.DMBusiness
         /// <param name="docTypeReviewedStampId">The reviewed text stamp we should use as specified in doc type details</param>
         public string GetReviewedStampId(bool isReviewedStamped, string oldReviewedStampId, string docTypeReviewedStampId)
         {
-            return DocumentAdapterBase.GetReceivedStampIdBase(isReviewedStamped, oldReviewedStampId, docTypeReviewedStampId);
+            return DocumentAdapterBase.GetReviewedStampIdBase(isReviewedStamped, oldReviewedStampId, docTypeReviewedStampId);
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace Sage.MINOVIO.DMBusiness
         /// <param name="docTypeApprovedStampId">The approved text stamp we should use as specified in doc type details</param>
         public string GetApprovedStampId(bool isApprovedStamped,  string oldApprovedStampId, string docTypeApprovedStampId)
         {
-            return DocumentAdapterBase.GetReceivedStampIdBase(isApprovedStamped, oldApprovedStampId, docTypeApprovedStampId);
+            return DocumentAdapterBase.GetApprovedStampIdBase(isApprovedStamped, oldApprovedStampId, docTypeApprovedStampId);
         }
 
         /// <summary>

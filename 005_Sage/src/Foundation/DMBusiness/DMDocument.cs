@@ -633,11 +633,11 @@ namespace Sage.MINOVIO.DMBusiness
                 }
                 else if (stampType == StampTypes.Reviewed)
                 {
-                    retVal = _reviewedStampId;
+                    retVal = _docType.ReviewedStampId;
                 }
                 else if (stampType == StampTypes.Approved)
                 {
-                    retVal = _approvedStampId;
+                    retVal = _docType.ApprovedStampId;
                 }
 
             }
@@ -891,7 +891,7 @@ namespace Sage.MINOVIO.DMBusiness
                     retVal = _docAdapter.Save(_dvName, this._docId, this._idxsCurrUI);
 
                     // Log to DV Message Board to inform that the document has been disassociated
-                    if (_docType.DocumentTypeId == "TS_Unlinked" && _docType.DocumentTypeId != _lastSavedDocType.DocumentTypeId)
+                    if (_docType.DocumentTypeId == "TS_Unlinked" && _lastSavedDocType != null && _docType.DocumentTypeId != _lastSavedDocType.DocumentTypeId)
                     {
                         DvaMessageHelper.LogMessageToDV(
                                                         "DocDisassociated",

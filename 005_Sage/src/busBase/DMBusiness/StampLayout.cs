@@ -240,7 +240,7 @@ namespace Sage.MINOVIO.DMBusiness
 							DefaultFontStyle, DefaultFontColor);
 						break;
 					default:
-						break;
+						continue;
 				}
 				el.PopulateByXml(iter.Current.Clone());
 				Elements.Add(el);

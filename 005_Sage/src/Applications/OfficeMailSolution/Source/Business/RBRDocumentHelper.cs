@@ -225,7 +225,7 @@ namespace Sage.MINOVIO.DMBusiness
         public void HandleReviewAndForwardResponse(Guid routeTrackingId, string comment, List<Guid> newRecipients, RoutingTracking tracking)
         {
             Guid operatorId = new Guid(_docMgr.Settings.OperatorList.CurrentUser.SageUserId);
-            RoutingResponseHelper.ApproveAndForward(routeTrackingId, operatorId, comment, newRecipients);
+            RoutingResponseHelper.ReviewAndForward(routeTrackingId, operatorId, comment, newRecipients);
             UpdateNeedToRespondIndexesAfterResponseWithForward(operatorId, newRecipients, tracking);
         }
 

@@ -678,7 +678,7 @@ namespace Sage.MINOVIO.DMBusiness
             var tmp = new CypressDvaAdapterResources();
             try
             {
-                tmp.Connect(Locator.DocuVaultName, Locator.ServerName);
+                tmp.Connect(DVName, MachineName);
                 CypressDvaAdapterResources.ChangeMaxDVHits(500000, tmp);
                 return DoQueryCypress(cypQueryExpr);
             }
