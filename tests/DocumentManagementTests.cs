@@ -13,6 +13,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>The pieces the document-management (005) jobs rest on: index bags, enum spellings, DocuVault values, queues, messages, settings.</summary>
+	[Collection("Document management")]
 	public class DocumentManagementTests
 	{
 		private static DMIndexesCollection Indexes(params object[] nameValues)
