@@ -24,6 +24,8 @@ namespace BackEndHost
 			{ "fkagent", FkAgentCommand.Run },
 			{ "datafile", DataFileCommand.Run },
 			{ "message", MessageCommand.Run },
+			{ "dm-document", DMDocumentCommand.Run },
+			{ "routing", RoutingCommand.Run },
 		};
 
 		public static int Main(string[] args)

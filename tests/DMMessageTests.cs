@@ -12,7 +12,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
 	/// <summary>The document-management (005) message-board jobs through `message`: AP invoice notifications, Sage-security sync, data-folder check.</summary>
-	[Collection("DocumentManagement")]
+	[Collection("Document management")]
 	public class DMMessageTests
 	{
 		private readonly string data;
