@@ -23,6 +23,9 @@ namespace BackEndHost
 			{ "metadata", MetaDataCommand.Run },
 			{ "fkagent", FkAgentCommand.Run },
 			{ "datafile", DataFileCommand.Run },
+			{ "dm-settings", DMSettingsCommand.Run },
+			{ "dm-security", DMSecurityCommand.Run },
+			{ "dm-upgrade", DMUpgradeCommand.Run },
 		};
 
 		public static int Main(string[] args)

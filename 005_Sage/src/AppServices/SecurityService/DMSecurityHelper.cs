@@ -565,7 +565,8 @@ namespace Sage.MINOVIO.DMBusiness
                 PermissionItemCollection perms = security.SecuredOperators[oper.SageUserId].Permissions;
                 if (perms == null || perms.Count == 0)
                 {
-                    perms = securableObjectType.GetDefaultPermissions(oper.IsPrivileged);
+                    foreach (PermissionItem perm in securableObjectType.GetDefaultPermissions(oper.IsPrivileged))
+                        perms[perm.PermissionType] = perm;
                 }
                 else
                 {
@@ -588,7 +589,8 @@ namespace Sage.MINOVIO.DMBusiness
                 PermissionItemCollection perms = security.SecuredRoles[role.RoleId].Permissions;
                 if (perms == null || perms.Count == 0)
                 {
-                    perms = securableObjectType.GetDefaultPermissions();
+                    foreach (PermissionItem perm in securableObjectType.GetDefaultPermissions())
+                        perms[perm.PermissionType] = perm;
                 }
             }
             else

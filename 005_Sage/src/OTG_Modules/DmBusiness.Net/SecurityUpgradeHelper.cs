@@ -72,9 +72,9 @@ namespace Sage.MINOVIO.DMBusiness
             CreateMINOVIOConfidentialRoles(configMed.OperatorList, dvName, dvServer);
             UpgradeOperatorGroups(configMed.OperatorList, configMed.OperatorGroupList);
             InitDmSecurity(configMed.OperatorList, configMed.DocumentTypeList.DocTypeCollection, configMed.Security);
-            CreateCypressRolesForDocTypeSecurity(configMed.OperatorList, configMed.DocumentTypeList.DocTypeCollection, Locator.DocuVaultName, Locator.ServerName);
-            ApplyDocTypeSecurityToDV(configMed.IndexList, configMed.DocumentTypeList, Locator.DocuVaultName, Locator.ServerName);
-            DeprecateConfidentialFromDv(Locator.DocuVaultName, Locator.ServerName);
+            CreateCypressRolesForDocTypeSecurity(configMed.OperatorList, configMed.DocumentTypeList.DocTypeCollection, dvName, dvServer);
+            ApplyDocTypeSecurityToDV(configMed.IndexList, configMed.DocumentTypeList, dvName, dvServer);
+            DeprecateConfidentialFromDv(dvName, dvServer);
             DeprecateConfidentialQs(dvName, dvServer);
             DeprecateConfidentialFromDmXml(configMed, dvName, dvServer);
             FireOnUpdateEvent(Resources.msgSecUpgradeSavingDmXml);
@@ -461,6 +461,7 @@ namespace Sage.MINOVIO.DMBusiness
             Thread.Sleep(3000);
             XmlDocument dmXmlDoc = configMed.GetDMXmlDocument();
             RemoveConfidentialOperatorAttributesFromDmXml(dmXmlDoc);
+            configMed.OperatorList.CreateListPersist().LoadFrom(dmXmlDoc);
             RemoveConfidentialIndexesFromDocTypesDmXml(configMed);
             RemoveConfidentialIndexesFromDmXml(configMed);
         }

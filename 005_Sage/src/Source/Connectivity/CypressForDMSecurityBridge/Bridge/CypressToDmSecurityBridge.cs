@@ -207,7 +207,7 @@ namespace Sage.MINOVIO.DMBusiness
 						// Otherwise manually add users to security, since represents goal of Cypress role
 						foreach (CypressUser cypUser in cypRoleInDV.MemberList)
 						{
-							roleMemberPerm = GetRoleMemberPermissions(rolesInDv, cypUser.AccountName, cypUser.FullName);
+							roleMemberPerm = GetRoleMemberPermissions(rolesInDv, cypRoleInDV.Name, cypUser.FullName);
 							AddSecurityPermissionForOperator(secType, roleMemberPerm, cypRole.CypressPermissions, cypUser, secItem.SecuredOperators, operList, true, false);
 						}
 					}
@@ -312,6 +312,7 @@ namespace Sage.MINOVIO.DMBusiness
 				}
 				
 				OperatorSecurityItem secItem = new OperatorSecurityItem(dmOperator.Name, dmOperator.SageUserId, perms);
+				secItem.IsOwner = isOwner;
 
 				SetPermissionsForSecurityItem(secItem, perms, security);
 			}
