@@ -20,13 +20,14 @@ namespace BackEnd.Tests
 		private const string Ann = "a0000000-0000-0000-0000-000000000001", Bob = "b0000000-0000-0000-0000-000000000002",
 			Cat = "c0000000-0000-0000-0000-000000000003", Dan = "d0000000-0000-0000-0000-000000000004", Clerks = "e0000000-0000-0000-0000-000000000005";
 
-		/// <summary>A copy of tests/data/dmsecurity serving as settings folder (Settings/), vault folder and DM service folder.</summary>
+		/// <summary>A copy of tests/data/dmsecurity made the settings folder (Settings/), the vault folder and the DM service folder.</summary>
 		private static string Prepare()
 		{
 			string folder = HostRun.CopyData("dmsecurity");
 			Directory.CreateDirectory(Path.Combine(folder, "Settings"));
 			File.Move(Path.Combine(folder, "DocumentManagement.xml"), Path.Combine(folder, "Settings", "DocumentManagement.xml"));
 			ServiceFolder.Path = folder;
+			CypressVault.Folder = folder;
 			return folder;
 		}
 
@@ -79,6 +80,8 @@ namespace BackEnd.Tests
 		[InlineData("deleteindex=TS_DM_Confidential2", "dirty=True\n")]
 		[InlineData("setup=true", "dirty=False\nsaved setupmode=True intended=True\npersisttodocuvault=False\n")]
 		[InlineData("smtp=x override", "dirty=True\nsaved setupmode=False intended=False\npersisttodocuvault=False\n")]
+		[InlineData("light smtp=x", "dirty=True\nsaved setupmode=False intended=False\npersisttodocuvault=true persistdmsettingsxml=true\nvault localhost settings=True\n")]
+		[InlineData("light setup=true", "saved setupmode=True intended=True\npersisttodocuvault=false persistdmsettingsxml=false\n")]
 		public void OnlyAChangedPartMakesTheSessionDirtyAndSetupModeKeepsItOutOfTheVault(string changes, string expected)
 		{
 			string folder = Prepare();
@@ -193,7 +196,6 @@ namespace BackEnd.Tests
 		public void MembersOfAPlainVaultRoleGetTheRolesRights()
 		{
 			string folder = Prepare();
-			CypressVault.Folder = folder;
 			CypressVault.Update("Branch", d =>
 			{
 				VaultRole role = new VaultRole { Name = "Clerks" };
@@ -211,7 +213,7 @@ namespace BackEnd.Tests
 		[Fact]
 		public void DefaultsFillAnEmptyPermissionSetAndDependentPermissionsFollow()
 		{
-			ServiceFolder.Path = Prepare();
+			Prepare();
 			SageRoleCollection roles = SageSecurityCache.GetSageRoles(true);
 			SecurityItem security = new SecurityItem();
 			security.SecuredOperators.Add(Ann, new OperatorSecurityItem("old", Ann, null));
@@ -236,7 +238,6 @@ namespace BackEnd.Tests
 		public void RoleMembershipChangesReachDmSecurityTheVaultAndTheOperators()
 		{
 			string folder = Prepare();
-			CypressVault.Folder = folder;
 			DocumentTypeCollection docTypes = new DocumentTypeCollection();
 			SecurableObjects secObjects = new SecurableObjects();
 			SecurityItemCollection roles = secObjects.OperatorLevelSecurity.DocSecurity.Security.SecuredRoles;
@@ -306,7 +307,6 @@ namespace BackEnd.Tests
 			Assert.Contains("document 1 acl=<CypressSecurity><Role Name=\"" + conf1 + "\" Permissions=\"1535\" /></CypressSecurity> indexes=CP_DM_TYPE=AP Invoice,TS_DM_Title=Invoice 1\n", output);
 			Assert.Contains("document 2 acl=<CypressSecurity><Role Name=\"TS_APInvoice\" Permissions=\"0\" /></CypressSecurity>", output);
 			Assert.Contains("saved upgraded=True setupmode=False\n", output);
-			CypressVault.Folder = folder;
 			Assert.Empty(CypressVault.Read("DocuVault").Roles);
 			string settings = Settings(folder);
 			Assert.DoesNotContain("Confidential", settings);
