@@ -26,6 +26,9 @@ namespace BackEndHost
 			{ "message", MessageCommand.Run },
 			{ "dm-document", DMDocumentCommand.Run },
 			{ "routing", RoutingCommand.Run },
+			{ "dm-settings", DMSettingsCommand.Run },
+			{ "dm-security", DMSecurityCommand.Run },
+			{ "dm-upgrade", DMUpgradeCommand.Run },
 		};
 
 		public static int Main(string[] args)
