@@ -18,7 +18,9 @@ namespace BackEndHost
 	/// <summary>
 	/// The DM client's part (the SmartCapture/Inbox UI over the Cypress inbox control): dm-document &lt;dmFolder&gt; &lt;docId&gt; [action ...]
 	/// opens the document in the control, runs the user's actions on it (type, set, date, save, cancel, unlink, link-ap, stamp,
-	/// route, respond, delete) and prints it; dm-document &lt;dmFolder&gt; query Document|Batch|All &lt;queryXml&gt;, capture &lt;file&gt;,
+	/// route, respond, delete) and prints it; dm-document &lt;dmFolder&gt; batch &lt;batchId&gt; [action ...] does the same for a batch
+	/// opened in the Cypress scan tree (ScanDocumentAdapter), where the user also moves to other batches and scans pages;
+	/// dm-document &lt;dmFolder&gt; query Document|Batch|All &lt;queryXml&gt;, capture &lt;file&gt;,
 	/// tsdata &lt;dataSetXml&gt; &lt;docType&gt; run the DocuVault adapter and the T&amp;B helper. The DM folder holds the vault files,
 	/// Settings/ and the services' state.
 	/// </summary>
@@ -27,7 +29,7 @@ namespace BackEndHost
 		public static int Run(string[] args)
 		{
 			if (args.Length < 2)
-				throw new ArgumentException("dm-document <dmFolder> <docId> [type <desc>|set N=V|date N=yyyy-MM-dd|save|cancel|unlink|link-ap <vendor> <invoice> <newFile> <historyFile>|stamp <layout> <file.bmp> [JCJob=..]|route <name> seq|par <threshold> <sageId[:min:max]>,..|approve|review|reject|terminate <comment>|approve-forward|review-forward|forward|skip <comment> <sageId>,..|delete] ...; query Document|Batch|All <xml>; capture <file>; tsdata <dataSetXml> <docType>");
+				throw new ArgumentException("dm-document <dmFolder> <docId> [type <desc>|set N=V|date N=yyyy-MM-dd|save|cancel|unlink|link-ap <vendor> <invoice> <newFile> <historyFile>|stamp <layout> <file.bmp> [JCJob=..]|route <name> seq|par <threshold> <sageId[:min:max]>,..|approve|review|reject|terminate <comment>|approve-forward|review-forward|forward|skip <comment> <sageId>,..|delete] ...; batch <batchId> [action|batch <batchId>|scan <pages>] ...; query Document|Batch|All <xml>; capture <file>; tsdata <dataSetXml> <docType>");
 			CypressVault.Folder = XmlFilePersistBase.SettingsFolder = ServiceFolder.Path = args[0];
 			ConfigurationMediator.ClearStaticInstance();
 			ConfigurationMediator cm = ConfigurationMediator.Instance();
@@ -51,14 +53,26 @@ namespace BackEndHost
 			}
 
 			CypressAdapter control = new CypressAdapter(Locator.DocuVaultName, Locator.ServerName, CypressAdapter.CypressControlTypes.DefaultDVAControl);
-			InboxQueryDocumentAdapter adapter = new InboxQueryDocumentAdapter(control, cm.DocumentTypeList);
-			int docId = int.Parse(args[1]);
-			adapter.SetActiveDocument(docId);
+			bool scan = args[1] == "batch";
+			ScanDocumentAdapter scanTree = scan ? new ScanDocumentAdapter(control, cm.DocumentTypeList) : null;
+			IDocumentAdapter adapter = scan ? (IDocumentAdapter)scanTree : new InboxQueryDocumentAdapter(control, cm.DocumentTypeList);
+			int docId = int.Parse(args[scan ? 2 : 1]);
+			if (scan)
+				OpenBatch(control, docId);
+			else
+				adapter.SetActiveDocument(docId);
 			DocumentManager manager = new DocumentManager(adapter, cm);
 			DMDocument doc = manager.OpenActiveDocument();
+			if (scan)
+			{
+				// the scan UI: a batch moved to is opened, pages scanned into a batch get the indexes on screen
+				scanTree.SetupEventHandlers(true);
+				scanTree.DocumentChanged += (s, e) => doc = manager.OpenActiveDocument();
+				scanTree.PageCountChanged += (s, e) => scanTree.ProcessPageCountChanged(doc.DocuVaultName, e.BatchId, e.PageCount, doc.IsClassified, doc.CurrentIndexes);
+			}
 			RBRDocumentHelper routing = new RBRDocumentHelper(manager);
 			bool deleted = false;
-			for (int i = 2; i < args.Length; i++)
+			for (int i = scan ? 3 : 2; i < args.Length; i++)
 			{
 				string[] pair = i + 1 < args.Length ? args[i + 1].Split(new[] { '=' }, 2) : null;
 				switch (args[i])
@@ -102,6 +116,12 @@ namespace BackEndHost
 						doc.DeleteDocument();
 						deleted = true;
 						break;
+					case "batch":
+						OpenBatch(control, int.Parse(args[++i]));
+						break;
+					case "scan":
+						control.AddPages(int.Parse(args[++i]));
+						break;
 					default:
 						i = Respond(args, i, doc, routing);
 						break;
@@ -113,12 +133,19 @@ namespace BackEndHost
 				return 0;
 			}
 			doc.PopulateCurrentIndexes();
-			Console.WriteLine("document " + docId + ": " + (doc.DocType == null ? "(no type)" : doc.DocType.Description)
+			Console.WriteLine((scan ? "batch " + doc.CypressId + " pages=" + control.GetCurrBatchPageCnt() : "document " + docId) + ": " + (doc.DocType == null ? "(no type)" : doc.DocType.Description)
 				+ " classified=" + doc.IsClassified + " linked=" + doc.Linked);
 			Console.WriteLine("stamps: " + string.Join(" ", new[] { "Coding", "Received", "Reviewed", "Approved" }
 				.Where(t => doc.StampExists(Stamp(t))).Select(t => t + "=" + doc.GetStampId(Stamp(t)))));
 			Print(doc.CurrentIndexes);
 			return 0;
+		}
+
+		/// <summary>The user moves to a batch in the scan tree.</summary>
+		private static void OpenBatch(CypressAdapter control, int id)
+		{
+			VaultObject batch = CypressVault.Read(Locator.DocuVaultName).Find(id, true);
+			control.OpenBatch(id, batch == null ? "" : batch.Queue);
 		}
 
 		private static StampTypes Stamp(string name)

@@ -49,6 +49,27 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void ClassifyingAndSavingAScannedBatchWritesItsIndexesStampsAndSecurity()
+		{
+			string output = Dm(Dm(), "batch", "6", "type", "AP Invoice", "set", "TS_AP_Vendor=V600", "save");
+			Assert.Contains("save: SucceededAndNeedsRefresh\nbatch 6 pages=1: AP Invoice classified=True linked=False\nstamps: Coding=InvoiceCoding Received=Received\n", output);
+			Assert.Contains("  TS_AP_Vendor = V600\n", output);
+			Assert.Contains("  TS_DM_Title = Scan 6\n", output);
+			VaultObject batch = CypressVault.Read("DocuVault").Find(6, true);
+			Assert.Contains("<Role Name=\"TS_APInvoice\"", batch.Security);
+			Assert.Equal("", batch.LockedBy);
+		}
+
+		[Fact]
+		public void PagesScannedIntoTheNextBatchGiveItTheIndexesOnScreen()
+		{
+			// the first page count seen only starts the count; the next batch's first added page re-indexes that batch
+			string output = Dm(Dm(), "batch", "3", "scan", "1", "batch", "4", "set", "TS_AP_Vendor=V400", "scan", "1");
+			Assert.Contains("batch 4 pages=5: AP Invoice classified=True", output);
+			Assert.Contains("  TS_AP_Vendor = V400\n", output);
+		}
+
+		[Fact]
 		public void StampsAreDrawnFromTheLayoutWithTheDocumentsValues()
 		{
 			string dm = Dm(), received = Path.Combine(dm, "r.bmp"), coding = Path.Combine(dm, "c.bmp"), job = Path.Combine(dm, "j.bmp");

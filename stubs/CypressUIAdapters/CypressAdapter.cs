@@ -2,6 +2,7 @@
 // the control's state (which vault, which document or batch is open and selected, the page shown) is kept in the object,
 // and what the control does to documents and batches (indexes, stamps, ACL roles, locks, names) is done on the vault files
 // of the DocuVault stand-in. The methods under "user actions" play what the user does in the control and raise its events.
+// In the scan tree, the document calls (indexes, stamps) on the open batch's id work on that batch.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -53,22 +54,32 @@ namespace Sage.MINOVIO.CypressUIAdapters
 
 		public bool StampExists(string dv, int id, StampTypes type)
 		{
-			return Object(dv, id, false).Stamps.Exists(s => s.Type == (int)type);
+			return Object(dv, id, IsOpenBatch(id)).Stamps.Exists(s => s.Type == (int)type);
 		}
 
 		public void SetStamp(string dv, int id, StampTypes type, TransparencyVals transparency, byte[] bmp, byte[] data)
 		{
-			_dva.SetStamp(dv, id, (int)type, (int)transparency, 0, 0, GdiConverter.ConvertBitmapToGdi(bmp), data);
+			if (IsOpenBatch(id))
+				Change(dv, id, true, o =>
+				{
+					o.Stamps.RemoveAll(s => s.Type == (int)type);
+					o.Stamps.Add(new VaultStamp { Type = (int)type, Transparency = (int)transparency, Bitmap = bmp, Data = data });
+				});
+			else
+				_dva.SetStamp(dv, id, (int)type, (int)transparency, 0, 0, GdiConverter.ConvertBitmapToGdi(bmp), data);
 		}
 
 		public void SetStampActive(string dv, int id, StampTypes type, StampActiveVals active)
 		{
-			Change(dv, id, false, o => o.Stamps.FindAll(s => s.Type == (int)type).ForEach(s => s.Active = active == StampActiveVals.TRUE));
+			Change(dv, id, IsOpenBatch(id), o => o.Stamps.FindAll(s => s.Type == (int)type).ForEach(s => s.Active = active == StampActiveVals.TRUE));
 		}
 
 		public void ClearStamp(string dv, int id, StampTypes type)
 		{
-			_dva.ClearStamp(dv, id, (int)type);
+			if (IsOpenBatch(id))
+				Change(dv, id, true, o => o.Stamps.RemoveAll(s => s.Type == (int)type));
+			else
+				_dva.ClearStamp(dv, id, (int)type);
 		}
 
 		/// <summary>Whether the open scanned document is a native file (not an image).</summary>
@@ -117,7 +128,7 @@ namespace Sage.MINOVIO.CypressUIAdapters
 		/// <summary>Clears the given indexes from the document (all of them when none are given).</summary>
 		public void ClearAllIndexes(string dv, int id, DMIndexesCollection idxs)
 		{
-			Change(dv, id, false, o => o.Indexes.RemoveAll(i => idxs == null || idxs[i.Name] != null));
+			Change(dv, id, IsOpenBatch(id), o => o.Indexes.RemoveAll(i => idxs == null || idxs[i.Name] != null));
 		}
 
 		public int GetActiveDocument(out string dbName)
@@ -322,6 +333,12 @@ namespace Sage.MINOVIO.CypressUIAdapters
 		public event EventHandler<OnSelChangedEventArgs> OnSelChanged;
 		public event EventHandler<BatchChangedEventArgs> BatchChanged;
 		public event EventHandler<BatchChangingEventArgs> BatchChanging;
+
+		/// <summary>Whether the id is the batch open in the scan tree.</summary>
+		private bool IsOpenBatch(int id)
+		{
+			return id != 0 && id == _activeBatch;
+		}
 
 		private static int PageCount(VaultObject batch)
 		{

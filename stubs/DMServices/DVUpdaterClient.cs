@@ -95,6 +95,8 @@ namespace Sage.Messaging
 		{
 			CypressDocId id = CypressDocId.FromXml(XmlStringEscape.UnEscape(mtd["CypressDocId"]));
 			VaultObject doc = vault.Find(id.Id, id.Type == CypressDocType.Batch);
+			if (doc == null && id.Type != CypressDocType.Batch)
+				doc = vault.Find(id.Id, true);	// a scanned batch is one of the vault's documents to the service (the scan client names it so)
 			if (doc == null)
 				throw new ArgumentException(id.Type + " " + id.Id + " is not in the vault.");
 			return doc;
