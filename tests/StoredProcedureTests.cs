@@ -36,9 +36,10 @@ namespace BackEnd.Tests
 		[Fact]
 		public void PayrollLookups()
 		{
-			Assert.StartsWith("TXID\tTXDESC\tTXLEV\t", Call("spGetTaxByTaxID", "CA"));
-			Assert.Contains("\nCA\tCalifornia\t2\t", Call("spGetTaxByTaxID", "CA"));
-			Assert.EndsWith("recordsaffected=1\n", Call("spGetTaxByTaxID", "CA"));
+			string tax = Call("spGetTaxByTaxID", "CA");
+			Assert.StartsWith("TXID\tTXDESC\tTXLEV\t", tax);
+			Assert.Contains("\nCA\tCalifornia\t2\t", tax);
+			Assert.EndsWith("recordsaffected=1\n", tax);
 			Assert.Equal("TXID\tTXDESC\tTXLEV\nCA\tCalifornia\t2\nSF\tSan Francisco\t3\nrecordsaffected=2\n", Call("spGetStateAndLocalTaxes"));
 			string distinct = Call("spGetDistinctEmployeeTaxIds", "PRM_MASTER_EMPLOYEE_TAX");
 			Assert.Equal(6, distinct.Split('\n').Length);

@@ -176,7 +176,7 @@ namespace Stubs.DataServer
 				if (i + 3 < tokens.Length && tokens[i + 3].Equals("OR", StringComparison.OrdinalIgnoreCase))
 					orGroups.Add(new List<string[]>());
 			}
-			return data.Rows.Cast<DataRow>().Where(row => tokens.Length == 0 || orGroups.Any(group => group.All(c => Compare(row, c, parameters)))).ToList();
+			return data.Rows.Cast<DataRow>().Where(row => orGroups.Any(group => group.All(c => Compare(row, c, parameters)))).ToList();
 		}
 
 		private static bool Compare(DataRow row, string[] condition, Hashtable parameters)
