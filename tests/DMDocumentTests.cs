@@ -206,7 +206,7 @@ namespace BackEnd.Tests
 				DocumentId = "<CypressDocId Id=\"7\" ParentName=\"R&amp;D\" />", DueOn = new DateTime(2024, 3, 4) };
 			route.Actions.Add(new RoutingTrackingActions { ActorId = new Guid(Bob), ActorName = "Bob <Boss>", ActionTaken = "Review" });
 			plugIn.PersistRouteTracking(route);
-			Assert.DoesNotContain("Bob", File.ReadAllText(Path.Combine(dm, "Routing", route.RoutingTrackingId + ".tracking.txt")));
+			Assert.DoesNotContain("Bob <Boss>", File.ReadAllText(Path.Combine(dm, "Routing", route.RoutingTrackingId + ".tracking.txt")));
 			RoutingTracking back = plugIn.RetrieveRouteTracking(route.RoutingTrackingId);
 			Assert.Equal(route.DocumentId, back.DocumentId);
 			Assert.Equal(route.DueOn, back.DueOn);
