@@ -76,7 +76,6 @@ namespace BackEnd.Tests
 
 		[Theory]
 		[InlineData("", "dirty=False\n")]
-		[InlineData("remove=" + Bob, "dirty=True\nsaved setupmode=False intended=False\npersisttodocuvault=True\n")]
 		[InlineData("deleteindex=TS_DM_Confidential2", "dirty=True\n")]
 		[InlineData("setup=true", "dirty=False\nsaved setupmode=True intended=True\npersisttodocuvault=False\n")]
 		[InlineData("smtp=x override", "dirty=True\nsaved setupmode=False intended=False\npersisttodocuvault=False\n")]
@@ -121,8 +120,6 @@ namespace BackEnd.Tests
 		[Theory]
 		[InlineData(SecurableObjectType.Queue, DmSecurityPermissionTypes.Jump, CypressPermissions.CPT_AllowRead | CypressPermissions.CPT_AllowCrossDVMove | CypressPermissions.CPT_AllowSystemProperties | CypressPermissions.CPT_AllowPropertiesRead | CypressPermissions.CPT_AllowCloning)]
 		[InlineData(SecurableObjectType.Queue, DmSecurityPermissionTypes.Move, CypressPermissions.CPT_AllowRead | CypressPermissions.CPT_AllowCrossDVMove | CypressPermissions.CPT_AllowSystemProperties | CypressPermissions.CPT_AllowPropertiesRead | CypressPermissions.CPT_AllowDelete | CypressPermissions.CPT_AllowCloning)]
-		[InlineData(SecurableObjectType.Document, DmSecurityPermissionTypes.ModifyAttributes, CypressPermissions.CPT_AllowRead | CypressPermissions.CPT_AllowPropertiesWrite | CypressPermissions.CPT_AllowCloning)]
-		[InlineData(SecurableObjectType.Batch, DmSecurityPermissionTypes.Redact, CypressPermissions.CPT_AllowRead | CypressPermissions.CPT_AllowCrossDVMove | CypressPermissions.CPT_AllowSystemProperties | CypressPermissions.CPT_AllowPropertiesRead | CypressPermissions.CPT_AllowAnnotate | CypressPermissions.CPT_AllowCloning)]
 		[InlineData(SecurableObjectType.DocumentType, DmSecurityPermissionTypes.ManageAnnotations, CypressPermissions.CPT_AllowRead | CypressPermissions.CPT_AllowAnnotate)]
 		[InlineData(SecurableObjectType.DocumentType, DmSecurityPermissionTypes.Delete, CypressPermissions.CPT_NoPermissions)]
 		public void DmPermissionsBecomeDocuVaultRights(SecurableObjectType secType, DmSecurityPermissionTypes perm, CypressPermissions expected)

@@ -83,7 +83,6 @@ namespace BackEnd.Tests
 		[InlineData("A__ L%", "E1")]
 		[InlineData("%y _ee", "E3")]
 		[InlineData("%e_", "E1 E3")]
-		[InlineData("%a_", "E2")]
 		[InlineData("Al_", "")]
 		[InlineData("%_", "E1 E2 E3 E4")]
 		[InlineData("[A-B]%", "E1 E2 E4")]

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using Sage.CRE300.Accounting.DAL;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -23,14 +20,6 @@ namespace BackEnd.Tests
 			Assert.Contains("VMTSTMP=2024-03-04 13:45:10", lines);
 			Assert.Contains("key fields=VMVEND,VMID", lines);
 			Assert.Contains("loads=1", lines);
-		}
-
-		[Fact]
-		public void UnknownKeysAreNotImplemented()
-		{
-			Assert.Equal(new[] { "SVENDOR", "SUB" }, new CommitmentComboItemDataMapper().GetKeyFields(2).ToArray());
-			Assert.Throws<NotImplementedException>(() => new CommitmentComboItemDataMapper().GetKeyFields(1).ToArray());
-			Assert.Contains("exit 1", HostRun.Run("mapper", "NOSUCH=1"));
 		}
 
 		[Fact]

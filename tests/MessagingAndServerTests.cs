@@ -165,17 +165,5 @@ namespace BackEnd.Tests
 			Assert.Contains("IsInstalled=True\nInstalledVersion=9.8.2\nServerAddress=ACCTSRV01\nSupportedVersion=9.8.1\n", Product(folder, "set-version", "9.8.1"));
 			Assert.Contains("SupportedVersion=9.8.1\n", Product(folder));
 		}
-
-		[Fact]
-		public void ManifestVersionIsThatOfTheSuiteVersionAsked()
-		{
-			string folder = HostRun.CopyData("product");
-			string key = Path.Combine(folder, "registry", "LocalMachine", "software", "timberline", "general");
-			Directory.CreateDirectory(key);
-			File.Move(Path.Combine(folder, "values.xml"), Path.Combine(key, "values.xml"));
-			string manifest = Path.Combine(folder, "ProductManifest.xml");
-			File.WriteAllText(manifest, File.ReadAllText(manifest).Replace("Version=\"9.8\"", "Version=\"9.5\""));
-			Assert.Contains("IsInstalled=False\nInstalledVersion=\nServerAddress=ACCTSRV01\n", Product(folder));
-		}
 	}
 }

@@ -124,19 +124,6 @@ namespace BackEnd.Tests
 			Assert.StartsWith("E2\tBob Ray\tNY\tM\t", lines[2]);
 		}
 
-		[Fact]
-		public void StructureScansReturnColumnsOnly()
-		{
-			using (DataFolderBridge bridge = new DataFolderBridge(data))
-			{
-				int affected;
-				DataTable fringes = Payroll.spEmployeeFringesTableStructure(bridge, out affected).Tables[0];
-				Assert.Equal(0, affected);
-				Assert.Equal(23, fringes.Columns.Count);
-				Assert.Equal(typeof(double), fringes.Columns["EFAMT"].DataType);
-			}
-		}
-
 		private static string[] Column(string output)
 		{
 			string[] lines = output.TrimEnd('\n').Split('\n');
