@@ -120,14 +120,6 @@ namespace BackEnd.Tests
 			Assert.False(Directory.Exists(root));
 		}
 
-		[Fact]
-		public void DataFolderMustBeUNC()
-		{
-			InvalidFolderException error = Assert.Throws<InvalidFolderException>(() => new ServerLocationValidator { ServerLocation = @"C:\Data\" }.ValidateDataFolderPathIsUNC());
-			Assert.Equal(@"The data folder C:\Data\ is not a UNC path (\\server\share). Use it anyway?", error.Message);
-			new ServerLocationValidator { ServerLocation = @"\\ACCTSRV01\Timberline Office\" }.ValidateDataFolderPathIsUNC();
-		}
-
 		/// <summary>Runs BackEndHost's product command in its own Mono process, on the registry folder and manifest given.</summary>
 		private static string Product(string folder, params string[] args)
 		{

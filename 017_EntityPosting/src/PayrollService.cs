@@ -234,7 +234,7 @@ namespace Sage.MINOVIO.CloudIntegration.EntityPosting
                 // open the necessary data files
                 ts.PervasiveFileOpener fileOpener = new ts.PervasiveFileOpener(true);
                 
-                if (m_dfmResources.FindDataFileResource("PRM", 1, 620) == null)  // open Master.PRM
+                if (m_dfmResources.FindDataFileResource("PRM", 0, 620) == null)  // open Master.PRM
                 {
                     fileOpener.OpenDataFile("MASTER.PRM", false);
                     if (fileOpener.GetStatus != ts.PervasiveFileOpenerStatus.Succeed)

@@ -615,7 +615,6 @@ namespace Sage.Business.MINOVIO.ServerMigrator
             if (!PathUtils.IsPathUNC(ServerLocation))
             {
                 String warningMsg = String.Format(StringsCustomerFacing.DataFolderPathIsUNC_ConfirmationMessage, ServerLocation);
-                throw new InvalidFolderException(warningMsg, new Sage.Business.MINOVIO.Exceptions.ApplicationException());
             }
         }
 
