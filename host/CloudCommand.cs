@@ -16,8 +16,8 @@ namespace BackEndHost
 	/// The Sage cloud connector's part: cloud [-u user] [-p password] &lt;operation&gt; &lt;dataFolder&gt; [arguments] creates the
 	/// plug-in class that offers the operation (EntityRetrieval, EntityPostingService, VerifyCredentials, VersionInfo,
 	/// ReportRequest), calls it with the user, password, data folder and the arguments its parameters take in order
-	/// (a hash, a file of entries, a report id and output file, then name=value report parameters), and prints the
-	/// response. The data folder is also the company the Sage 300 CRE installation knows.
+	/// (a hash, a file of entries, a report id and output file, then name=value report parameters and FILTER:name=value
+	/// system filters), and prints the response. The data folder is also the company the Sage 300 CRE installation knows.
 	/// </summary>
 	public static class CloudCommand
 	{
@@ -45,9 +45,9 @@ namespace BackEndHost
 				else if (parameter.Name.StartsWith("data") || parameter.Name.StartsWith("connection"))
 					arguments.Add(folder);
 				else if (parameter.ParameterType == typeof(ReportParamValue[]))
-					arguments.Add(values.Select(v => v.Split(new[] { '=' }, 2)).Select(p => new ReportParamValue { Name = p[0], Value = p.Length > 1 ? p[1] : "" }).ToArray());
+					arguments.Add(values.Where(v => !v.StartsWith("FILTER:")).Select(v => v.Split(new[] { '=' }, 2)).Select(p => new ReportParamValue { Name = p[0], Value = p.Length > 1 ? p[1] : "" }).ToArray());
 				else if (parameter.ParameterType == typeof(SystemFilterParamValue[]))
-					arguments.Add(new SystemFilterParamValue[0]);
+					arguments.Add(values.Where(v => v.StartsWith("FILTER:")).Select(v => v.Substring(7).Split(new[] { '=' }, 2)).Select(p => new SystemFilterParamValue { Name = p[0], Value = p.Length > 1 ? p[1] : "" }).ToArray());
 				else if (parameter.ParameterType.IsGenericType)
 					arguments.Add(Entries(values.Dequeue(), parameter.ParameterType.GetGenericArguments()[0]));
 				else
@@ -106,7 +106,8 @@ namespace BackEndHost
 				}
 				List<Note> notes = element.Elements("Note").Select(n => new Note((string)n.Attribute("UniqueIdentifier"), (string)n.Attribute("ReferenceUniqueIdentifier"),
 					(string)n.Attribute("User"), (string)n.Attribute("Content"), DateTime.Parse((string)n.Attribute("NoteDate"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal))).ToList();
-				entry.GetType().GetProperty("Notes").SetValue(entry, notes, null);
+				if (entry.GetType().GetProperty("Notes") != null)
+					entry.GetType().GetProperty("Notes").SetValue(entry, notes, null);
 				entries.Add(entry);
 			}
 			return entries;

@@ -85,5 +85,12 @@ namespace BackEnd.Tests
 				new WorkingSet().AddValue(Constants.Session, null, WorkingSetScope.Global);
 			}
 		}
+
+		[Fact]
+		public void ALicenceInTheLogAloneGrantsNothing()
+		{
+			File.WriteAllText(Path.Combine(store, "Escalation.log"), "invoke\t" + License + "\tadmin\n");
+			Assert.Contains("UnauthorizedAccessException", Activity("OLDAPM", "ABC/MASTER.APM", "PMs", false));
+		}
 	}
 }

@@ -37,7 +37,7 @@ namespace BackEnd.Tests
 		public void MasterDataComesWithAHashAndNotAgainWhileUnchanged()
 		{
 			string first = Cloud("GetJobs");
-			Assert.Contains("Entities: 2\n  {Name=Main Street Office, Status=In progress, UniqueIdentifier=10100}\n  {Name=Warehouse, Status=Closed, UniqueIdentifier=20200}\n", first);
+			Assert.Contains("Entities: 2\n  {Name=Main Street Office, Status=In progress, UniqueIdentifier=10-100}\n  {Name=Warehouse, Status=Closed, UniqueIdentifier=20-200}\n", first);
 			Assert.Contains("HashesAreEqual: False\n", first);
 			string hash = Line(first, "HashValue: ").Substring("HashValue: ".Length);
 			Assert.Equal(first, Cloud("GetJobs"));
@@ -49,6 +49,12 @@ namespace BackEnd.Tests
 			string missing = HostRun.Run("cloud", "-u", "sca", "-p", "secret", "GetJobs", Path.Combine(company, "none"));
 			Assert.Contains("Errors: 1\n  Cannot find the company data folder '" + Path.Combine(company, "none") + "'.\n", missing);
 			Assert.Contains("RetryAfter: 00:05:00\n", missing);
+		}
+
+		[Fact]
+		public void RetrievedIdsCarryTheirMasks()
+		{
+			Assert.Contains("Entities: 1\n  {CostCodeUniqueIdentifier=01-100, JobUniqueIdentifier=10-100, Name=Labor, UniqueIdentifier=L}\n", Cloud("GetCategories"));
 		}
 
 		[Fact]
@@ -132,6 +138,14 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void AnEquipmentCostEntryReachesThePlugIn()
+		{
+			string file = Path.Combine(company, "equipment.xml");
+			File.WriteAllText(file, "<Entries><EquipmentCost /></Entries>");
+			Assert.Equal("NotImplementedException: The method or operation is not implemented.\nexit 1\n", Cloud("PostEquipmentCostEntry", file));
+		}
+
+		[Fact]
 		public void CredentialsAndVersions()
 		{
 			Func<string, string, string, string> check = (user, password, operation) => HostRun.Run("cloud", "-u", user, "-p", password, operation, company);
@@ -153,6 +167,14 @@ namespace BackEnd.Tests
 			Assert.Contains("ReportFilepath: " + file + "\n", Cloud("RequestReport", "JOBS", file, "STATUS=Closed"));
 			Assert.Equal(new[] { "Job list", "JOB\tDESCRIPTION\tSTATUS", "20200\tWarehouse\tClosed" }, File.ReadAllLines(file));
 			Assert.Contains("Errors: 1\n  No report NONE\n", Cloud("RequestReport", "NONE", file));
+		}
+
+		[Fact]
+		public void ReportFiltersNarrowTheRows()
+		{
+			string file = Path.Combine(company, "report.txt");
+			Cloud("RequestReport", "JOBS", file, "FILTER:JOB=10100");
+			Assert.Equal(new[] { "Job list", "JOB\tDESCRIPTION\tSTATUS", "10100\tMain Street Office\tIn progress" }, File.ReadAllLines(file));
 		}
 	}
 }

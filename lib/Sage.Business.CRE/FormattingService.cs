@@ -31,6 +31,19 @@ namespace Sage.Business.CRE
 			return new string(text.Where((c, i) => i >= mask.Length || mask[i] == 'X' || mask[i] != c).ToArray());
 		}
 
+		/// <summary>The shown form of a stored value: the mask's separators put back between its sections (the reverse of UnformatText).</summary>
+		public string FormatText(string table, string field, string text)
+		{
+			string mask = Masks().Where(r => (string)r["TABLE"] == table && (string)r["FIELD"] == field).Select(r => (string)r["MASK"]).FirstOrDefault();
+			if (text == null || mask == null)
+				return text;
+			string formatted = "";
+			int next = 0;
+			for (int i = 0; i < mask.Length && next < text.Length; i++)
+				formatted += mask[i] == 'X' ? text[next++] : mask[i];
+			return formatted + text.Substring(next);
+		}
+
 		/// <summary>The length of one section (1, 2...) of the mask of a correspondence code, 0 when it has none.</summary>
 		public int GetSectionLength(int code, int section)
 		{

@@ -1,3 +1,5 @@
+using System.Data;
+using Sage.Business.CRE;
 using Sage.CRE.CloudConnector.Integration.Interfaces.DataContracts;
 
 namespace Sage.MINOVIO.CloudIntegration.Common
@@ -7,22 +9,22 @@ namespace Sage.MINOVIO.CloudIntegration.Common
 	{
 		public static Job[] GetJobs()
 		{
-			return CompanyTables.Read("JCM_MASTER_JOB", r => new Job { UniqueIdentifier = r.Text("JOB"), Name = r.Text("DESCRIPTION"), Status = r.Text("STATUS") });
+			return CompanyTables.Read("JCM_MASTER_JOB", r => new Job { UniqueIdentifier = JobId(r), Name = r.Text("DESCRIPTION"), Status = r.Text("STATUS") });
 		}
 
 		public static SubJob[] GetSubJobs()
 		{
-			return CompanyTables.Read("JCM_MASTER_EXTRA", r => new SubJob { JobUniqueIdentifier = r.Text("JOB"), UniqueIdentifier = r.Text("EXTRA"), Name = r.Text("DESCRIPTION") });
+			return CompanyTables.Read("JCM_MASTER_EXTRA", r => new SubJob { JobUniqueIdentifier = JobId(r), UniqueIdentifier = ExtraId(r), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static CostCode[] GetCostCodes()
 		{
-			return CompanyTables.Read("JCM_MASTER_COST_CODE", r => new CostCode { JobUniqueIdentifier = r.Text("JOB"), SubJobUniqueIdentifier = r.Text("EXTRA"), UniqueIdentifier = r.Text("COST_CODE"), Name = r.Text("DESCRIPTION") });
+			return CompanyTables.Read("JCM_MASTER_COST_CODE", r => new CostCode { JobUniqueIdentifier = JobId(r), SubJobUniqueIdentifier = ExtraId(r), UniqueIdentifier = CostCodeId(r), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static Category[] GetCategories()
 		{
-			return CompanyTables.Read("JCM_MASTER_CATEGORY", r => new Category { JobUniqueIdentifier = r.Text("JOB"), SubJobUniqueIdentifier = r.Text("EXTRA"), CostCodeUniqueIdentifier = r.Text("COST_CODE"), UniqueIdentifier = r.Text("CATEGORY"), Name = r.Text("DESCRIPTION") });
+			return CompanyTables.Read("JCM_MASTER_CATEGORY", r => new Category { JobUniqueIdentifier = JobId(r), SubJobUniqueIdentifier = ExtraId(r), CostCodeUniqueIdentifier = CostCodeId(r), UniqueIdentifier = r.Text("CATEGORY"), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static Employee[] GetEmployees()
@@ -59,5 +61,10 @@ namespace Sage.MINOVIO.CloudIntegration.Common
 		{
 			return CompanyTables.Read("EQS_STANDARD_STANDARD_COST_CODE", r => new EquipmentCostCode { UniqueIdentifier = r.Text("SCCODE"), Name = r.Text("SCDESC") });
 		}
+
+		// Job, extra and cost-code ids as the cloud holds them: formatted by their masks, as posting unformats them.
+		private static string JobId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_JOB", "JOB", r.Text("JOB")); }
+		private static string ExtraId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_EXTRA", "EXTRA", r.Text("EXTRA")); }
+		private static string CostCodeId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_COST_CODE", "PHASE", r.Text("COST_CODE")); }
 	}
 }

@@ -14,7 +14,7 @@ namespace Sage.MINOVIO.ReportAccessor
 	/// <summary>
 	/// The reports a company offers the cloud and their runs. A report is a row of the company's REPORTS table
 	/// (REPORT, NAME, TABLE, COLUMNS): it lists the named columns of a table of the company, in tab-separated
-	/// text, of the rows matching the parameter values given (a parameter names a column).
+	/// text, of the rows matching the parameter and system filter values given (each names a column).
 	/// </summary>
 	public class ReportRequester
 	{
@@ -42,7 +42,8 @@ namespace Sage.MINOVIO.ReportAccessor
 					throw new ArgumentException("No report " + reportUniqueIdentifier);
 				DataTable data = new DataFolderBridge(connectionInformation).LoadTable((string)report["TABLE"]);
 				string[] columns = ((string)report["COLUMNS"]).Split(',').Select(c => c.Trim()).ToArray();
-				object[] conditions = (parameterValues ?? new ReportParamValue[0]).SelectMany(p => new object[] { p.Name, p.Value }).ToArray();
+				object[] conditions = (parameterValues ?? new ReportParamValue[0]).SelectMany(p => new object[] { p.Name, p.Value })
+					.Concat((filterValues ?? new SystemFilterParamValue[0]).SelectMany(f => new object[] { f.Name, f.Value })).ToArray();
 				List<string> lines = new List<string> { (string)report["NAME"], string.Join("\t", columns) };
 				lines.AddRange(PervasiveEngine.Find(data, conditions).Select(row => string.Join("\t", columns.Select(c => row.Text(c)))));
 				File.WriteAllLines(reportResponseFilepath, lines);

@@ -3,7 +3,7 @@
 // activities with their related roles (<Security><Role Name=""><User Name=""/></Role>...
 // <Activity Name="" Description=""><Role Name=""/></Activity></Security>; a new store has the two built-in
 // roles), Escalation.log records each privilege-escalation licence invoked and expired. Changing an activity
-// takes a member of Security Administrator, or a licence invoked and not yet expired.
+// takes a member of Security Administrator, or a licence this process invoked on the store and has not yet expired.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +14,7 @@ namespace Stubs.SecurityService
 {
 	public class SecurityStore
 	{
+		private static readonly HashSet<string> invoked = new HashSet<string>();
 		private readonly string file, log;
 
 		public SecurityStore(string folder)
@@ -55,22 +56,20 @@ namespace Stubs.SecurityService
 
 		public void InvokePrivilegeEscalationLicense(string license, string user)
 		{
+			invoked.Add(log + "\t" + license);
 			File.AppendAllText(log, "invoke\t" + license + "\t" + user + "\n");
 		}
 
 		public void ExpirePrivilegeEscalationLicense(string license, string user)
 		{
+			invoked.Remove(log + "\t" + license);
 			File.AppendAllText(log, "expire\t" + license + "\t" + user + "\n");
 		}
 
-		/// <summary>Whether some licence was invoked and has not been expired since.</summary>
+		/// <summary>Whether this process invoked a licence on this store and has not expired it since (the log is only the record).</summary>
 		public bool Escalated()
 		{
-			Dictionary<string, bool> inForce = new Dictionary<string, bool>();
-			if (File.Exists(log))
-				foreach (string[] entry in File.ReadAllLines(log).Select(l => l.Split('\t')))
-					inForce[entry[1]] = entry[0] == "invoke";
-			return inForce.ContainsValue(true);
+			return invoked.Any(l => l.StartsWith(log + "\t"));
 		}
 
 		private XElement Load()
