@@ -220,9 +220,13 @@ namespace BackEndHost
 			}
 			Console.WriteLine("started: " + transaction.Mode);
 			record.Clear();
-			for (int i = int.Parse(args[3], CultureInfo.InvariantCulture); i > 0; i--)
-				record.FetchNext(0, false);
-			record.Delete();
+			int position = int.Parse(args[3], CultureInfo.InvariantCulture);
+			while (position > 0 && record.FetchNext(0, false))
+				position--;
+			if (position == 0)
+				record.Delete();
+			else
+				Console.WriteLine("delete: no record at position " + args[3]);
 			if (args[1] == "commit")
 				transaction.Commit();
 			else

@@ -75,6 +75,16 @@ namespace BackEnd.Tests
 			Assert.Equal("E1", Ids(Run("tsio", Data, "filter", "2", "0", "TXID", "=", "@TXID", "and", "TXAMT", ">", "5")));
 		}
 
+		[Fact]
+		public void FilterOnAFieldOfOtherDecimalPlaces()
+		{
+			// RATE has two decimal places, EXEMPT none: Ann Lee's 25.50 is less than 30
+			string folder = HostRun.CopyData("dataengine");
+			string file = Path.Combine(folder, "MASTER.PRM");
+			File.WriteAllText(file, File.ReadAllText(file).Replace("|Y|2|", "|Y|30|"));
+			Assert.Equal("E2 E3 E4", Ids(Run("tsio", folder, "filter", "1", "0", "RATE", ">", "@EXEMPT")));
+		}
+
 		[Theory]
 		[InlineData("A%", "E1 E4")]
 		[InlineData("%e", "E1 E3")]
@@ -108,6 +118,15 @@ namespace BackEnd.Tests
 			Assert.Equal("started: Full\nrollback: Rolled\nEMPID\nE3\nE4\n", Run("tsio", folder, "transaction", "noop", "rollback", "1", "1"));
 			Assert.Equal("started: Empty\ncommit: Empty\nTXEMP\tTXID\nE1\tCA\nE1\tFED\n", Run("tsio", folder, "transaction", "empty", "commit", "2", "3"));
 			Assert.Equal(2, File.ReadAllLines(Path.Combine(folder, "MASTER.PRM")).Count(l => l.StartsWith("1|")));
+		}
+
+		[Fact]
+		public void TransactionPastTheLastRecordDeletesNothing()
+		{
+			string folder = HostRun.CopyData("dataengine");
+			string rows = File.ReadAllText(Path.Combine(folder, "MASTER.PRM"));
+			Assert.Equal("started: Full\ndelete: no record at position 5\ncommit: Committed\nEMPID\nE1\nE2\nE3\nE4\n", Run("xio", folder, "transaction", "xio", "commit", "1", "5"));
+			Assert.Equal(rows, File.ReadAllText(Path.Combine(folder, "MASTER.PRM")));
 		}
 	}
 }

@@ -24,6 +24,8 @@ namespace Sage.Data.CRE.Transactional
 			}
 			_otherFieldNumber = Convert.ToInt32(_value);
 			record.GetRawField(_otherFieldNumber, &other);
+			if (_fieldDefinition.type == (int)x_value_types.x_value_number)
+				*(double*)((byte*)&other + 86) = Convert.ToDouble(record.GetValue(_otherFieldNumber)) * Math.Pow(10.0, _fieldDefinition.@decimal);
 			return Compare((byte*)&field, (byte*)&other);
 		}
 
