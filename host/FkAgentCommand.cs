@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Sage.AOF;
 using Sage.Business.CRE;
 using Stubs.DataServer;
@@ -27,7 +28,7 @@ namespace BackEndHost
 			entity.Relations.Add(parent.Columns[args[2]], child.Columns[args[5]]);
 			ForeignKeyNewRowAssignmentAgent agent = new ForeignKeyNewRowAssignmentAgent();
 			agent.Activate(new WorkingSet(), child);
-			parent.ExtendedProperties[ForeignKeyNewRowAssignmentAgent.FOCUS_ROW] = parent.Select(args[2] + " = '" + args[3] + "'")[0];
+			parent.ExtendedProperties[ForeignKeyNewRowAssignmentAgent.FOCUS_ROW] = parent.Select(args[2] + " = '" + args[3] + "'").FirstOrDefault();
 			Console.WriteLine(args[5] + "=" + Output.Format(child.NewRow()[args[5]]));
 			agent.Dispose(true);
 			return 0;

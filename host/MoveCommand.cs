@@ -33,7 +33,18 @@ namespace BackEndHost
 			DataTable primary;
 			reader.ReadPrimaryTable(out primary);
 			DataSet insertDataSet = new DataSet(), deleteDataSet = new DataSet();
-			int moved = primary.Rows.Cast<DataRow>().Count(row => reader.ReadAndValidateRelatedTables(metaData.GetTable(primary.TableName), row, insertDataSet, deleteDataSet));
+			int moved = 0;
+			foreach (DataRow row in primary.Rows)
+			{
+				// each row's tree in sets of its own, moved only when the whole tree is valid
+				DataSet rowInserts = new DataSet(), rowDeletes = new DataSet();
+				if (reader.ReadAndValidateRelatedTables(metaData.GetTable(primary.TableName), row, rowInserts, rowDeletes))
+				{
+					insertDataSet.Merge(rowInserts);
+					deleteDataSet.Merge(rowDeletes);
+					moved++;
+				}
+			}
 
 			new SetUpdater(new DataAccessor(data.Destination, args[1]), TableMetaData.CommandType.Destination, metaData).Update(insertDataSet, true);
 			Dictionary<string, int> deletes = deleteDataSet.Tables.Cast<DataTable>().ToDictionary(t => t.TableName, t => t.Rows.Count);

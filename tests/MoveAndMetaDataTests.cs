@@ -110,6 +110,19 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void MoveLeavesTheWholeTreeOfAJobThatCannotBeMoved()
+		{
+			// J2's closed extra E0, with a cost code, is read before its open extra E1
+			string[] args = MoveArgs();
+			string extras = Path.Combine(args[3], "JCM_MASTER_EXTRA.xml"), costCodes = Path.Combine(args[3], "JCM_MASTER_COST_CODE.xml");
+			File.WriteAllText(extras, File.ReadAllText(extras).Replace("<Row EXTRA=\"E1\" JOB=\"J2\"", "<Row EXTRA=\"E0\" JOB=\"J2\" STATUS=\"Closed\" /><Row EXTRA=\"E1\" JOB=\"J2\""));
+			File.WriteAllText(costCodes, File.ReadAllText(costCodes).Replace("</Table>", "<Row JOB=\"J2\" EXTRA=\"E0\" COSTCODE=\"300\" BUDGET=\"50\" /></Table>"));
+			HostRun.Run(args);
+			Assert.Equal("E1,J1,Closed|E2,J1,Closed", Rows(args[4], "JCM_MASTER_EXTRA"));
+			Assert.Equal("E0,J2,Closed|E1,J2,Open|E1,J3,Open", Rows(args[3], "JCM_MASTER_EXTRA"));
+		}
+
+		[Fact]
 		public void MoveRejectsMoveXmlTheSchemaDoesNotAccept()
 		{
 			string[] args = MoveArgs();
@@ -231,6 +244,12 @@ namespace BackEnd.Tests
 			Assert.Throws<DataException>(() => child.NewRow());
 			parent.ExtendedProperties[ForeignKeyNewRowAssignmentAgent.FOCUS_ROW] = parent.Rows.Add("Ann", "P7");
 			Assert.Equal("P7", child.NewRow()["PID"]);
+		}
+
+		[Fact]
+		public void ForeignKeyAgentAnswersWhenNoParentRowHasTheKey()
+		{
+			Assert.Equal("DataException: Parent table - JCM_MASTER_JOB, FOCUS_ROW is null.\nexit 1\n", HostRun.Run("fkagent", Company, "JCM_MASTER_JOB", "JOB", "J9", "JCM_MASTER_EXTRA", "JOB"));
 		}
 	}
 }
