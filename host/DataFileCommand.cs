@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using Sage.Data.CRE.Transactional;
 
 namespace BackEndHost
@@ -16,6 +19,12 @@ namespace BackEndHost
 	///   transaction &lt;tsio|xio|noop|empty&gt; &lt;commit|rollback&gt; &lt;record&gt; &lt;position&gt;
 	///                                          deletes the record at that position in key order inside a
 	///                                          transaction of the file's group, ends it, lists the records
+	///   lock &lt;record&gt; &lt;key&gt; &lt;position&gt;           the record at that position in key order, locked by one handle,
+	///                                          refused to a second until the first unlocks
+	///   header &lt;n&gt; [FIELD=value|update|release ...]  header n read, then each step and its values after it
+	///   items &lt;field&gt;                          a choice field's items, the row-level security and authorization definitions
+	///   rls &lt;record&gt; &lt;on|off&gt; &lt;auth&gt; ...          switches authorizations of the file on or off for the record
+	///   key &lt;record&gt; &lt;key&gt; &lt;on|off&gt; ...          activates or deactivates a key, and fetches the first record by it
 	/// </summary>
 	public static class DataFileCommand
 	{
@@ -29,7 +38,7 @@ namespace BackEndHost
 		public static int Run(string[] args)
 		{
 			if (args.Length < 4 || (args[0] != "tsio" && args[0] != "xio"))
-				throw new ArgumentException("datafile <tsio|xio> <dataFolder> <file> <dict|read|filter|transaction> [arguments...]");
+				throw new ArgumentException("datafile <tsio|xio> <dataFolder> <file> <dict|read|filter|transaction|lock|header|items|rls|key> [arguments...]");
 			bool xio = args[0] == "xio";
 			DataFolder folder = new DataFolder(args[1], CursorMode.Shared, "", "");
 			string[] rest = args.Skip(4).ToArray();
@@ -47,6 +56,11 @@ namespace BackEndHost
 					case "read": return Read(file, rest);
 					case "filter": return Filter(file, rest);
 					case "transaction": return Transaction(folder, file, rest);
+					case "lock": return Lock(folder, xio, file, args[2], rest);
+					case "header": return Header(folder, xio, file, rest);
+					case "items": return Items(file.Dictionary, rest[0]);
+					case "rls": return Rls(file, rest);
+					case "key": return Key(file, rest);
 					default: throw new ArgumentException("Unknown job " + args[3]);
 				}
 			}
@@ -233,6 +247,153 @@ namespace BackEndHost
 			record.Clear();
 			while (record.FetchNext(0, false))
 				PrintFields(file.Dictionary, rd.StartField, rd.NumKeyFields, record);
+			return 0;
+		}
+
+		private static IVirtualDataFile Open(DataFolder folder, bool xio, string name)
+		{
+			IVirtualDataFile file = xio ? (IVirtualDataFile)new XioDataFile(folder) : new TsioDataFile(folder);
+			if (xio)
+				((XioDataFile)file).Open(name, Group, CursorMode.Shared, true);
+			else
+				((TsioDataFile)file).Open(name, Group, CursorMode.Shared, true);
+			return file;
+		}
+
+		/// <summary>A second handle on the file: the first fetches the record with a lock, the second fetches it with a lock
+		/// and locks it, the first unlocks (and frees the notes and links it read), the second locks it.</summary>
+		private static int Lock(DataFolder folder, bool xio, IVirtualDataFile file, string name, string[] args)
+		{
+			if (args.Length < 3)
+				throw new ArgumentException("lock <record> <key> <position>");
+			int num = int.Parse(args[0], CultureInfo.InvariantCulture), key = int.Parse(args[1], CultureInfo.InvariantCulture);
+			int position = int.Parse(args[2], CultureInfo.InvariantCulture);
+			using (IVirtualDataFile other = Open(folder, xio, name))
+			{
+				IVirtualRecord first = file.Data.GetRecord(num), second = other.Data.GetRecord(num);
+				Console.WriteLine("1 fetch: " + Try(first, () => Position(first, key, position, true)));
+				Console.WriteLine("2 fetch: " + Try(second, () => Position(second, key, position, true)));
+				Console.WriteLine("2 lock: " + Try(second, () => Position(second, key, position, false) && second.LockRecord()));
+				Console.WriteLine("1 unlock: " + Try(first, () => first.UnlockAllRecords()));
+				first.FreeNotes();
+				first.FreeLinks();
+				Console.WriteLine("2 lock: " + Try(second, () => second.LockRecord()));
+			}
+			return 0;
+		}
+
+		private static bool Position(IVirtualRecord record, int key, int position, bool doLock)
+		{
+			record.Clear();
+			for (int i = 1; i < position; i++)
+				record.FetchNext(key, false);
+			return record.FetchNext(key, doLock);
+		}
+
+		/// <summary>The record's first field after the call, or the error it ended in.</summary>
+		private static string Try(IVirtualRecord record, Func<bool> call)
+		{
+			try
+			{
+				return call() ? Output.Format(record.GetValue(record.Dictionary.GetRecordDef(record.RecordNum).StartField)) : "(none)";
+			}
+			catch (TSMarshalDataException e)
+			{
+				return e.GetType().Name + ": " + e.Message;
+			}
+		}
+
+		private static int Header(DataFolder folder, bool xio, IVirtualDataFile file, string[] args)
+		{
+			int num = int.Parse(args[0], CultureInfo.InvariantCulture);
+			IVirtualHeader header = file.Data.GetHeader(num);
+			HeadDef hd = file.Dictionary.GetHeadDef(num);
+			PrintFields(file.Dictionary, hd.StartField, hd.NumFields, null);
+			header.FetchCurrent(false);
+			foreach (string step in new[] { "read" }.Concat(args.Skip(1)))
+			{
+				if (step == "update")
+					header.Update();
+				else if (step == "release")
+					header.ReleaseCurrent();
+				else if (step != "read")
+					Put(folder, xio, file, num, step.Split('=')[0], step.Substring(step.IndexOf('=') + 1));
+				Console.Write(step + ": ");
+				PrintFields(file.Dictionary, hd.StartField, hd.NumFields, header);
+			}
+			return 0;
+		}
+
+		/// <summary>Puts a value in a field of the header or record read last, through the engine (the wrapper has no call for it).</summary>
+		private static unsafe void Put(DataFolder folder, bool xio, IVirtualDataFile file, int rec, string field, string text)
+		{
+			int num = file.Dictionary.GetFieldNum(field);
+			Type type = file.Dictionary.GetFieldType(num);
+			x_value_def value;
+			byte* p = (byte*)&value;
+			if (type == typeof(string))
+				Marshal.Copy(Encoding.Default.GetBytes(text + "\0"), 0, (IntPtr)p, Math.Min(text.Length + 1, 82));
+			else if (type == typeof(bool))
+				*(short*)(p + 94) = (short)(text == "Y" || text == "true" ? 1 : 0);
+			else if (type == typeof(DateTime))
+			{
+				DateTime d = DateTime.Parse(text, CultureInfo.InvariantCulture);
+				int[] parts = { d.Month, d.Day, d.Year, d.Hour, d.Minute, d.Second, d.Millisecond / 10 };
+				for (int i = 0; i < parts.Length; i++)
+					*(short*)(p + 96 + 2 * i) = (short)parts[i];
+			}
+			else
+				*(double*)(p + 86) = Math.Round(double.Parse(text, CultureInfo.InvariantCulture) * Math.Pow(10, file.Dictionary.GetFieldDef(num).NumericDecimalPlaces));
+			Module1.ot(xio ? Module1.exi_put_field(folder.Handle.ToPointer(), (short)file.FileNum, (short)rec, (short)num, &value)
+				: Module1.tsio_put_field((short)file.FileNum, (short)rec, (short)num, &value), 0, false, "PutField", field);
+		}
+
+		private static int Items(IVirtualDictionary dict, string field)
+		{
+			int num = dict.GetFieldNum(field);
+			for (int i = 1; i <= dict.GetFieldDef(num).NumItems; i++)
+				Console.WriteLine("item {0} {1} \"{2}\"", i, dict.GetItemAlpha(num, i).ItemAbbr, dict.GetItemAlpha(num, i).ItemDesc);
+			FileDef fd = dict.GetFileDef();
+			for (int i = 1; i <= fd.NumSecureDefs; i++)
+			{
+				SecureDef sd = dict.GetSecureDef(i);
+				Console.WriteLine("secure {0} \"{1}\" record {2} id {3} description {4} enabled {5}.{6} indirect {7}", i, sd.SecureDescription, sd.RecordNum,
+					sd.SecureIDFieldNum, sd.DescFieldNum, sd.EnabledHeaderNum, sd.EnabledFieldNum, sd.Indirect ? sd.IndirectSecureFileAbbr + " " + sd.IndirectSecureNum : "none");
+			}
+			for (int i = 1; i <= fd.NumAuthDefs; i++)
+			{
+				AuthDef ad = dict.GetAuthDef(i);
+				short[] fields = { ad.FieldNum1, ad.FieldNum2, ad.FieldNum3, ad.FieldNum4, ad.FieldNum5 };
+				Console.WriteLine("auth {0} \"{1}\" record {2} type {3} by {4} {5} fields {6} multiple {7} all {8}", i, ad.AuthDescription, ad.RecordNum,
+					ad.AuthType, ad.SecFileAbbr, ad.SecNum, string.Join(",", fields.Take(ad.NumFields)), ad.MultipleAuthRows, ad.PassAuthAllRows);
+			}
+			return 0;
+		}
+
+		private static int Rls(IVirtualDataFile file, string[] args)
+		{
+			IVirtualRecord record = file.Data.GetRecord(int.Parse(args[0], CultureInfo.InvariantCulture));
+			for (int i = 1; i + 1 < args.Length; i += 2)
+			{
+				ArrayList list = new ArrayList { file.FileNum, int.Parse(args[i + 1], CultureInfo.InvariantCulture) };
+				if (args[i] == "on")
+					record.EnableRLS(list);
+				else
+					record.DisableRLS(list);
+				Console.WriteLine("{0}: authorization {1}", args[i], args[i + 1]);
+			}
+			return 0;
+		}
+
+		private static int Key(IVirtualDataFile file, string[] args)
+		{
+			IVirtualRecord record = file.Data.GetRecord(int.Parse(args[0], CultureInfo.InvariantCulture));
+			int key = int.Parse(args[1], CultureInfo.InvariantCulture);
+			foreach (string step in args.Skip(2))
+			{
+				file.ActivateKey(key, step == "on");
+				Console.WriteLine(step + ": " + Try(record, () => Position(record, key, 1, false)));
+			}
 			return 0;
 		}
 	}

@@ -109,5 +109,41 @@ namespace BackEnd.Tests
 			Assert.Equal("started: Empty\ncommit: Empty\nTXEMP\tTXID\nE1\tCA\nE1\tFED\n", Run("tsio", folder, "transaction", "empty", "commit", "2", "3"));
 			Assert.Equal(2, File.ReadAllLines(Path.Combine(folder, "MASTER.PRM")).Count(l => l.StartsWith("1|")));
 		}
+
+		[Fact]
+		public void LockRefusedToASecondHandle()
+		{
+			string folder = HostRun.CopyData("dataengine");
+			const string Refused = "TSMarshalDataException: the Employee record is locked\n";
+			Assert.Equal("1 fetch: E2\n2 fetch: " + Refused + "2 lock: " + Refused + "1 unlock: E2\n2 lock: E2\n", Run("tsio", folder, "lock", "1", "0", "2"));
+			Assert.Equal("1 fetch: E4\n2 fetch: " + Refused + "2 lock: " + Refused + "1 unlock: E4\n2 lock: E4\n", Run("xio", folder, "lock", "1", "1", "1"));
+		}
+
+		[Fact]
+		public void HeaderUpdatedOnDisk()
+		{
+			string folder = HostRun.CopyData("dataengine");
+			Assert.Equal("CONAME\tCURPER\nread: Acme Builders\t7\nCURPER=8: Acme Builders\t8\nupdate: Acme Builders\t8\nrelease: \t0\n",
+				Run("tsio", folder, "header", "1", "CURPER=8", "update", "release"));
+			Run("xio", folder, "header", "1", "CONAME=Acme Co", "update", "release");
+			Assert.StartsWith("H1|Acme Co|8\n1|E2|", File.ReadAllText(Path.Combine(folder, "MASTER.PRM")));
+		}
+
+		[Fact]
+		public void ItemsAndDefinitionsRead()
+		{
+			string items = Run("tsio", Data, "items", "TXSTAT");
+			Assert.Equal("item 1 S \"Single\"\nitem 2 M \"Married\"\nitem 3 H \"Head of household\"\n"
+				+ "secure 1 \"Employee security\" record 1 id 3 description 4 enabled 0.0 indirect none\n"
+				+ "auth 1 \"Tax rows by employee\" record 2 type 1 by PR 1 fields 13 multiple True all False\n", items);
+			Assert.Equal(items, Run("xio", Data, "items", "TXSTAT"));
+		}
+
+		[Fact]
+		public void OptionSetAndCleared()
+		{
+			Assert.Equal("off: TSMarshalDataException: key 1 of MASTER.PRM is not active\non: E4\n", Run("xio", Data, "key", "1", "1", "off", "on"));
+			Assert.Equal("on: authorization 1\noff: authorization 1\n", Run("xio", Data, "rls", "2", "on", "1", "off", "1"));
+		}
 	}
 }

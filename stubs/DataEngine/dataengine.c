@@ -1,7 +1,8 @@
 /* Stands in for the native Timberline data engine that 013_source/src/dict.cs declares: the TSIO and XIO
    calls of Sage.Data.CRE.Transactional.dll, tsio_em_get_field of Sage.Data.CRE.UserExit.dll and
    strncpy_s of MSVCR70.dll (BackEnd.dll.config maps them here). Only the calls the data-file jobs make:
-   data folder, open/close, definitions, field numbers, key-order reads, field values, delete, transactions.
+   data folder, open/close, definitions, field numbers, key-order reads, field values, delete, transactions,
+   record locks, header writes, choice items, row-level security definitions and file options.
 
    A data folder is plain text:
      dictionary.txt  the data files. "file|NAME|description|app|type|version" starts one; then
@@ -9,19 +10,31 @@
                      start a header or record type, each followed by its fields
                      "field|NAME|description|X_TYPE|length|options" (options, comma-separated: dec=N,
                      signed, bytes=N, monthyear, monthday, custom), key fields first; "key|description|
-                     FIELD,FIELD" adds an alternate key to the record type above it. Lines with # are notes.
+                     FIELD,FIELD" adds an alternate key to the record type above it; "item|ABBR|description"
+                     adds an item to the choice field above it; "secure|description|ID field|description field
+                     [|enabled field|indirect file|indirect number]" a row-level security definition and "auth|
+                     description|type|security file|secure number|FIELD,FIELD[|multiple,passall]" an authorization
+                     definition of the record type above it. Lines with # are notes.
      NAME            the data file: a row a line, "H<n>|values" for header n, "<n>|values" for a record
                      of type n; values in field order: dates yyyy-mm-dd (0000-mm-dd for month/day dates),
                      times hh:mm:ss.hh, logicals Y/N, numbers as written (12.50).
+     NAME.lck        record locks: a locked record is a byte of it locked through the handle (open file description
+                     locks), at an offset made of the record type and its key values, so another handle, in this
+                     process or another, is refused; a handle's locks go when it unlocks or closes.
    Headers, record types and fields are numbered from 1 in dictionary order; key 0 of a record type is its
    key fields, keys 1.. its alternate keys. Status codes: 0 ok, 1 end of file, 2 invalid key, 3 duplicate
-   key, 4 locked, 5 file error, 6 system error, 7 I/O error. */
+   key, 4 locked, 5 file error, 6 system error, 7 I/O error.
+   Options set on an open file are numbers switched on (n) or off (~n): a key whose number is off is refused to
+   the fetches; authorization numbers are only recorded. */
+#define _GNU_SOURCE
+#include <fcntl.h>
 #include <math.h>
 #include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <unistd.h>
 
 enum { OK, END, INVKEY, DUPKEY, LOCKED, FILEERR, SYSERR, IOERR };
 enum { FIRST, LAST, NEXT, PREV, EQ, GE, GT, CUR };
@@ -32,14 +45,18 @@ enum { FIRST, LAST, NEXT, PREV, EQ, GE, GT, CUR };
 typedef struct { char file_name[256]; short file_num, lock_mode, read_mode, tgn; } open_def;
 #pragma pack(pop)
 
-typedef struct { char name[8], desc[26]; short type, len, dec, sgned, bytes, monthyear, monthday, custom, key, owner; char head; } Fld;
+typedef struct { char name[8], desc[26]; short type, len, dec, sgned, bytes, monthyear, monthday, custom, key, owner, item, nitem; char head; } Fld;
 typedef struct { char desc[51], keydesc[26]; short start, count, nkey; } Part; /* a header or record type */
 typedef struct { char desc[51]; short rec, n, f[15]; } Key;
+typedef struct { char abbr[16], desc[64]; } Item;
 typedef struct { char *line, *copy, **v; int nv; short num; char head, deleted; } Row;
 typedef struct {
 	char path[1024], name[256], desc[21], app[4], ver[10], type;
-	int excl, readonly, tgn, dirty;
+	int excl, readonly, tgn, dirty, lockfd;
 	Fld fld[512]; int nfld;
+	Item item[256]; int nitem;
+	unsigned char secure[16][69], auth[16][119]; int nsecure, nauth;
+	signed char opt[256];
 	Part head[16], rec[64]; int nhead, nrec;
 	Key key[64]; int nkey;
 	Row *row; int nrow;
@@ -79,6 +96,7 @@ static int split(char *s, char **out, int max, char sep)
 }
 
 static void put16(unsigned char *p, int off, int v) { short s = (short)v; memcpy(p + off, &s, 2); }
+static int get16(unsigned char *p, int off) { short s; memcpy(&s, p + off, 2); return s; }
 static void putstr(unsigned char *p, int off, const char *s, int size) { strncpy((char *)p + off, s, size - 1); }
 
 /* ---- dictionary and rows ---- */
@@ -89,6 +107,12 @@ static Fld *findfld(File *f, const char *name)
 		if (!strcasecmp(f->fld[i].name, name))
 			return &f->fld[i];
 	return NULL;
+}
+
+static short fldno(File *f, const char *name)
+{
+	Fld *d = findfld(f, name);
+	return d ? d - f->fld : 0;
 }
 
 static int loaddict(File *f, const char *folder, const char *name)
@@ -155,32 +179,78 @@ static int loaddict(File *f, const char *folder, const char *name)
 				Fld *d = findfld(f, fn[i]);
 				k->f[i] = d ? d - f->fld : 0;
 			}
+		} else if (!strcmp(t[0], "item") && n >= 3 && f->nfld && f->nitem < 256) {
+			Fld *d = &f->fld[f->nfld];
+			if (!d->nitem++)
+				d->item = f->nitem;
+			strncpy(f->item[f->nitem].abbr, t[1], 15);
+			strncpy(f->item[f->nitem++].desc, t[2], 63);
+		} else if (!strcmp(t[0], "secure") && n >= 4 && f->nrec && f->nsecure < 15) {
+			unsigned char *p = f->secure[++f->nsecure];
+			Fld *en = n > 4 ? findfld(f, t[4]) : NULL;
+			putstr(p, 0, t[1], 51);
+			put16(p, 51, f->nrec);
+			put16(p, 53, n > 6);
+			put16(p, 55, fldno(f, t[2]));
+			put16(p, 57, en && en->head ? en->owner : 0);
+			put16(p, 59, en ? en - f->fld : 0);
+			put16(p, 61, fldno(f, t[3]));
+			if (n > 6) {
+				putstr(p, 63, t[5], 4);
+				put16(p, 67, atoi(t[6]));
+			}
+		} else if (!strcmp(t[0], "auth") && n >= 6 && f->nrec && f->nauth < 15) {
+			unsigned char *p = f->auth[++f->nauth];
+			char *fn[10];
+			int nf = split(t[5], fn, 10, ',');
+			putstr(p, 0, t[1], 81);
+			put16(p, 81, f->nrec);
+			put16(p, 85, atoi(t[2]));
+			putstr(p, 87, t[3], 4);
+			put16(p, 91, atoi(t[4]));
+			for (int i = 0; i < nf; i++)
+				put16(p, 93 + 2 * i, fldno(f, fn[i]));
+			put16(p, 113, nf);
+			put16(p, 115, n > 6 && strstr(t[6], "multiple"));
+			put16(p, 117, n > 6 && strstr(t[6], "passall"));
 		}
 	}
 	fclose(in_f);
 	return in ? OK : err(FILEERR, "%s is not in the dictionary of %s", name, folder);
 }
 
+static void setrow(Row *r, const char *line)
+{
+	char *t[512];
+	free(r->line);
+	free(r->copy);
+	free(r->v);
+	r->line = strdup(line);
+	r->copy = strdup(line);
+	r->nv = split(r->copy, t, 512, '|') - 1;
+	r->head = t[0][0] == 'H';
+	r->num = atoi(t[0] + r->head);
+	r->v = malloc((r->nv + 1) * sizeof(char *));
+	memcpy(r->v, t + 1, r->nv * sizeof(char *));
+}
+
+static Row *newrow(File *f)
+{
+	f->row = realloc(f->row, (f->nrow + 1) * sizeof(Row));
+	memset(&f->row[f->nrow], 0, sizeof(Row));
+	return &f->row[f->nrow++];
+}
+
 static int loadrows(File *f)
 {
-	char line[4096], *t[512];
+	char line[4096];
 	FILE *in = fopen(f->path, "r");
 	if (!in)
 		return err(FILEERR, "no data file %s", f->path);
 	while (fgets(line, sizeof line, in)) {
 		line[strcspn(line, "\r\n")] = 0;
-		if (!line[0])
-			continue;
-		f->row = realloc(f->row, (f->nrow + 1) * sizeof(Row));
-		Row *r = &f->row[f->nrow++];
-		memset(r, 0, sizeof *r);
-		r->line = strdup(line);
-		r->copy = strdup(line);
-		r->nv = split(r->copy, t, 512, '|') - 1;
-		r->head = t[0][0] == 'H';
-		r->num = atoi(t[0] + r->head);
-		r->v = malloc((r->nv + 1) * sizeof(char *));
-		memcpy(r->v, t + 1, r->nv * sizeof(char *));
+		if (line[0])
+			setrow(newrow(f), line);
 	}
 	fclose(in);
 	return OK;
@@ -261,6 +331,8 @@ static int closefile(short num)
 		free(f->row[i].v);
 	}
 	free(f->row);
+	if (f->lockfd > 0)
+		close(f->lockfd);
 	free(f);
 	files[num - 1] = NULL;
 	return OK;
@@ -284,6 +356,8 @@ static int getdef(short file, unsigned char *p)
 	p[43] = f->type;
 	p[50] = 1;
 	putstr(p, 83, f->name, 256);
+	put16(p, 339, f->nsecure);
+	put16(p, 341, f->nauth);
 	return OK;
 }
 
@@ -347,6 +421,7 @@ static int getflddef(short file, short num, unsigned char *p)
 	put16(p, 92, d->dec);
 	put16(p, 96, d->sgned);
 	put16(p, 110, d->monthyear);
+	put16(p, 118, d->nitem);
 	put16(p, 122, d->bytes);
 	put16(p, 124, d->custom);
 	return OK;
@@ -361,6 +436,41 @@ static int fieldnum(short file, short rec, short standard, const char *name, sho
 	if (!d || (rec > 0 && (d->head || d->owner != rec)) || (standard && d->custom))
 		return err(SYSERR, "no field %s in %s", name, f->name);
 	*num = d - f->fld;
+	return OK;
+}
+
+static int getitem(short file, short fld, short num, char *abbr, char *desc)
+{
+	File *f = getfile(file);
+	if (!f)
+		return last_status;
+	if (fld < 1 || fld > f->nfld || num < 1 || num > f->fld[fld].nitem)
+		return err(SYSERR, "no item %d of field %d in %s", num, fld, f->name);
+	Item *i = &f->item[f->fld[fld].item + num - 1];
+	strcpy(abbr, i->abbr);
+	strcpy(desc, i->desc);
+	return OK;
+}
+
+static int getrls(short file, short num, unsigned char *p, int auth)
+{
+	File *f = getfile(file);
+	if (!f)
+		return last_status;
+	if (num < 1 || num > (auth ? f->nauth : f->nsecure))
+		return err(SYSERR, "no %s definition %d in %s", auth ? "authorization" : "security", num, f->name);
+	memcpy(p, auth ? f->auth[num] : f->secure[num], auth ? 119 : 69);
+	return OK;
+}
+
+static int setoption(short file, int option)
+{
+	File *f = getfile(file);
+	if (!f)
+		return last_status;
+	if ((option < 0 ? ~option : option) > 255)
+		return err(SYSERR, "no option %d", option);
+	f->opt[option < 0 ? ~option : option] = option < 0 ? -1 : 1;
 	return OK;
 }
 
@@ -436,7 +546,27 @@ static File *getrec(short file, short rec)
 	return f;
 }
 
-static int readrec(short file, short rec, short key, int op)
+/* Locks (type F_WRLCK) a row of the record type, or unlocks (F_UNLCK) all of them with row -1. */
+static int lockrow(File *f, short rec, int row, short type)
+{
+	char path[1100];
+	unsigned h = 5381;
+	for (int i = 0; row >= 0 && i < f->rec[rec].nkey; i++) {
+		const char *s = rowval(f, row, f->rec[rec].start + i);
+		do
+			h = h * 33 + (unsigned char)*s;
+		while (*s++);
+	}
+	struct flock l = { .l_type = type, .l_whence = SEEK_SET, .l_start = (off_t)rec << 24 | (row < 0 ? 0 : h & 0xffffff), .l_len = row < 0 ? 1 << 24 : 1 };
+	snprintf(path, sizeof path, "%s.lck", f->path);
+	if (f->lockfd <= 0 && (f->lockfd = open(path, O_RDWR | O_CREAT, 0666)) < 0)
+		return err(IOERR, "cannot open %s", path);
+	if (fcntl(f->lockfd, F_OFD_SETLK, &l) < 0)
+		return err(LOCKED, "the %s record is locked", f->rec[rec].desc);
+	return OK;
+}
+
+static int readrec(short file, short rec, short key, int op, int lock)
 {
 	File *f = getrec(file, rec);
 	short kf[15];
@@ -453,6 +583,8 @@ static int readrec(short file, short rec, short key, int op)
 	} else {
 		return err(INVKEY, "key %d is not a key of %s", key, f->rec[rec].desc);
 	}
+	if (f->opt[key] < 0)
+		return err(SYSERR, "key %d of %s is not active", key, f->name);
 	cur = f->cur[rec];
 	if (op == NEXT && cur < 0) op = FIRST;
 	if (op == PREV && cur < 0) op = LAST;
@@ -472,10 +604,22 @@ static int readrec(short file, short rec, short key, int op)
 	}
 	if (best < 0)
 		return op == EQ || op == CUR ? err(INVKEY, "no such %s record", f->rec[rec].desc) : err(END, "end of %s", f->name);
+	if (lock && lockrow(f, rec, best, F_WRLCK))
+		return last_status;
 	f->cur[rec] = best;
 	for (int i = 0; i < f->rec[rec].count; i++)
 		strncpy(f->buf[f->rec[rec].start + i], rowval(f, best, f->rec[rec].start + i), MAXV - 1);
 	return OK;
+}
+
+static int lockrec(short file, short rec, int lock)
+{
+	File *f = getrec(file, rec);
+	if (!f)
+		return last_status;
+	if (lock && f->cur[rec] < 0)
+		return err(INVKEY, "no current %s record", f->rec[rec].desc);
+	return lockrow(f, rec, lock ? f->cur[rec] : -1, lock ? F_WRLCK : F_UNLCK);
 }
 
 static int initrec(short file, short rec)
@@ -489,22 +633,48 @@ static int initrec(short file, short rec)
 	return OK;
 }
 
-static int readhead(short file, short head)
+static File *gethead(short file, short head, int *row)
 {
 	File *f = getfile(file);
+	if (f && (head < 1 || head > f->nhead)) {
+		err(SYSERR, "no header %d in %s", head, f->name);
+		return NULL;
+	}
+	*row = -1;
+	for (int i = 0; f && i < f->nrow; i++)
+		if (f->row[i].head && f->row[i].num == head)
+			*row = i;
+	return f;
+}
+
+/* Reads a header into the buffer (release: empties it). */
+static int readhead(short file, short head, int release)
+{
+	int row;
+	File *f = gethead(file, head, &row);
 	if (!f)
 		return last_status;
-	if (head < 1 || head > f->nhead)
-		return err(SYSERR, "no header %d in %s", head, f->name);
-	int row = -1;
-	for (int i = 0; i < f->nrow; i++)
-		if (f->row[i].head && f->row[i].num == head)
-			row = i;
 	for (int i = 0; i < f->head[head].count; i++) {
 		int fld = f->head[head].start + i;
-		strncpy(f->buf[fld], row < 0 ? "" : rowval(f, row, fld), MAXV - 1);
+		strncpy(f->buf[fld], row < 0 || release ? "" : rowval(f, row, fld), MAXV - 1);
 	}
 	return OK;
+}
+
+static int wrhead(short file, short head)
+{
+	char line[4096];
+	int row, n;
+	File *f = gethead(file, head, &row);
+	if (!f)
+		return last_status;
+	if (f->readonly)
+		return err(FILEERR, "%s is open read only", f->name);
+	n = snprintf(line, sizeof line, "H%d", head);
+	for (int i = 0; i < f->head[head].count && n < (int)sizeof line; i++)
+		n += snprintf(line + n, sizeof line - n, "|%s", f->buf[f->head[head].start + i]);
+	setrow(row < 0 ? newrow(f) : &f->row[row], line);
+	return writerows(f);
 }
 
 static int getfield(short file, short rec, short fld, unsigned char *x, short *type)
@@ -517,6 +687,28 @@ static int getfield(short file, short rec, short fld, unsigned char *x, short *t
 	putvalue(&f->fld[fld], f->buf[fld], x);
 	if (type)
 		*type = f->fld[fld].type;
+	return OK;
+}
+
+static int putfield(short file, short rec, short fld, unsigned char *x)
+{
+	File *f = getfile(file);
+	double n;
+	if (!f)
+		return last_status;
+	if (fld < 1 || fld > f->nfld || f->fld[fld].owner != rec)
+		return err(SYSERR, "field %d is not a field of %d in %s", fld, rec, f->name);
+	Fld *d = &f->fld[fld];
+	char *s = f->buf[fld];
+	memcpy(&n, x + 86, 8);
+	switch (d->type) {
+	case 0: case 5: snprintf(s, MAXV, "%.81s", (char *)x); break;
+	case 2: snprintf(s, MAXV, "%c", get16(x, 94) ? 'Y' : 'N'); break;
+	case 3: snprintf(s, MAXV, "%04d-%02d-%02d", get16(x, 100), get16(x, 96), get16(x, 98)); break;
+	case 4: snprintf(s, MAXV, "%02d:%02d:%02d.%02d", get16(x, 102), get16(x, 104), get16(x, 106), get16(x, 108)); break;
+	case 10: break;
+	default: snprintf(s, MAXV, "%.*f", d->dec, n / pow(10, d->dec)); break;
+	}
 	return OK;
 }
 
@@ -649,29 +841,50 @@ int exi_get_key_def(void *df, short file, short num, unsigned char *p) { ENV(df)
 int tsio_em_get_field(void *df, short file, short num, unsigned char *p, unsigned char standard) { ENV(df); return getflddef(file, num, p); }
 short tsio_num(short file, short rec, short standard, const char *name, short *num) { return fieldnum(file, rec, standard, name, num); }
 int exi_num(void *df, short file, short rec, short standard, const char *name, short *num) { ENV(df); return fieldnum(file, rec, standard, name, num); }
+short tsio_get_item_alpha(short file, short fld, short num, char *abbr, char *desc) { return getitem(file, fld, num, abbr, desc); }
+int exi_get_item_alpha(void *df, short file, short fld, short num, char *abbr, char *desc) { ENV(df); return getitem(file, fld, num, abbr, desc); }
+short tsio_get_secure_def(short file, short num, unsigned char *p) { return getrls(file, num, p, 0); }
+short tsio_get_auth_def(short file, short num, unsigned char *p) { return getrls(file, num, p, 1); }
+int exi_get_secure_def(void *df, short file, short num, unsigned char *p, unsigned char standard) { ENV(df); return getrls(file, num, p, 0); }
+int exi_get_auth_def(void *df, short file, short num, unsigned char *p, unsigned char standard) { ENV(df); return getrls(file, num, p, 1); }
 
-short tsio_rd_first(short file, short rec, short key, short lock) { return readrec(file, rec, key, FIRST); }
-short tsio_rd_next(short file, short rec, short key, short lock) { return readrec(file, rec, key, NEXT); }
-short tsio_rd_previous(short file, short rec, short key, short lock) { return readrec(file, rec, key, PREV); }
-short tsio_rd_record(short file, short rec, short key, short lock) { return readrec(file, rec, key, EQ); }
-short tsio_rd_ge(short file, short rec, short key, short lock) { return readrec(file, rec, key, GE); }
-short tsio_rd_gt(short file, short rec, short key, short lock) { return readrec(file, rec, key, GT); }
-short tsio_rd_current(short file, short rec, short key, short lock) { return readrec(file, rec, key, CUR); }
-int exi_rd_first(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, FIRST); }
-int exi_rd_last(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, LAST); }
-int exi_rd_next(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, NEXT); }
-int exi_rd_previous(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, PREV); }
-int exi_rd_record(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, EQ); }
-int exi_rd_ge(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, GE); }
-int exi_rd_gt(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, GT); }
-int exi_rd_current(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, CUR); }
+short tsio_rd_first(short file, short rec, short key, short lock) { return readrec(file, rec, key, FIRST, lock); }
+short tsio_rd_next(short file, short rec, short key, short lock) { return readrec(file, rec, key, NEXT, lock); }
+short tsio_rd_previous(short file, short rec, short key, short lock) { return readrec(file, rec, key, PREV, lock); }
+short tsio_rd_record(short file, short rec, short key, short lock) { return readrec(file, rec, key, EQ, lock); }
+short tsio_rd_ge(short file, short rec, short key, short lock) { return readrec(file, rec, key, GE, lock); }
+short tsio_rd_gt(short file, short rec, short key, short lock) { return readrec(file, rec, key, GT, lock); }
+short tsio_rd_current(short file, short rec, short key, short lock) { return readrec(file, rec, key, CUR, lock); }
+int exi_rd_first(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, FIRST, lock); }
+int exi_rd_last(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, LAST, lock); }
+int exi_rd_next(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, NEXT, lock); }
+int exi_rd_previous(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, PREV, lock); }
+int exi_rd_record(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, EQ, lock); }
+int exi_rd_ge(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, GE, lock); }
+int exi_rd_gt(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, GT, lock); }
+int exi_rd_current(void *df, short file, short rec, short key, unsigned char lock) { ENV(df); return readrec(file, rec, key, CUR, lock); }
 short tsio_init_record(short file, short rec) { return initrec(file, rec); }
 int exi_init_record(void *df, short file, short rec) { ENV(df); return initrec(file, rec); }
-short tsio_rd_header(short file, short head, short lock) { return readhead(file, head); }
-int exi_rd_header(void *df, short file, short head, int lock) { ENV(df); return readhead(file, head); }
+short tsio_rd_header(short file, short head, short lock) { return readhead(file, head, 0); }
+int exi_rd_header(void *df, short file, short head, int lock) { ENV(df); return readhead(file, head, 0); }
+short tsio_free_header(short file, short head) { return readhead(file, head, 1); }
+int exi_free_header(void *df, short file, short head, unsigned char keep) { ENV(df); return readhead(file, head, 1); }
+short tsio_wr_header(short file, short head) { return wrhead(file, head); }
+short tsio_put_field(short file, short rec, short fld, unsigned char *x) { return putfield(file, rec, fld, x); }
+int exi_put_field(void *df, short file, short rec, short fld, unsigned char *x) { ENV(df); return putfield(file, rec, fld, x); }
 short tsio_get_field(short file, short rec, short fld, unsigned char *x, short *type) { return getfield(file, rec, fld, x, type); }
 int exi_get_field(void *df, short file, short rec, short fld, unsigned char *x, short *type) { ENV(df); return getfield(file, rec, fld, x, type); }
 short tsio_clear_filter(short file, short rec) { return getrec(file, rec) ? OK : last_status; }
+short tsio_lock_record(short file, short rec) { return lockrec(file, rec, 1); }
+int tsio_unlock_record(short file, short rec) { return lockrec(file, rec, 0); }
+int exi_lock_record(void *df, short file, short rec) { ENV(df); return lockrec(file, rec, 1); }
+int exi_unlock_record(void *df, short file, short rec) { ENV(df); return lockrec(file, rec, 0); }
+/* Notes and file links are not read by the stand-in: freeing them frees nothing. */
+short tsio_free_notes(short file) { return getfile(file) ? OK : last_status; }
+short tsio_free_file_links(short file) { return getfile(file) ? OK : last_status; }
+int exi_free_notes(void *df, short file) { ENV(df); return getfile(file) ? OK : last_status; }
+int exi_free_file_links(void *df, short file) { ENV(df); return getfile(file) ? OK : last_status; }
+int exi_set_option(void *df, short file, int option) { ENV(df); return setoption(file, option); }
 
 short tsio_del_record(short file, short rec) { return delrec(file, rec); }
 int exi_del_record(void *df, short file, short rec) { ENV(df); return delrec(file, rec); }
