@@ -70,7 +70,7 @@ namespace BackEndHost
 			return 0;
 		}
 
-		private static string Option(List<string> args, string name)
+		internal static string Option(List<string> args, string name)
 		{
 			int at = args.IndexOf(name);
 			if (at < 0 || at + 1 >= args.Count)

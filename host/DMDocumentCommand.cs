@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using RulesBasedRoutingSupport;
+using Sage.Data.CRE;
 using Sage.MINOVIO.CypressUIAdapters;
 using Sage.MINOVIO.DMBusiness;
 using Sage.MINOVIO.DMCommon;
@@ -16,10 +17,10 @@ using Stubs.DocuVault;
 namespace BackEndHost
 {
 	/// <summary>
-	/// The DM client's part (the SmartCapture/Inbox UI over the Cypress inbox control): dm-document &lt;dmFolder&gt; &lt;docId&gt; [action ...]
+	/// The DM client's part (the SmartCapture/Inbox UI over the Cypress inbox control): dm-document [-u timberlineUser] &lt;dmFolder&gt; &lt;docId&gt; [action ...]
 	/// opens the document in the control, runs the user's actions on it (type, set, date, save, cancel, unlink, link-ap, stamp,
 	/// route, respond, delete) and prints it; dm-document &lt;dmFolder&gt; batch &lt;batchId&gt; [action ...] does the same for a batch
-	/// opened in the Cypress scan tree (ScanDocumentAdapter), where the user also moves to other batches and scans pages;
+	/// opened in the Cypress scan tree (ScanDocumentAdapter), where the user also moves to other batches, scans pages and moves pages to other batches;
 	/// dm-document &lt;dmFolder&gt; query Document|Batch|All &lt;queryXml&gt;, capture &lt;file&gt;,
 	/// tsdata &lt;dataSetXml&gt; &lt;docType&gt; run the DocuVault adapter and the T&amp;B helper. The DM folder holds the vault files,
 	/// Settings/ and the services' state.
@@ -28,8 +29,9 @@ namespace BackEndHost
 	{
 		public static int Run(string[] args)
 		{
+			args = SignIn(args);
 			if (args.Length < 2)
-				throw new ArgumentException("dm-document <dmFolder> <docId> [type <desc>|set N=V|date N=yyyy-MM-dd|save|cancel|unlink|link-ap <vendor> <invoice> <newFile> <historyFile>|stamp <layout> <file.bmp> [JCJob=..]|route <name> seq|par <threshold> <sageId[:min:max]>,..|approve|review|reject|terminate <comment>|approve-forward|review-forward|forward|skip <comment> <sageId>,..|delete] ...; batch <batchId> [action|batch <batchId>|scan <pages>] ...; query Document|Batch|All <xml>; capture <file>; tsdata <dataSetXml> <docType>");
+				throw new ArgumentException("dm-document [-u timberlineUser] <dmFolder> <docId> [type <desc>|set N=V|date N=yyyy-MM-dd|save|cancel|unlink|link-ap <vendor> <invoice> <newFile> <historyFile>|stamp <layout> <file.bmp> [JCJob=..]|route <name> seq|par <threshold> <sageId[:min:max]>,..|approve|review|reject|terminate <comment>|approve-forward|review-forward|forward|skip <comment> <sageId>,..|delete] ...; batch <batchId> [action|batch <batchId>|scan <pages>|move-page <batchId>] ...; query Document|Batch|All <xml>; capture <file>; tsdata <dataSetXml> <docType>");
 			CypressVault.Folder = XmlFilePersistBase.SettingsFolder = ServiceFolder.Path = args[0];
 			ConfigurationMediator.ClearStaticInstance();
 			ConfigurationMediator cm = ConfigurationMediator.Instance();
@@ -65,9 +67,10 @@ namespace BackEndHost
 			DMDocument doc = manager.OpenActiveDocument();
 			if (scan)
 			{
-				// the scan UI: a batch moved to is opened, pages scanned into a batch get the indexes on screen
+				// the scan UI: a batch moved to (or a page moved into) is opened, pages scanned into a batch get the indexes on screen
 				scanTree.SetupEventHandlers(true);
 				scanTree.DocumentChanged += (s, e) => doc = manager.OpenActiveDocument();
+				scanTree.PageMoved += (s, e) => doc = manager.OpenActiveDocument();
 				scanTree.PageCountChanged += (s, e) => scanTree.ProcessPageCountChanged(doc.DocuVaultName, e.BatchId, e.PageCount, doc.IsClassified, doc.CurrentIndexes);
 			}
 			RBRDocumentHelper routing = new RBRDocumentHelper(manager);
@@ -122,6 +125,9 @@ namespace BackEndHost
 					case "scan":
 						control.AddPages(int.Parse(args[++i]));
 						break;
+					case "move-page":
+						control.MovePage(int.Parse(args[++i]));
+						break;
 					default:
 						i = Respond(args, i, doc, routing);
 						break;
@@ -139,6 +145,14 @@ namespace BackEndHost
 				.Where(t => doc.StampExists(Stamp(t))).Select(t => t + "=" + doc.GetStampId(Stamp(t)))));
 			Print(doc.CurrentIndexes);
 			return 0;
+		}
+
+		/// <summary>-u &lt;user&gt;: the Timberline user the session signed in as becomes the accounting connection's user (DocuVault's log names them).</summary>
+		internal static string[] SignIn(string[] args)
+		{
+			List<string> rest = args.ToList();
+			CurrentConnectionInfo.SetAccountingInfo(new AccountingConnectionInfo { UserId = CloudCommand.Option(rest, "-u") });
+			return rest.ToArray();
 		}
 
 		/// <summary>The user moves to a batch in the scan tree.</summary>

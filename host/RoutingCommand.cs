@@ -12,7 +12,7 @@ using Stubs.DocuVault;
 namespace BackEndHost
 {
 	/// <summary>
-	/// The rules-based routing engine's part: it loads the DM plug-in and calls it. routing &lt;dmFolder&gt; operator &lt;sageId&gt; |
+	/// The rules-based routing engine's part: it loads the DM plug-in and calls it. routing [-u timberlineUser] &lt;dmFolder&gt; operator &lt;sageId&gt; |
 	/// credentials | workflow persist &lt;instance&gt; &lt;context&gt; &lt;data&gt; &lt;nextEvent&gt; | workflow get &lt;instance&gt; &lt;context&gt; |
 	/// workflow delete &lt;instance&gt; | workflow timings | run &lt;docId&gt; &lt;sender&gt; &lt;recipient,..&gt; seq|par [&lt;actor&gt;:Approve|Review|Reject|Terminate|expire ...]:
 	/// a route of the document, its tracking persisted by the plug-in after each step and the plug-in told of the actions and the end.
@@ -21,8 +21,9 @@ namespace BackEndHost
 	{
 		public static int Run(string[] args)
 		{
+			args = DMDocumentCommand.SignIn(args);
 			if (args.Length < 2)
-				throw new ArgumentException("routing <dmFolder> operator <sageId>|credentials|workflow persist|get|delete|timings ...|run <docId> <sender> <recipient,..> seq|par [<actor>:<action>|expire ...]");
+				throw new ArgumentException("routing [-u timberlineUser] <dmFolder> operator <sageId>|credentials|workflow persist|get|delete|timings ...|run <docId> <sender> <recipient,..> seq|par [<actor>:<action>|expire ...]");
 			CypressVault.Folder = XmlFilePersistBase.SettingsFolder = ServiceFolder.Path = args[0];
 			ConfigurationMediator.ClearStaticInstance();
 			IRoutingPlugIn plugIn = (IRoutingPlugIn)Activator.CreateInstance(typeof(DMRulesBasedRoutingPlugIn));

@@ -70,6 +70,14 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void APageMovedIntoABatchWithoutIndexesOpensThatBatch()
+		{
+			string output = Dm(Dm(), "batch", "3", "move-page", "6");
+			Assert.Contains("batch 6 pages=2: (no type) classified=False", output);
+			Assert.Equal("<Pages Count=\"1\" />", CypressVault.Read("DocuVault").Find(3, true).MetaData);
+		}
+
+		[Fact]
 		public void StampsAreDrawnFromTheLayoutWithTheDocumentsValues()
 		{
 			string dm = Dm(), received = Path.Combine(dm, "r.bmp"), coding = Path.Combine(dm, "c.bmp"), job = Path.Combine(dm, "j.bmp");
@@ -132,6 +140,25 @@ namespace BackEnd.Tests
 
 			// a document first saved as unlinked was never associated
 			Assert.Contains("save: Succeeded\ndocument 7: Unlinked", Dm(Dm(), "7", "type", "Unlinked", "save"));
+		}
+
+		[Fact]
+		public void ADocumentIsAssociatedOnlyWithTheInvoiceItIsLinkedTo()
+		{
+			Dm(Dm(), "9");
+			ConfigurationMediator cm = ConfigurationMediator.Instance();
+			InboxQueryDocumentAdapter adapter = new InboxQueryDocumentAdapter(new CypressAdapter("DocuVault", "here", CypressAdapter.CypressControlTypes.DefaultDVAControl), cm.DocumentTypeList);
+			adapter.SetActiveDocument(8);
+			APDocument doc = new APDocument(new DocumentManager(adapter, cm).OpenActiveDocument());
+			Assert.True(doc.IsAssociatedWithInvoice("V200", "7"));
+			Assert.False(doc.IsAssociatedWithInvoice("V200", "8"));
+		}
+
+		[Fact]
+		public void TheLogNamesTheTimberlineUserWhoDeletedADocument()
+		{
+			Assert.Equal("document 8 deleted: True\n", Dm("-u", "jsmith", Dm(), "8", "delete"));
+			Assert.Contains("DocDeleted 5f0c8a43-1d7e-4a57-9b44-1c2a6f3e8d01 by " + Environment.UserName + " (jsmith)", CypressVault.Read("DocuVault").Log);
 		}
 
 		[Fact]

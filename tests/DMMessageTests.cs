@@ -132,6 +132,27 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void AUsersChangeRenamesThemInTheVaultsRolesAndAclsAndADeletionRemovesThem()
+		{
+			const string acl = "<CypressSecurity><User Domain=\"ACME\" Logon=\"ann\" Permissions=\"1\" /></CypressSecurity>";
+			CypressVault.Update("DocuVault", d =>
+			{
+				d.Roles.Add(new VaultRole { Name = "R", Members = { new VaultUser { Domain = "ACME", Logon = "ann" }, new VaultUser { Domain = "ACME", Logon = "bob" } } });
+				d.Objects.Add(new VaultObject { Id = 1, Security = acl });
+				return true;
+			});
+			Send("user-changed.xml", User("U1", "ann", "ann2"));
+			VaultData vault = CypressVault.Read("DocuVault");
+			Assert.Equal(new[] { "ann2", "bob" }, vault.Roles[0].Members.Select(m => m.Logon));
+			Assert.Equal(acl.Replace("ann", "ann2"), vault.Objects[0].Security);
+
+			Send(Mtd("SageSecurity.UserDeleted"), User("U1", "ann2", "ann2"));
+			vault = CypressVault.Read("DocuVault");
+			Assert.Equal(new[] { "bob" }, vault.Roles[0].Members.Select(m => m.Logon));
+			Assert.DoesNotContain("<User", vault.Objects[0].Security);
+		}
+
+		[Fact]
 		public void NormalisingKeepsOneMessagePerUserAndRoleWithTheNewestValues()
 		{
 			RemoteAvailabilityHelper.SetServicesAvailable(false);

@@ -65,8 +65,11 @@ namespace Sage.MINOVIO.DMCommon
 			return results;
 		}
 
+		/// <summary>The indexes the names and values give, null when there are none (as RBRDocumentHelper's twin answers).</summary>
 		public static DMIndexesCollection GetDMIndexesForObjects(object names, object values)
 		{
+			if (names == null || values == null)
+				return null;
 			DMIndexesCollection idxs = new DMIndexesCollection();
 			object[] nameArray = names as object[];
 			object[] valueArray = values as object[];

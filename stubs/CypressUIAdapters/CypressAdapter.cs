@@ -306,13 +306,15 @@ namespace Sage.MINOVIO.CypressUIAdapters
 				PageCountChanged(this, new PageCountChangedEventArgs(pages, _activeBatch));
 		}
 
-		/// <summary>The user drags a page of the open batch: PageMoving, then PageMoved.</summary>
-		public void MovePage()
+		/// <summary>The user drags a page of the open batch into another batch: PageMoving with the source, then PageMoved with the destination.</summary>
+		public void MovePage(int batchId)
 		{
 			if (PageMoving != null)
 				PageMoving(this, new PageMovingEventArgs(_dvName, _activeBatch));
+			Change(_dvName, _activeBatch, true, o => o.MetaData = "<Pages Count=\"" + (PageCount(o) - 1) + "\" />");
+			Change(_dvName, batchId, true, o => o.MetaData = "<Pages Count=\"" + (PageCount(o) + 1) + "\" />");
 			if (PageMoved != null)
-				PageMoved(this, new PageMovedEventArgs(_dvName, _activeBatch));
+				PageMoved(this, new PageMovedEventArgs(_dvName, batchId));
 		}
 
 		#endregion

@@ -82,7 +82,7 @@ namespace Sage.Messaging
 				{
 					string vendor = XmlStringEscape.UnEscape(mtd["Vendor"]), invoice = XmlStringEscape.UnEscape(mtd["Invoice"]);
 					bool exists = vault.Objects.Exists(o => Index(o, DMIndexNames.APVendor) == vendor && Index(o, DMIndexNames.APInvoice) == invoice
-						&& CypressTypeConverter.GetBooleanFromCypressBoolean(Index(o, "TS_DM_Linked")) && Index(o, "TS_DM_DocID") != mtd["DMDocId"]);
+						&& CypressTypeConverter.GetBooleanFromCypressBoolean(Index(o, "TS_DM_Linked")) && Index(o, "TS_DM_DocID") == mtd["DMDocId"]);
 					return new SuccessResponse("LinkedDocExists", exists ? "true" : "false").Xml;
 				}
 				default:

@@ -1,8 +1,10 @@
 // Stand-in for the Sage-security integrator service and its client (Sage.MINOVIO.DMSecurityManager.SageSecurityIntegratorClient):
 // it takes a "SynchWithSageSecurity" message, keeps it in the service folder's SecuritySyncs.xml (the syncs received) and,
-// for a role change, sets the members of the role's DocuVault role ("SageRole_<id>") in the global vault when it is there.
+// for a role change, sets the members of the role's DocuVault role ("SageRole_<id>") in the global vault when it is there;
+// for a user's change it renames the user's old Domain\Logon in the vault's roles and documents' ACLs, for a deletion removes it.
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Sage.Messaging;
 using Sage.MINOVIO.DMCommon;
@@ -53,12 +55,50 @@ namespace Sage.MINOVIO.DMSecurityManager
 						return vaultRole != null;
 					});
 				}
+				else
+				{
+					SageUserIdentity user = new SageUserIdentity(mtd);
+					bool deleted = mtd["SecurityMessageId"] == "SageSecurity.UserDeleted";
+					CypressVault.Update(Locator.DocuVaultName, d =>
+					{
+						foreach (VaultRole vaultRole in d.Roles)
+							foreach (VaultUser member in vaultRole.Members.FindAll(m => IsUser(m.Domain, m.Logon, user)))
+								if (deleted)
+									vaultRole.Members.Remove(member);
+								else
+								{
+									member.Domain = user.NewDomain;
+									member.Logon = user.NewLogonId;
+								}
+						foreach (VaultObject o in d.Objects.FindAll(x => !String.IsNullOrEmpty(x.Security)))
+						{
+							XmlDocument acl = new XmlDocument();
+							acl.LoadXml(o.Security);
+							foreach (XmlElement entry in acl.DocumentElement.SelectNodes("User").Cast<XmlElement>().Where(e => IsUser(e.GetAttribute("Domain"), e.GetAttribute("Logon"), user)).ToList())
+								if (deleted)
+									acl.DocumentElement.RemoveChild(entry);
+								else
+								{
+									entry.SetAttribute("Domain", user.NewDomain);
+									entry.SetAttribute("Logon", user.NewLogonId);
+								}
+							o.Security = acl.OuterXml;
+						}
+						return true;
+					});
+				}
 				return new SuccessResponse().Xml;
 			}
 			catch (Exception e)
 			{
 				return new ErrorResponse(mtd.MessageId, e).Xml;
 			}
+		}
+
+		/// <summary>Whether the vault's Domain\Logon is the user's before the change.</summary>
+		private static bool IsUser(string domain, string logon, SageUserIdentity user)
+		{
+			return String.Equals(domain, user.OldDomain, StringComparison.OrdinalIgnoreCase) && String.Equals(logon, user.OldLogonId, StringComparison.OrdinalIgnoreCase);
 		}
 
 		public void Dispose()

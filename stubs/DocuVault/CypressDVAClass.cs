@@ -247,7 +247,7 @@ namespace Cypress.DVA
 		private static void GetIndexes(string dv, int id, bool isBatch, out object names, out object values)
 		{
 			VaultObject o = Get(CypressVault.Read(dv), dv, id, isBatch);
-			names = o.Indexes.ConvertAll(x => (object)x.Name).ToArray();
+			names = o.Indexes.Count == 0 ? null : o.Indexes.ConvertAll(x => (object)x.Name).ToArray();	// an object without indexes has no names
 			values = o.Indexes.ConvertAll(x => x.Numeric ? (object)double.Parse(x.Value, CultureInfo.InvariantCulture) : x.Value).ToArray();
 		}
 
