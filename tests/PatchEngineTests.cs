@@ -88,6 +88,8 @@ static class Answerer {
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(root, "Registry");
 			start.EnvironmentVariables["PATH"] = Path.Combine(root, "WinTools") + ":" + Environment.GetEnvironmentVariable("PATH");
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			start.EnvironmentVariables["LD_LIBRARY_PATH"] = Path.Combine(root, "Machine/Timberline/Shared");
 			if (answers.Length == 0)
 				start.EnvironmentVariables.Remove("DISPLAY");
 			using (Process process = Process.Start(start))
@@ -244,6 +246,54 @@ static class Answerer {
 			Run(root, "/S:AD");
 			Assert.Contains("At least one file is too new for this update to be applied.", Log(root));
 			Assert.Equal("old", File.ReadAllText(Path.Combine(root, "Machine/Timberline/Accounting/Readme.txt")));
+		}
+
+		[Fact]
+		public void AFileInASubFolderGetsItsNativeImage()
+		{
+			string root = LayOut(patch => File0(patch).SetElementValue("TargetFolder", @"[AccountingFolder]\Tax"));
+			Directory.CreateDirectory(Path.Combine(root, "Machine/Timberline/Accounting/Tax"));
+			File.Copy(Path.Combine(root, Installed), Path.Combine(root, "Machine/Timberline/Accounting/Tax/Sample.Accounting.dll"));
+
+			Run(root, "/S:AD");
+			Assert.Contains("native image of " + root + "/Machine/Timberline/Accounting/Tax/Sample.Accounting.dll", File.ReadAllText(Path.Combine(root, "Machine/machine.log")));
+		}
+
+		[Fact]
+		public void ACanadianMachineGetsTheCanadianScreenFile()
+		{
+			string root = LayOut(patch => File0(patch).Parent.Add(new XElement("PatchFile", new XElement("SourceFile", "PR.scr"), new XElement("TargetFile", "PR.scr"),
+				new XElement("SourceFolder", @"[ExecutingAssemblyPath]\Files"), new XElement("TargetFolder", @"[AccountingFolder]\..\AppData\Accounting\Screen"), new XElement("IsCountrySpecific", "true"))));
+			string screen = Path.Combine(root, "Machine/Timberline/AppData/Accounting/Screen/PR.scr");
+			Directory.CreateDirectory(Path.GetDirectoryName(screen));
+			Directory.CreateDirectory(Path.Combine(root, "Files/en_can"));
+			File.WriteAllText(screen, "Country=CA\nScreen=old");
+			File.WriteAllText(Path.Combine(root, "Files/PR.scr"), "Country=US\nScreen=new");
+			File.WriteAllText(Path.Combine(root, "Files/en_can/PR.scr"), "Country=CA\nScreen=new");
+			File.SetLastWriteTime(screen, DateTime.Now.AddDays(-1));
+
+			Run(root, "/S:AD");
+			Assert.Equal("Country=CA\nScreen=new", File.ReadAllText(screen));
+		}
+
+		[Fact]
+		public void AServerWithASharedDirectoryHasTheDictionariesOfThePatchUpdated()
+		{
+			string root = LayOut(patch =>
+			{
+				File0(patch).Parent.Add(new XElement("PatchFile", new XElement("SourceFile", "PR.dct"), new XElement("TargetFile", "PR.dct"),
+					new XElement("SourceFolder", @"[ExecutingAssemblyPath]\Files"), new XElement("TargetFolder", "[AccountingFolder]"), new XElement("Backup", "true")));
+				patch.Element("StageOrder").Add(new XElement("PatchStage", new XElement("Stage", "UpdateDictionaries")));
+			});
+			Directory.CreateDirectory(Path.Combine(root, "Machine/Timberline/Shared")); // on LD_LIBRARY_PATH: there when the run starts
+			string wininst = Path.Combine(root, "Machine/Timberline/AppData/Accounting/Wininst");
+			Directory.CreateDirectory(wininst);
+			File.WriteAllText(Path.Combine(root, "Machine/Timberline/Accounting/PR.dct"), "old");
+			File.WriteAllText(Path.Combine(root, "Files/PR.dct"), "new");
+			File.SetLastWriteTime(Path.Combine(root, "Machine/Timberline/Accounting/PR.dct"), DateTime.Now.AddDays(-1));
+
+			Run(root, "/S:AD");
+			Assert.Contains("dictionary PR.dct updated from " + wininst + "/PR.dct", File.ReadAllText(Path.Combine(root, "Machine/machine.log")));
 		}
 
 		[Theory]
