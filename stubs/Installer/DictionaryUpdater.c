@@ -1,7 +1,7 @@
 /* Stands in for Timberline's native DictionaryUpdater.dll, which PatchEngine.exe (002) deploys into the
    Shared Directory and calls for its dictionary stage (built with gcc by PatchEngine.csproj and embedded
    under the four resource names Initialize deploys; Mono loads it from the Shared Directory when
-   LD_LIBRARY_PATH names that folder, as Windows finds it there on the PATH).
+   LD_LIBRARY_PATH names that folder, where Windows searches the PATH).
    UpdateDictionaryFiles takes the original dictionaries (*.dct) the stage copied to Accounting/Wininst under
    the registry's "Application Data Directory" (HKLM\Software\Timberline\General, Mono's file-backed registry
    under $MONO_REGISTRY_PATH) and writes a line for each into the machine's machine.log ($SPARROW_MACHINE,
