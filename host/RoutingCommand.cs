@@ -75,9 +75,10 @@ namespace BackEndHost
 		{
 			RoutingSettingData settings = new RoutingSettingData { Name = "host", Sequential = args[5] == "seq" };
 			foreach (string r in args[4].Split(','))
-				settings.Recipients.Add(new RoutingRecipientSettingsData { RecipientId = new Guid(r) });
+				settings.Recipients.Add(new RoutingRecipientSettingsData { RecipientId = new Guid(r), RecipientName = plugIn.GetUserNameFromOperatorId(new Guid(r)) });
 			int docId = int.Parse(args[2]);
-			string queue = CypressVault.Read(Locator.DocuVaultName).Objects.Find(o => o.Id == docId && !o.IsBatch).Queue;
+			string queue = (CypressVault.Read(Locator.DocuVaultName).Objects.Find(o => o.Id == docId && !o.IsBatch)
+				?? throw new ArgumentException("Document " + docId + " is not in the vault.")).Queue;
 			InvokeRoutingData invoke = new InvokeRoutingData { SenderId = new Guid(args[3]), DueOn = DateTime.Today.AddDays(7), ExpiresOn = DateTime.Today.AddDays(14),
 				DocumentId = new CypressDocId(docId, CypressDocType.Document, queue).ToXml() };
 			RoutingTracking tracking = new RouteTrackingResults().RetrieveTrackingResults(InvokeRoutingHelper.StartWorkflow(invoke, settings, false));

@@ -60,13 +60,23 @@ namespace BackEnd.Tests
 			Assert.Equal("", batch.LockedBy);
 		}
 
-		[Fact]
-		public void PagesScannedIntoTheNextBatchGiveItTheIndexesOnScreen()
+		[Theory]
+		[InlineData("3", "4", "batch 4 pages=5")]
+		[InlineData("4", "3", "batch 3 pages=3")]
+		public void PagesScannedIntoTheNextBatchGiveItTheIndexesOnScreen(string first, string next, string saved)
 		{
-			// the first page count seen only starts the count; the next batch's first added page re-indexes that batch
-			string output = Dm(Dm(), "batch", "3", "scan", "1", "batch", "4", "set", "TS_AP_Vendor=V400", "scan", "1");
-			Assert.Contains("batch 4 pages=5: AP Invoice classified=True", output);
-			Assert.Contains("  TS_AP_Vendor = V400\n", output);
+			// the batch opened sets the page count, whatever the count of the batch seen before; its first added page re-indexes it
+			string output = Dm(Dm(), "batch", first, "scan", "1", "batch", next, "set", "TS_AP_Vendor=V9", "scan", "1");
+			Assert.Contains(saved + ": AP Invoice classified=True", output);
+			Assert.Contains("  TS_AP_Vendor = V9\n", output);
+		}
+
+		[Fact]
+		public void SavingADocumentLockedByAnotherSessionCannotAcquireTheLock()
+		{
+			string dm = Dm(), vault = Path.Combine(dm, "DocuVault.vault.xml");
+			File.WriteAllText(vault, File.ReadAllText(vault).Replace("<VaultObject Id=\"7\" ", "<VaultObject Id=\"7\" LockedBy=\"other\" "));
+			Assert.Contains("save: CannotAcquireLock\n", Dm(dm, "7", "type", "AP Invoice", "save"));
 		}
 
 		[Fact]
@@ -143,6 +153,16 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void ARecipientAnswersTheRouteInALaterRun()
+		{
+			string dm = Dm();
+			Dm(dm, "7", "type", "AP Invoice", "save", "route", "AP", "seq", "0", Ann);
+			lock (RouteTrackingResults.Workflows)
+				RouteTrackingResults.Workflows.Clear();	// a later run: the engine has nothing in memory
+			Assert.Contains("route Approved Completed: a1a1a1a1 Approve\n", Dm(dm, "7", "approve", "ok"));
+		}
+
+		[Fact]
 		public void ApprovingTheLastStepEndsTheRouteWithTheApprovedStamp()
 		{
 			string output = Dm(Dm(), "7", "type", "AP Invoice", "save", "route", "AP", "par", "300", Ann + "," + Bob + ":1000", "approve", "fine");
@@ -189,10 +209,17 @@ namespace BackEnd.Tests
 		[Fact]
 		public void AnExpiredRouteMarksTheDocumentEvenInAQueueNeedingEscapes()
 		{
-			string output = HostRun.Run("routing", Dm(), "run", "9", Ann, Bob, "par", "expire");
+			string output = HostRun.Run("routing", Dm(), "run", "9", Ann, Ann + "," + Bob, "par", "expire");
 			Assert.Contains("tracking Routed Expired Parallel", output);
 			Assert.Contains("  TS_DM_RouteStatus = Expired\n", output);
-			Assert.Contains("  TS_DM_RecipientNeedToRespondId = " + Bob + "\n", output);
+			Assert.Contains("  TS_DM_RecipientNeedToRespondId = " + Ann + "\n  TS_DM_RecipientNeedToRespond = ann\n"
+				+ "  TS_DM_RecipientNeedToRespondId = " + Bob + "\n  TS_DM_RecipientNeedToRespond = bob\n", output);
+		}
+
+		[Fact]
+		public void RoutingADocumentNotInTheVaultSaysSo()
+		{
+			Assert.Equal("ArgumentException: Document 99 is not in the vault.\nexit 1\n", HostRun.Run("routing", Dm(), "run", "99", Ann, Bob, "par"));
 		}
 
 		[Fact]

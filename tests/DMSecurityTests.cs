@@ -92,6 +92,15 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
+		public void ALightSessionKeepsTheOperatorsEmailAndAReopenedSessionIsClean()
+		{
+			string folder = Prepare();
+			HostRun.Run("dm-settings", folder, "light", "smtp=x");
+			Assert.Contains("SageUserName=\"ann\" EmailAddress=\"\" FinalOwnerInbox=\"\"", Settings(folder));
+			Assert.Contains("dirty=False\n", HostRun.Run("dm-settings", folder));
+		}
+
+		[Fact]
 		public void CurrentUserPermissionComesFromTheSecurityUnlessPrivileged()
 		{
 			string me = "," + Environment.UserDomainName + "," + Environment.UserName + ",Me";
@@ -116,6 +125,20 @@ namespace BackEnd.Tests
 			Assert.Contains("after operator " + Cat + " Cat: Access,Query,Move,Delete,Route,ManageAnnotations,Security owner\n", output);
 			Assert.Contains("after role " + Clerks + " Clerks: Access,Query,Route members=" + Bob + "\n", output);
 			Assert.Contains("Role Name=\"ann\" Permissions=\"239\"", CypressVault.Read("DocuVault").Objects.Find(o => o.Id == 2).Security);
+		}
+
+		[Fact]
+		public void SettingDocumentSecurityKeepsItsDocumentTypeRole()
+		{
+			string folder = Prepare();
+			CypressVault.Update("DocuVault", d =>
+			{
+				d.Roles.Add(new VaultRole { Name = "TS_APInvoice", Type = (int)CypressRoleType.DocumentTypeSecurity });
+				d.Objects.Find(o => o.Id == 2).Security = "<CypressSecurity><Role Name=\"TS_APInvoice\" Permissions=\"0\" /></CypressSecurity>";
+				return true;
+			});
+			HostRun.Run("dm-security", folder, folder, "document", "2", Ann + "=ModifyAttributes");
+			Assert.Contains("<Role Name=\"TS_APInvoice\"", CypressVault.Read("DocuVault").Objects.Find(o => o.Id == 2).Security);
 		}
 
 		[Theory]

@@ -41,11 +41,10 @@ namespace Sage.MINOVIO.DMItems
 		{
 			DMOperator op = new DMOperator(el.GetAttribute("LogonId"), el.GetAttribute("Domain"), el.GetAttribute("SageUserId"), el.GetAttribute("SageUserName"));
 			op.Name = el.GetAttribute("Name");
-			if (loadServiceTargets)
-			{
+			if (el.HasAttribute("EmailAddress"))
 				op.EmailAddress = el.GetAttribute("EmailAddress");
+			if (el.HasAttribute("FinalOwnerInbox"))
 				op.FinalOwnerInbox = el.GetAttribute("FinalOwnerInbox");
-			}
 			XmlElement sec = el["Security"];
 			if (sec != null)
 			{

@@ -172,7 +172,7 @@ namespace Sage.MINOVIO.CypressUIAdapters
 
 		public void AcquireDocLock(int timeout)
 		{
-			_dva.AcquireDocLock(_dvName, _activeDoc, timeout);
+			Locked(() => _dva.AcquireDocLock(_dvName, _activeDoc, timeout));
 		}
 
 		public void ReleaseDocLock()
@@ -228,7 +228,7 @@ namespace Sage.MINOVIO.CypressUIAdapters
 
 		public void AcquireBatchLock(string dv, int id, int timeout, int retries)
 		{
-			_dva.AcquireBatchLock(dv, id, timeout);
+			Locked(() => _dva.AcquireBatchLock(dv, id, timeout));
 		}
 
 		public void ReleaseBatchLock(string dv, int id)
@@ -279,7 +279,7 @@ namespace Sage.MINOVIO.CypressUIAdapters
 			return click.ReturnCode;
 		}
 
-		/// <summary>The user moves to a batch in the scan tree: BatchChanging (cancellable), then BatchChanged.</summary>
+		/// <summary>The user moves to a batch in the scan tree: BatchChanging (cancellable), then BatchChanged and PageCountChanged.</summary>
 		public CypressReturnCodes OpenBatch(int id, string queueName)
 		{
 			BatchChangingEventArgs changing = new BatchChangingEventArgs(_dvName, _activeBatch, true);
@@ -290,6 +290,8 @@ namespace Sage.MINOVIO.CypressUIAdapters
 			JumpToBatch(_dvName, id);
 			if (BatchChanged != null)
 				BatchChanged(this, new BatchChangedEventArgs(_dvName, queueName));
+			if (PageCountChanged != null)	// the control's page count becomes the opened batch's
+				PageCountChanged(this, new PageCountChangedEventArgs(GetCurrBatchPageCnt(), id));
 			return CypressReturnCodes.NoError;
 		}
 
@@ -367,6 +369,19 @@ namespace Sage.MINOVIO.CypressUIAdapters
 				change(o);
 				return true;
 			});
+		}
+
+		/// <summary>Acquires a lock; the control answers a lock the vault refuses with its own exception.</summary>
+		private static void Locked(Action acquire)
+		{
+			try
+			{
+				acquire();
+			}
+			catch (System.Runtime.InteropServices.COMException e)
+			{
+				throw new DMCypressAdapterException(CypressReturnCodes.eERROR, e.Message);
+			}
 		}
 
 		private static void ChangeAcl(string dv, int id, bool isBatch, Action<CypressSecurity> change)

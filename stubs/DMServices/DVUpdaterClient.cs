@@ -3,6 +3,7 @@
 // RouteDocument, SetWorkflowIndexes (argument: <Indexes><Index Name Value/>...</Indexes>), LogMessage, DoesLinkedDocExist.
 // It answers with the Sage.Messaging response XML.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 using Sage.MINOVIO.CypressDVAAdapters;
@@ -50,6 +51,9 @@ namespace Sage.Messaging
 				{
 					VaultObject doc = Doc(vault, mtd);
 					CypressSecurity acl = new CypressSecurity(XmlStringEscape.UnEscape(mtd["CypressSecurity"]));
+					foreach (CypressRoleItem role in new CypressSecurity(doc.Security).Roles)	// the document's type roles stay
+						if (!acl.Roles.Contains(role.Name) && vault.Roles.Exists(r => r.Name == role.Name && r.Type == (int)CypressRoleType.DocumentTypeSecurity))
+							acl.Roles.Add(role.Name, role);
 					if (mtd["DocType"] != null)
 						acl.Roles.Remove(mtd["DocType"]);
 					if (mtd["ClearDocSecurity"] == "true")
@@ -71,8 +75,12 @@ namespace Sage.Messaging
 					VaultObject doc = Doc(vault, mtd);
 					XmlDocument indexes = new XmlDocument();
 					indexes.LoadXml(argument);
+					HashSet<string> set = new HashSet<string>(StringComparer.OrdinalIgnoreCase);	// a name given again adds a value
 					foreach (XmlElement idx in indexes.DocumentElement.SelectNodes("Index"))
-						SetIndex(doc, idx.GetAttribute("Name"), idx.GetAttribute("Value"));
+						if (set.Add(idx.GetAttribute("Name")))
+							SetIndex(doc, idx.GetAttribute("Name"), idx.GetAttribute("Value"));
+						else
+							doc.Indexes.Add(new VaultIndex { Name = idx.GetAttribute("Name"), Value = idx.GetAttribute("Value") });
 					break;
 				}
 				case "LogMessage":

@@ -117,6 +117,8 @@ namespace RulesBasedRoutingSupport
 		public bool UseAlternate { get; set; }
 		public Guid AlternateOwnerId { get; set; }
 		public Guid RecipientId { get; set; }
+		public string RecipientName { get; set; }
+		public string AlternateOwnerName { get; set; }
 	}
 
 	public class RoutingSettingData

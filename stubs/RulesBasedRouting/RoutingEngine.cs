@@ -1,15 +1,21 @@
 // Stand-in for the rules-based routing engine (RulesBasedRoutingSupport): it starts workflows and records the
-// recipients' responses on route trackings it keeps in memory, moving a sequential route to its next recipient and
-// completing the route when every recipient has answered (approved if any approved, else reviewed).
+// recipients' responses on route trackings it keeps in the DM service folder (Workflow.<id>.xml), moving a sequential
+// route to its next recipient and completing the route when every recipient has answered (approved if any approved, else
+// reviewed). The actors are named as the route's recipients are.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using Stubs.DMServices;
 using Op = RulesBasedRoutingSupport.RoutingTrackingActionConstants.ActionTakenOperation;
 
 namespace RulesBasedRoutingSupport
 {
 	public class RouteTrackingResults : IRouteTrackingResults
 	{
+		/// <summary>The workflows this run has worked on; each change is kept in its file.</summary>
 		internal static readonly Dictionary<Guid, RoutingTracking> Workflows = new Dictionary<Guid, RoutingTracking>();
+		private static readonly XmlSerializer serializer = new XmlSerializer(typeof(RoutingTracking));
 
 		/// <summary>The tracking of a started workflow, or null.</summary>
 		public RoutingTracking RetrieveTrackingResults(Guid routeTrackingId)
@@ -17,7 +23,21 @@ namespace RulesBasedRoutingSupport
 			lock (Workflows)
 			{
 				RoutingTracking tracking;
-				return Workflows.TryGetValue(routeTrackingId, out tracking) ? tracking : null;
+				string file = ServiceFolder.File("Workflow." + routeTrackingId + ".xml");
+				if (!Workflows.TryGetValue(routeTrackingId, out tracking) && File.Exists(file))
+					using (StreamReader reader = new StreamReader(file))
+						Workflows[routeTrackingId] = tracking = (RoutingTracking)serializer.Deserialize(reader);
+				return tracking;
+			}
+		}
+
+		internal static void Keep(RoutingTracking tracking)
+		{
+			lock (Workflows)
+			{
+				Workflows[tracking.RoutingTrackingId] = tracking;
+				using (StreamWriter writer = new StreamWriter(ServiceFolder.File("Workflow." + tracking.RoutingTrackingId + ".xml")))
+					serializer.Serialize(writer, tracking);
 			}
 		}
 
@@ -52,15 +72,14 @@ namespace RulesBasedRoutingSupport
 				double v = invokeData.ThresholdValue;
 				if ((r.UseThresholdMax && v > r.ThresholdMax) || (r.UseThresholdMin && v < r.ThresholdMin))
 					continue;
-				bool receivesNow = !held && (!settingData.Sequential || tracking.Actions.Count == 0);
+				bool receivesNow = !held && (!settingData.Sequential || tracking.Actions.Count == 0), alternate = r.UseAlternate && r.AlternateOwnerId != Guid.Empty;
 				tracking.Actions.Add(new RoutingTrackingActions
 				{
-					ActorId = r.UseAlternate && r.AlternateOwnerId != Guid.Empty ? r.AlternateOwnerId : r.RecipientId,
+					ActorId = alternate ? r.AlternateOwnerId : r.RecipientId, ActorName = alternate ? r.AlternateOwnerName : r.RecipientName,
 					ReceivedOn = receivesNow ? DateTime.Now : DateTime.MinValue
 				});
 			}
-			lock (RouteTrackingResults.Workflows)
-				RouteTrackingResults.Workflows[tracking.RoutingTrackingId] = tracking;
+			RouteTrackingResults.Keep(tracking);
 			return tracking.RoutingTrackingId;
 		}
 	}
@@ -110,6 +129,7 @@ namespace RulesBasedRoutingSupport
 					a.Comment = comment;
 				}
 			Advance(t);
+			RouteTrackingResults.Keep(t);
 			return t.DocumentStatus != before;
 		}
 
@@ -125,6 +145,7 @@ namespace RulesBasedRoutingSupport
 				t.DueOn = data.DueOn;
 			if (data.OverrideExpiresOn)
 				t.ExpiresOn = data.ExpiresOn;
+			RouteTrackingResults.Keep(t);
 		}
 
 		private static RoutingTrackingActions PendingAction(RoutingTracking t, Guid operatorId)
@@ -147,6 +168,7 @@ namespace RulesBasedRoutingSupport
 				foreach (Guid r in forwardTo)
 					t.Actions.Insert(at++, new RoutingTrackingActions { ActorId = r, ReceivedOn = DateTime.MinValue });
 			Advance(t);
+			RouteTrackingResults.Keep(t);
 			return t.DocumentStatus != before;
 		}
 
@@ -160,6 +182,7 @@ namespace RulesBasedRoutingSupport
 			if (documentStatus != null)
 				t.DocumentStatus = documentStatus;
 			t.WorkflowStatus = workflowStatus;
+			RouteTrackingResults.Keep(t);
 			return t.DocumentStatus != before;
 		}
 

@@ -582,12 +582,12 @@ namespace Sage.MINOVIO.DMBusiness
 		{
 			_oldPageCount = _newPageCount;
 			_newPageCount = e.PageCount;
-			_lastKnownBatchIDInPageCountChange = e.BatchId;
 			if(PageCountChanged != null)
 			{
 				PageCountChanged(this, e);
 			}
 
+			_lastKnownBatchIDInPageCountChange = e.BatchId;
 		}
 
 		private void Cypress_BeforePageMoved(object sender, PageMovingEventArgs e)
