@@ -60,7 +60,11 @@ namespace BackEndHost
 			IDocumentAdapter adapter = scan ? (IDocumentAdapter)scanTree : new InboxQueryDocumentAdapter(control, cm.DocumentTypeList);
 			int docId = int.Parse(args[scan ? 2 : 1]);
 			if (scan)
+			{
+				// the scan UI's adapter follows the tree from the start: the batch opened first sets its page count too
+				scanTree.SetupEventHandlers(true);
 				OpenBatch(control, docId);
+			}
 			else
 				adapter.SetActiveDocument(docId);
 			DocumentManager manager = new DocumentManager(adapter, cm);
@@ -68,7 +72,6 @@ namespace BackEndHost
 			if (scan)
 			{
 				// the scan UI: a batch moved to (or a page moved into) is opened, pages scanned into a batch get the indexes on screen
-				scanTree.SetupEventHandlers(true);
 				scanTree.DocumentChanged += (s, e) => doc = manager.OpenActiveDocument();
 				scanTree.PageMoved += (s, e) => doc = manager.OpenActiveDocument();
 				scanTree.PageCountChanged += (s, e) => scanTree.ProcessPageCountChanged(doc.DocuVaultName, e.BatchId, e.PageCount, doc.IsClassified, doc.CurrentIndexes);

@@ -61,12 +61,12 @@ namespace BackEnd.Tests
 		}
 
 		[Theory]
-		[InlineData("3", "4", "batch 4 pages=5")]
-		[InlineData("4", "3", "batch 3 pages=3")]
-		public void PagesScannedIntoTheNextBatchGiveItTheIndexesOnScreen(string first, string next, string saved)
+		[InlineData("batch 4", "batch 4 pages=5")]
+		[InlineData("batch 4 scan 1 batch 3", "batch 3 pages=3")]
+		public void PagesScannedIntoTheOpenedBatchGiveItTheIndexesOnScreen(string opened, string saved)
 		{
-			// the batch opened sets the page count, whatever the count of the batch seen before; its first added page re-indexes it
-			string output = Dm(Dm(), "batch", first, "scan", "1", "batch", next, "set", "TS_AP_Vendor=V9", "scan", "1");
+			// the batch opened (first or after another) sets the page count, whatever the count of the batch seen before; its first added page re-indexes it
+			string output = Dm((Dm() + " " + opened + " set TS_AP_Vendor=V9 scan 1").Split(' '));
 			Assert.Contains(saved + ": AP Invoice classified=True", output);
 			Assert.Contains("  TS_AP_Vendor = V9\n", output);
 		}
