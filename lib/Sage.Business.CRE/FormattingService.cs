@@ -25,23 +25,27 @@ namespace Sage.Business.CRE
 		/// <summary>The stored form of a formatted value: the mask's separators taken out where the text has them.</summary>
 		public string UnformatText(string table, string field, string text)
 		{
-			string mask = Masks().Where(r => (string)r["TABLE"] == table && (string)r["FIELD"] == field).Select(r => (string)r["MASK"]).FirstOrDefault();
+			string mask = Mask(table, field);
 			if (text == null || mask == null)
 				return text ?? "";
 			return new string(text.Where((c, i) => i >= mask.Length || mask[i] == 'X' || mask[i] != c).ToArray());
 		}
 
-		/// <summary>The shown form of a stored value: the mask's separators put back between its sections (the reverse of UnformatText).</summary>
-		public string FormatText(string table, string field, string text)
+		/// <summary>The shown form of stored values of a field: the mask's separators put back between its sections (the reverse of
+		/// UnformatText), the mask read once for all the values.</summary>
+		public Func<string, string> TextFormatter(string table, string field)
 		{
-			string mask = Masks().Where(r => (string)r["TABLE"] == table && (string)r["FIELD"] == field).Select(r => (string)r["MASK"]).FirstOrDefault();
-			if (text == null || mask == null)
-				return text;
-			string formatted = "";
-			int next = 0;
-			for (int i = 0; i < mask.Length && next < text.Length; i++)
-				formatted += mask[i] == 'X' ? text[next++] : mask[i];
-			return formatted + text.Substring(next);
+			string mask = Mask(table, field);
+			return text =>
+			{
+				if (text == null || mask == null)
+					return text;
+				string formatted = "";
+				int next = 0;
+				for (int i = 0; i < mask.Length && next < text.Length; i++)
+					formatted += mask[i] == 'X' ? text[next++] : mask[i];
+				return formatted + text.Substring(next);
+			};
 		}
 
 		/// <summary>The length of one section (1, 2...) of the mask of a correspondence code, 0 when it has none.</summary>
@@ -53,7 +57,7 @@ namespace Sage.Business.CRE
 
 		public int GetSectionCount(string table, string field)
 		{
-			return Sections(Masks().Where(r => (string)r["TABLE"] == table && (string)r["FIELD"] == field).Select(r => (string)r["MASK"]).FirstOrDefault()).Length;
+			return Sections(Mask(table, field)).Length;
 		}
 
 		/// <summary>The custom list of a correspondence code (a Description column), null when it has none.</summary>
@@ -71,6 +75,11 @@ namespace Sage.Business.CRE
 		private static string[] Sections(string mask)
 		{
 			return mask == null ? new string[0] : mask.Split(mask.Where(c => c != 'X').Distinct().ToArray(), StringSplitOptions.RemoveEmptyEntries);
+		}
+
+		private static string Mask(string table, string field)
+		{
+			return Masks().Where(r => (string)r["TABLE"] == table && (string)r["FIELD"] == field).Select(r => (string)r["MASK"]).FirstOrDefault();
 		}
 
 		private static DataRow[] Masks()

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using Sage.Business.CRE;
 using Sage.CRE.CloudConnector.Integration.Interfaces.DataContracts;
@@ -9,22 +10,26 @@ namespace Sage.MINOVIO.CloudIntegration.Common
 	{
 		public static Job[] GetJobs()
 		{
-			return CompanyTables.Read("JCM_MASTER_JOB", r => new Job { UniqueIdentifier = JobId(r), Name = r.Text("DESCRIPTION"), Status = r.Text("STATUS") });
+			Ids ids = new Ids();
+			return CompanyTables.Read("JCM_MASTER_JOB", r => new Job { UniqueIdentifier = ids.Job(r), Name = r.Text("DESCRIPTION"), Status = r.Text("STATUS") });
 		}
 
 		public static SubJob[] GetSubJobs()
 		{
-			return CompanyTables.Read("JCM_MASTER_EXTRA", r => new SubJob { JobUniqueIdentifier = JobId(r), UniqueIdentifier = ExtraId(r), Name = r.Text("DESCRIPTION") });
+			Ids ids = new Ids();
+			return CompanyTables.Read("JCM_MASTER_EXTRA", r => new SubJob { JobUniqueIdentifier = ids.Job(r), UniqueIdentifier = ids.Extra(r), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static CostCode[] GetCostCodes()
 		{
-			return CompanyTables.Read("JCM_MASTER_COST_CODE", r => new CostCode { JobUniqueIdentifier = JobId(r), SubJobUniqueIdentifier = ExtraId(r), UniqueIdentifier = CostCodeId(r), Name = r.Text("DESCRIPTION") });
+			Ids ids = new Ids();
+			return CompanyTables.Read("JCM_MASTER_COST_CODE", r => new CostCode { JobUniqueIdentifier = ids.Job(r), SubJobUniqueIdentifier = ids.Extra(r), UniqueIdentifier = ids.CostCode(r), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static Category[] GetCategories()
 		{
-			return CompanyTables.Read("JCM_MASTER_CATEGORY", r => new Category { JobUniqueIdentifier = JobId(r), SubJobUniqueIdentifier = ExtraId(r), CostCodeUniqueIdentifier = CostCodeId(r), UniqueIdentifier = r.Text("CATEGORY"), Name = r.Text("DESCRIPTION") });
+			Ids ids = new Ids();
+			return CompanyTables.Read("JCM_MASTER_CATEGORY", r => new Category { JobUniqueIdentifier = ids.Job(r), SubJobUniqueIdentifier = ids.Extra(r), CostCodeUniqueIdentifier = ids.CostCode(r), UniqueIdentifier = r.Text("CATEGORY"), Name = r.Text("DESCRIPTION") });
 		}
 
 		public static Employee[] GetEmployees()
@@ -62,9 +67,15 @@ namespace Sage.MINOVIO.CloudIntegration.Common
 			return CompanyTables.Read("EQS_STANDARD_STANDARD_COST_CODE", r => new EquipmentCostCode { UniqueIdentifier = r.Text("SCCODE"), Name = r.Text("SCDESC") });
 		}
 
-		// Job, extra and cost-code ids as the cloud holds them: formatted by their masks, as posting unformats them.
-		private static string JobId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_JOB", "JOB", r.Text("JOB")); }
-		private static string ExtraId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_EXTRA", "EXTRA", r.Text("EXTRA")); }
-		private static string CostCodeId(DataRow r) { return new FormattingService().FormatText("JCM_MASTER_COST_CODE", "PHASE", r.Text("COST_CODE")); }
+		/// <summary>Job, extra and cost-code ids as the cloud holds them: formatted by their masks (read once a list), as posting unformats them.</summary>
+		private class Ids
+		{
+			private readonly Func<string, string> job = new FormattingService().TextFormatter("JCM_MASTER_JOB", "JOB"),
+				extra = new FormattingService().TextFormatter("JCM_MASTER_EXTRA", "EXTRA"), costCode = new FormattingService().TextFormatter("JCM_MASTER_COST_CODE", "PHASE");
+
+			public string Job(DataRow r) { return job(r.Text("JOB")); }
+			public string Extra(DataRow r) { return extra(r.Text("EXTRA")); }
+			public string CostCode(DataRow r) { return costCode(r.Text("COST_CODE")); }
+		}
 	}
 }
