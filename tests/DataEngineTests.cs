@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using Sage.Data.CRE.Transactional;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -162,6 +164,13 @@ namespace BackEnd.Tests
 		{
 			Assert.Equal("off: TSMarshalDataException: key 1 of MASTER.PRM is not active\non: E4\n", Run("xio", Data, "key", "1", "1", "off", "on"));
 			Assert.Equal("on: authorization 1\noff: authorization 1\n", Run("xio", Data, "rls", "2", "on", "1", "off", "1"));
+			using (XioDataFile file = new XioDataFile(new DataFolder(Data, CursorMode.Shared, "", "")))
+			{
+				file.Open("MASTER.PRM", 1, CursorMode.Shared, true);
+				IVirtualRecord record = file.Data.GetRecord(1);
+				record.DisableRLS(new ArrayList { file.FileNum, 1 });
+				Assert.True(record.FetchNext(1, false));
+			}
 		}
 	}
 }

@@ -85,9 +85,9 @@ unsafe partial class Module1
 	internal static void tk(xio_rls_auth_def* c) { *c = default(xio_rls_auth_def); }
 
 	// XIO keys, headers and records.
-	// Key maintenance is a file option: the key number to activate, its complement to suspend it.
-	internal static int ua(void* df, short file, short key) { return exi_set_option(df, file, key); }
-	internal static int tz(void* df, short file, short key) { return exi_set_option(df, file, ~key); }
+	// Key maintenance is a file option: the key number, marked by 256 to keep it apart from authorizations, to activate, its complement to suspend it.
+	internal static int ua(void* df, short file, short key) { return exi_set_option(df, file, 256 | key); }
+	internal static int tz(void* df, short file, short key) { return exi_set_option(df, file, ~(256 | key)); }
 	internal static int uj(void* df, short file, short head, bool doLock) { return exi_rd_header(df, file, head, doLock ? 1 : 0); }
 	internal static int ui(void* df, short file, short head) { return exi_free_header(df, file, head, false); }
 	internal static int uh(short file, short head) { return tsio_wr_header(file, head); }

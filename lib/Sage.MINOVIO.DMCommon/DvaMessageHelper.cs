@@ -6,7 +6,7 @@ namespace Sage.MINOVIO.DMCommon
 	/// <summary>DocuVault requests DM clients send through the DV-update service ("DVAUpdate" messages).</summary>
 	public static class DvaMessageHelper
 	{
-		/// <summary>Whether a linked document other than <paramref name="dmDocId"/> is on this vendor's invoice.</summary>
+		/// <summary>Whether the document <paramref name="dmDocId"/> names is linked to this vendor's invoice.</summary>
 		public static bool DoesLinkedDocExistForVendorAndInvoice(string dmDocId, string vendorId, string invoiceId)
 		{
 			MessageTypeDescriptor message = new MessageTypeDescriptor("DVAUpdate");

@@ -311,6 +311,9 @@ namespace Sage.MINOVIO.CypressUIAdapters
 		/// <summary>The user drags a page of the open batch into another batch: PageMoving with the source, then PageMoved with the destination.</summary>
 		public void MovePage(int batchId)
 		{
+			Object(_dvName, batchId, true);
+			if (PageCount(Object(_dvName, _activeBatch, true)) == 0)
+				throw new DMCypressAdapterException(CypressReturnCodes.eERROR, "Batch " + _activeBatch + " has no page to move.");
 			if (PageMoving != null)
 				PageMoving(this, new PageMovingEventArgs(_dvName, _activeBatch));
 			Change(_dvName, _activeBatch, true, o => o.MetaData = "<Pages Count=\"" + (PageCount(o) - 1) + "\" />");

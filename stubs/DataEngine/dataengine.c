@@ -56,7 +56,7 @@ typedef struct {
 	Fld fld[512]; int nfld;
 	Item item[256]; int nitem;
 	unsigned char secure[16][69], auth[16][119]; int nsecure, nauth;
-	signed char opt[256];
+	signed char opt[512]; /* authorizations, then keys marked by 256 */
 	Part head[16], rec[64]; int nhead, nrec;
 	Key key[64]; int nkey;
 	Row *row; int nrow;
@@ -468,7 +468,7 @@ static int setoption(short file, int option)
 	File *f = getfile(file);
 	if (!f)
 		return last_status;
-	if ((option < 0 ? ~option : option) > 255)
+	if ((option < 0 ? ~option : option) > 511)
 		return err(SYSERR, "no option %d", option);
 	f->opt[option < 0 ? ~option : option] = option < 0 ? -1 : 1;
 	return OK;
@@ -583,7 +583,7 @@ static int readrec(short file, short rec, short key, int op, int lock)
 	} else {
 		return err(INVKEY, "key %d is not a key of %s", key, f->rec[rec].desc);
 	}
-	if (f->opt[key] < 0)
+	if (f->opt[256 + key] < 0)
 		return err(SYSERR, "key %d of %s is not active", key, f->name);
 	cur = f->cur[rec];
 	if (op == NEXT && cur < 0) op = FIRST;
