@@ -32,12 +32,18 @@ namespace Sage.LiveCode.CodeSpace
 			double avg = 0.0;
             if (table.Rows.Count != 0)            
             {
+                int count = 0;
                 foreach (DataRow row in table.Rows)
                 {
-                    double val = (double)Convert.ChangeType(row[fieldName], typeof(double));
+                    if (row.IsNull(fieldName))
+                        continue;
+                    object v = row[fieldName];
+                    double val = v is char ? (double)(char)v : (double)Convert.ChangeType(v, typeof(double));
                     avg += val;
+                    count++;
                 }
-                avg /= (double)(table.Rows.Count);
+                if (count != 0)
+                    avg /= (double)count;
             }
 
 			UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(System.Double), avg);
@@ -69,7 +75,10 @@ namespace Sage.LiveCode.CodeSpace
 			double sum = 0.0;
             foreach (DataRow row in table.Rows)
             {
-                double val = (double)Convert.ChangeType(row[fieldName], typeof(double));
+                if (row.IsNull(fieldName))
+                    continue;
+                object v = row[fieldName];
+                double val = v is char ? (double)(char)v : (double)Convert.ChangeType(v, typeof(double));
                 sum += val;
             }
 
@@ -109,7 +118,8 @@ namespace Sage.LiveCode.CodeSpace
             ArrayList list = new ArrayList();
             foreach (DataRow row in table.Rows)
             {
-                list.Add(row[selectField]);
+                if (!row.IsNull(selectField))
+                    list.Add(row[selectField]);
             }
             list.Sort();
 
@@ -143,7 +153,8 @@ namespace Sage.LiveCode.CodeSpace
             ArrayList list = new ArrayList();
             foreach (DataRow row in table.Rows)
             {
-                list.Add(row[selectField]);
+                if (!row.IsNull(selectField))
+                    list.Add(row[selectField]);
             }
             list.Sort();
 
@@ -177,7 +188,8 @@ namespace Sage.LiveCode.CodeSpace
 				t == typeof(int) || t == typeof(ushort) || 
 				t == typeof(ulong) || t == typeof(short) || 
 				t == typeof(long) || t == typeof(float) || 
-				t == typeof(byte) || t == typeof(char))
+				t == typeof(byte) || t == typeof(char) ||
+				t == typeof(decimal) || t == typeof(sbyte))
 				ret = true;
 			return ret;
 		}
