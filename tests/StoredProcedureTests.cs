@@ -41,9 +41,8 @@ namespace BackEnd.Tests
 			Assert.Contains("\nCA\tCalifornia\t2\t", tax);
 			Assert.EndsWith("recordsaffected=1\n", tax);
 			Assert.Equal("TXID\tTXDESC\tTXLEV\nCA\tCalifornia\t2\nSF\tSan Francisco\t3\nrecordsaffected=2\n", Call("spGetStateAndLocalTaxes"));
-			string distinct = Call("spGetDistinctEmployeeTaxIds", "PRM_MASTER_EMPLOYEE_TAX");
-			Assert.Equal(6, distinct.Split('\n').Length);
-			Assert.Contains("\nFED\n", distinct);
+			// each tax id once, in the order the table first holds it
+			Assert.Equal("ETTXID\nFED\nCA\nSF\nrecordsaffected=3\n", Call("spGetDistinctEmployeeTaxIds", "PRM_MASTER_EMPLOYEE_TAX"));
 			Assert.Equal("COUNT_RESULTS\n2\nrecordsaffected=2\n", Call("spGetTaxStatusCount", "FED"));
 			Assert.Equal("COUNT_RESULTS\n1\nrecordsaffected=1\n", Call("spEmployeeFringeCountForEmployeeAndFringeId", "E1", "HLTH"));
 		}

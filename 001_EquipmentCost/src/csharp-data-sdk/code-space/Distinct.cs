@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Data;
 
 namespace Sage.LiveCode.CodeSpace
@@ -17,7 +18,7 @@ namespace Sage.LiveCode.CodeSpace
             try
             {
                 System.Data.DataTable sourceTable = dataSet.Tables[0];
-                Hashtable distinctRows = new Hashtable();
+                OrderedDictionary distinctRows = new OrderedDictionary();
 
                 foreach (System.Data.DataRow row in sourceTable.Rows)
                 {
