@@ -323,7 +323,7 @@ namespace Sage.Install.Sparrow.CoreObjects
 									MessageBox.Show(	"The path \"" + pathName + "\" was not found and is necessary to complete this update.  Please try again.", 
 										"Path Not Found", MessageBoxButtons.OK);
 								}
-								else if (Directory.Exists(pathName))
+								else if ((!dlg.MustExist) || (Directory.Exists(pathName)))
 								{
 									break;
 								}
