@@ -223,6 +223,25 @@ static class Answerer {
 		}
 
 		[Fact]
+		public void ARunningBannedProgramMarkedForcedContinuationLetsTheUpdateGoOn()
+		{
+			string root = LayOut(patch => { patch.Element("BannedProcesses").Element("BannedProcess").SetElementValue("Name", "sleep"); patch.Element("BannedProcesses").Element("BannedProcess").SetElementValue("Handling", "force_continuation"); });
+			using (Process banned = Process.Start("sleep", "60"))
+			{
+				try
+				{
+					Assert.Equal("exit 0", Run(root, "/S:AD"));
+				}
+				finally
+				{
+					banned.Kill();
+				}
+			}
+			Assert.Contains("Process handling type set to: force_continuation", Log(root));
+			Assert.Equal("9.8.1.0", Version(root, Installed));
+		}
+
+		[Fact]
 		public void AMachineOfAnotherConfigurationIsNotUpdatedUnlessForced()
 		{
 			string root = LayOut(patch => patch.SetElementValue("AppliesToConfigurations", "ESTIMATING"));

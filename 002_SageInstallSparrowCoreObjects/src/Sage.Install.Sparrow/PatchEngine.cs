@@ -656,7 +656,11 @@ namespace Sage.Install.Sparrow
                         }
                     }
                 }
-                if (foundBanned && (behavior == BANNED_PROC_HANDLING.force_continuation || this._DialogMode == DIALOG_MODE.suppress_all_dialogs || _DialogMode == DIALOG_MODE.suppress_all_user_input_dialogs))
+                if (foundBanned && behavior == BANNED_PROC_HANDLING.force_continuation)
+                {
+                    drRetVal = DialogResult.Ignore;
+                }
+                else if (foundBanned && (this._DialogMode == DIALOG_MODE.suppress_all_dialogs || _DialogMode == DIALOG_MODE.suppress_all_user_input_dialogs))
                 {
                     drRetVal = DialogResult.Abort;
                 }
@@ -1839,8 +1843,8 @@ namespace Sage.Install.Sparrow
                                                     FileVersionInfo oFVITarget = FileVersionInfo.GetVersionInfo(StrMan.ExpVar(oPatchFile.Target()));
                                                     if (oFVISource.FileVersion != null && oFVITarget.FileVersion != null)
                                                     {
-                                                        Version SourceVer = new Version(oFVISource.FileVersion);
-                                                        Version TargetVer = new Version(oFVITarget.FileVersion);
+                                                        Version SourceVer = new Version(oFVISource.FileMajorPart, oFVISource.FileMinorPart, oFVISource.FileBuildPart, oFVISource.FilePrivatePart);
+                                                        Version TargetVer = new Version(oFVITarget.FileMajorPart, oFVITarget.FileMinorPart, oFVITarget.FileBuildPart, oFVITarget.FilePrivatePart);
                                                         bSkip = (TargetVer > SourceVer);
                                                         if (bSkip)
                                                         {
