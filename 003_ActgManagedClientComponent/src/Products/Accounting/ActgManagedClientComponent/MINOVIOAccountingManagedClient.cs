@@ -52,7 +52,7 @@ namespace Sage.SIM.MINOVIO
         {
             get
             {
-                return Registry.LocalMachine.OpenSubKey(TIMBERLINE_SUBKEY, true);
+                return Registry.LocalMachine.OpenSubKey(TIMBERLINE_SUBKEY, false);
             }
         }
 
@@ -168,7 +168,7 @@ namespace Sage.SIM.MINOVIO
                 try
                 {
                     //Set the version in the registry
-                    _GeneralKey.SetValue(MINOVIOAccountingManagedClient.SIM_SERVER_VERSION, (Object)value);
+                    Registry.LocalMachine.OpenSubKey(TIMBERLINE_SUBKEY, true).SetValue(MINOVIOAccountingManagedClient.SIM_SERVER_VERSION, (Object)value);
                 }
                 catch (Exception ex)
                 {
