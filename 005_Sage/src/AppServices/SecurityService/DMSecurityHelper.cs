@@ -563,7 +563,13 @@ namespace Sage.MINOVIO.DMBusiness
             if (security.SecuredOperators.Contains(oper.SageUserId))
             {
                 PermissionItemCollection perms = security.SecuredOperators[oper.SageUserId].Permissions;
-                if (perms == null || perms.Count == 0)
+                if (perms == null)
+                {
+                    security.SecuredOperators.Remove(oper.SageUserId);
+                    OperatorSecurityItem defaultItem = CreateDefaultOperatorSecurityItem(securableObjectType, oper);
+                    security.SecuredOperators.Add(defaultItem.SageId, defaultItem);
+                }
+                else if (perms.Count == 0)
                 {
                     foreach (PermissionItem perm in securableObjectType.GetDefaultPermissions(oper.IsPrivileged))
                         perms[perm.PermissionType] = perm;
@@ -587,7 +593,13 @@ namespace Sage.MINOVIO.DMBusiness
             if (security.SecuredRoles.Contains(role.RoleId))
             {
                 PermissionItemCollection perms = security.SecuredRoles[role.RoleId].Permissions;
-                if (perms == null || perms.Count == 0)
+                if (perms == null)
+                {
+                    security.SecuredRoles.Remove(role.RoleId);
+                    RoleSecurityItem defaultItem = CreateDefaultRoleSecurityItem(securableObjectType, role);
+                    security.SecuredRoles.Add(defaultItem.SageId, defaultItem);
+                }
+                else if (perms.Count == 0)
                 {
                     foreach (PermissionItem perm in securableObjectType.GetDefaultPermissions())
                         perms[perm.PermissionType] = perm;
