@@ -38,6 +38,8 @@ namespace Sage.MINOVIO.DMBusiness
         private EmailSettingsPersist _emailSettingsPersist = null;
         private ConfigurationSettings _settings = null;
         private CypressRoleCollection _dvRoles = null;
+        private string _dvRolesDvName = null;
+        private string _dvRolesServerName = null;
         private readonly ServiceManager _serviceManager;
         private bool _overridePersistToDv = false;
 
@@ -381,10 +383,12 @@ namespace Sage.MINOVIO.DMBusiness
             ArgumentValidator.ValidateNonEmptyString(dvName, "dvName", "ConfigurationMediator.GetRolesInDV");
             ArgumentValidator.ValidateNonEmptyString(dvServerName, "dvServerName", "ConfigurationMediator.GetRolesInDV");
 
-            if (this._dvRoles == null)
+            if (this._dvRoles == null || this._dvRolesDvName != dvName || this._dvRolesServerName != dvServerName)
             {
                 this._dvRoles =
                     CypressToDmSecurityBridge.GetRolesInDV(dvName, dvServerName);
+                this._dvRolesDvName = dvName;
+                this._dvRolesServerName = dvServerName;
             }
             
             return this._dvRoles;
