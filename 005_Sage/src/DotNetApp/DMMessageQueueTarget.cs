@@ -63,7 +63,14 @@ namespace Sage.MINOVIO.DMBusiness
             IMessageQProcessor msgQ = stateInfo as IMessageQProcessor;
             if (msgQ != null)
             {
-                msgQ.ProcessMessages();
+                try
+                {
+                    msgQ.ProcessMessages();
+                }
+                catch (Exception e)
+                {
+                    VerboseTrace.WriteLine(null, "In DMMessageQueueTarget::ThreadProc, error = {0}.", new ErrorResponse(e).Xml);
+                }
             }
         }
 
