@@ -889,6 +889,10 @@ namespace Sage.MINOVIO.DMBusiness
                     );
 
                     retVal = _docAdapter.Save(_dvName, this._docId, this._idxsCurrUI);
+                    if (retVal == SaveReturnVals.Succeeded || retVal == SaveReturnVals.SucceededAndNeedsRefresh)
+                    {
+                        this.IsDirty = false;
+                    }
 
                     // Log to DV Message Board to inform that the document has been disassociated
                     if (_docType.DocumentTypeId == "TS_Unlinked" && _lastSavedDocType != null && _docType.DocumentTypeId != _lastSavedDocType.DocumentTypeId)
@@ -915,11 +919,11 @@ namespace Sage.MINOVIO.DMBusiness
                     {
                         _isReceivedStamped = true;
                     }
-                    else if (StampExists(StampTypes.Reviewed))
+                    if (StampExists(StampTypes.Reviewed))
                     {
                         _isReviewedStamped = true;
                     }
-                    else if (StampExists(StampTypes.Approved))
+                    if (StampExists(StampTypes.Approved))
                     {
                         _isApprovedStamped = true;
                     }
@@ -928,7 +932,6 @@ namespace Sage.MINOVIO.DMBusiness
             finally
             {
                 _docAdapter.ReleaseLock(_dvName, _docId);
-                this.IsDirty = false;
             }
 
             // notify subscribers that the document has been saved.
@@ -1728,11 +1731,11 @@ namespace Sage.MINOVIO.DMBusiness
             {
                 _isReceivedStamped = true;
             }
-            else if (StampExists(StampTypes.Reviewed))
+            if (StampExists(StampTypes.Reviewed))
             {
                 _isReviewedStamped = true;
             }
-            else if (StampExists(StampTypes.Approved))
+            if (StampExists(StampTypes.Approved))
             {
                 _isApprovedStamped = true;
             }
