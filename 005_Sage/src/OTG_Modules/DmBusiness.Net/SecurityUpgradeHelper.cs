@@ -120,7 +120,7 @@ namespace Sage.MINOVIO.DMBusiness
                         // Not unique.  We need to append a number
                         unique = false;
                         appendText = string.Format(CultureInfo.InvariantCulture, "({0})", appendNumber.ToString());
-                        sageUserName = string.Format(CultureInfo.InvariantCulture, "{0}{1}", foundName, appendText);
+                        sageUserName = string.Format(CultureInfo.InvariantCulture, "{0}{1}", foundName.Substring(0, Math.Min(foundName.Length, Math.Max(0, maxMinovioUserNameLength - appendText.Length))), appendText);
                         appendNumber++;
                     }
                 }
