@@ -16,6 +16,8 @@ namespace Sage.MINOVIO.DMBusiness
         private const string _attrIndexName = "Index Name";
         private const string _attrIndexValue = "Value";
 
+        private static readonly System.Xml.Serialization.XmlSerializer _routeTrackingSerializer = new System.Xml.Serialization.XmlSerializer(typeof(RoutingTracking), new Type[]{typeof(RoutingTrackingActions)});
+
         //=====================================================================================
         public String GetEmailAddressFromOperatorId(Guid operatorId)
         {
@@ -114,7 +116,7 @@ namespace Sage.MINOVIO.DMBusiness
             // Need to serialize and encrypt the route and then persist it
             string locRouteTrackingXML = string.Empty;
             // Create an XmlSerializer, a TextWriter, and write the route object
-            System.Xml.Serialization.XmlSerializer locXmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(RoutingTracking), new Type[]{typeof(RoutingTrackingActions)});
+            System.Xml.Serialization.XmlSerializer locXmlSerializer = _routeTrackingSerializer;
             System.IO.MemoryStream locMemoryStream = new System.IO.MemoryStream();
             // Create the Writer Settings
             System.Xml.XmlWriterSettings locXmlWriterSettings = new System.Xml.XmlWriterSettings();
