@@ -177,7 +177,7 @@ namespace BackEnd.Tests
 		[InlineData(SecurableObjectType.Batch, CypressPermissions.View | CypressPermissions.RouteDocument, "Route")]
 		[InlineData(SecurableObjectType.Document, CypressPermissions.View | CypressPermissions.Read, "")]
 		[InlineData(SecurableObjectType.Queue, CypressPermissions.View | CypressPermissions.Read | CypressPermissions.Write | CypressPermissions.DestroyDocument, "Read,Clone,Delete")]
-		[InlineData(SecurableObjectType.DocumentType, CypressPermissions.View | CypressPermissions.Read | CypressPermissions.Write, "")]
+		[InlineData(SecurableObjectType.DocumentType, CypressPermissions.View | CypressPermissions.Read | CypressPermissions.Write, "Query")]
 		public void DocuVaultRightsOfAUserBecomeDmPermissions(SecurableObjectType secType, CypressPermissions rights, string expected)
 		{
 			CypressSecurity acl = new CypressSecurity();

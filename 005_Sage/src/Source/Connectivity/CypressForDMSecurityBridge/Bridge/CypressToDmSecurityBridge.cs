@@ -262,7 +262,7 @@ namespace Sage.MINOVIO.DMBusiness
 					break;
 
 				case SecurableObjectType.DocumentType:
-					GetPermissionsForDocumentSecurity(rolePerms, permItems);
+					GetPermissionsForDocumentSecurity(overridePerms == CypressPermissions.None ? rolePerms : overridePerms, permItems);
 					break;
 
 				case SecurableObjectType.StickyNote:
