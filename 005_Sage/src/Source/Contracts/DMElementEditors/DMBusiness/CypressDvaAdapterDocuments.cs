@@ -706,7 +706,7 @@ namespace Sage.MINOVIO.DMBusiness
                 }
                 throw cexcp;
             }
-            finally { CypressDvaAdapterResources.ChangeMaxDVHits(1000, tmp); }
+            finally { try { CypressDvaAdapterResources.ChangeMaxDVHits(1000, tmp); } finally { tmp.Disconnect(); } }
         }
 
 
