@@ -69,37 +69,39 @@ namespace Sage.Business.MINOVIO.SMTPSend
 
 					smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 
-					MailMessage mailMessage = new MailMessage();
-					foreach (string email in sendToAddresses)
+					using (MailMessage mailMessage = new MailMessage())
 					{
-						mailMessage.To.Add(email);
-					}
-					if (cCAddresses != null)
-					{
-						foreach (string email in cCAddresses)
+						foreach (string email in sendToAddresses)
 						{
-							mailMessage.CC.Add(email);
+							mailMessage.To.Add(email);
 						}
-					}
-
-					mailMessage.From = from;
-					mailMessage.Body = body;
-					mailMessage.BodyEncoding = System.Text.Encoding.UTF8;
-					mailMessage.IsBodyHtml = false;
-					mailMessage.Subject = subject;
-					mailMessage.SubjectEncoding = System.Text.Encoding.UTF8;
-
-					if (attachments != null)
-					{
-						foreach (string att in attachments)
+						if (cCAddresses != null)
 						{
-							Attachment attachment = new Attachment(att);
-							mailMessage.Attachments.Add(attachment);
+							foreach (string email in cCAddresses)
+							{
+								mailMessage.CC.Add(email);
+							}
 						}
-					}
 
-					//send email.
-					smtpClient.Send(mailMessage);
+						mailMessage.From = from;
+						mailMessage.Body = body;
+						mailMessage.BodyEncoding = System.Text.Encoding.UTF8;
+						mailMessage.IsBodyHtml = false;
+						mailMessage.Subject = subject;
+						mailMessage.SubjectEncoding = System.Text.Encoding.UTF8;
+
+						if (attachments != null)
+						{
+							foreach (string att in attachments)
+							{
+								Attachment attachment = new Attachment(att);
+								mailMessage.Attachments.Add(attachment);
+							}
+						}
+
+						//send email.
+						smtpClient.Send(mailMessage);
+					}
 				}
 				catch (ArgumentNullException argN)
 				{
