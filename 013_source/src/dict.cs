@@ -7,7 +7,7 @@ using Sage.Data.CRE.Transactional;
 unsafe partial class Module1
 {
 	// Functions
-	[DllImport( "MSVCR70.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true ), SuppressUnmanagedCodeSecurity] 
+	[DllImport( "msvcr80.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true ), SuppressUnmanagedCodeSecurity] 
 	public static extern int strncpy_s(sbyte* void_0, UInt32 uint32_1, sbyte* void_2, UInt32 uint32_3);
 	[DllImport( "Sage.Data.CRE.UserExit.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true ), SuppressUnmanagedCodeSecurity] 
 	public static extern int tsio_abort_program(void* void_0, short short_1, short short_2, sbyte* char_ptr_3);

@@ -1,6 +1,6 @@
 /* Stands in for the native Timberline data engine that 013_source/src/dict.cs declares: the TSIO and XIO
    calls of Sage.Data.CRE.Transactional.dll, tsio_em_get_field of Sage.Data.CRE.UserExit.dll and
-   strncpy_s of MSVCR70.dll (BackEnd.dll.config maps them here). Only the calls the data-file jobs make:
+   strncpy_s of msvcr80.dll (BackEnd.dll.config maps them here). Only the calls the data-file jobs make:
    data folder, open/close, definitions, field numbers, key-order reads, field values, delete, transactions,
    record locks, header writes, choice items, row-level security definitions and file options.
 
