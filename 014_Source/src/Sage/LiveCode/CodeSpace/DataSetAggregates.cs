@@ -35,13 +35,22 @@ namespace Sage.LiveCode.CodeSpace
             if (dataSetTable.Rows.Count != 0)
             {
                 double columnValue;
+                int valueCount = 0;
                 foreach (DataRow row in dataSetTable.Rows)
                 {
-                    columnValue = (double)Convert.ChangeType(row[fieldName], typeof(double));
+                    if (row.IsNull(fieldName))
+                    {
+                        continue;
+                    }
+                    columnValue = row[fieldName] is char ? (char)row[fieldName] : (double)Convert.ChangeType(row[fieldName], typeof(double));
                     averageValue += columnValue;
+                    valueCount++;
                 }
 
-                averageValue /= dataSetTable.Rows.Count;
+                if (valueCount != 0)
+                {
+                    averageValue /= valueCount;
+                }
             }
 
             UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(double), averageValue);
@@ -75,7 +84,11 @@ namespace Sage.LiveCode.CodeSpace
             double columnValue;
             foreach (DataRow row in dataSetTable.Rows)
             {
-                columnValue = (double)Convert.ChangeType(row[fieldName], typeof(double));
+                if (row.IsNull(fieldName))
+                {
+                    continue;
+                }
+                columnValue = row[fieldName] is char ? (char)row[fieldName] : (double)Convert.ChangeType(row[fieldName], typeof(double));
                 sumValue += columnValue;
             }
 
@@ -118,7 +131,10 @@ namespace Sage.LiveCode.CodeSpace
             ArrayList idList = new ArrayList();
             foreach (DataRow row in dataSetTable.Rows)
             {
-                idList.Add(row[selectField]);
+                if (!row.IsNull(selectField))
+                {
+                    idList.Add(row[selectField]);
+                }
             }
 
             idList.Sort();
@@ -153,7 +169,10 @@ namespace Sage.LiveCode.CodeSpace
             ArrayList idList = new ArrayList();
             foreach (DataRow row in dataSetTable.Rows)
             {
-                idList.Add(row[selectField]);
+                if (!row.IsNull(selectField))
+                {
+                    idList.Add(row[selectField]);
+                }
             }
 
             idList.Sort();
@@ -212,6 +231,14 @@ namespace Sage.LiveCode.CodeSpace
                 result = true;
             }
             if(t == typeof(byte))
+            {
+                result = true;
+            }
+            if(t == typeof(decimal))
+            {
+                result = true;
+            }
+            if(t == typeof(sbyte))
             {
                 result = true;
             }
