@@ -16,6 +16,7 @@ namespace Sage.LiveCode.CodeSpace
             {
                 DataTable dataSetTable = dataSet.Tables[0];
                 Hashtable distinctDictionary = new Hashtable();
+                ArrayList distinctRows = new ArrayList();
 
                 foreach (DataRow row in dataSetTable.Rows)
                 {
@@ -29,11 +30,12 @@ namespace Sage.LiveCode.CodeSpace
                     if (!distinctDictionary.Contains(concatArrayToString))
                     {
                         distinctDictionary.Add(concatArrayToString, row);
+                        distinctRows.Add(row);
                     }
                 }
                 var newTable = new DataTable(dataSetTable.TableName);
                 newTable = dataSetTable.Clone();
-                foreach (DataRow r in distinctDictionary.Values)
+                foreach (DataRow r in distinctRows)
                 {
                     newTable.Rows.Add(r.ItemArray);
                 }
