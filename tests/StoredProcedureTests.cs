@@ -102,10 +102,10 @@ namespace BackEnd.Tests
 		}
 
 		[Fact]
-		public void WhereClauseAndBindsTighterThanOrAndComparesDates()
+		public void WhereClauseGroupsConditionsAndComparesDates()
 		{
-			// hired in range in CA, or rehired in range anywhere (the original query's precedence)
-			Assert.Equal(new[] { "E1", "E2", "recordsaffected=2" }, Column(Call("spGetEmployeeNewHiresForState", "PRM_MASTER_EMPLOYEE", "CA", "2024-01-01", "2024-12-31")));
+			// hired or rehired in range, in the reporting state only
+			Assert.Equal(new[] { "E1", "recordsaffected=1" }, Column(Call("spGetEmployeeNewHiresForState", "PRM_MASTER_EMPLOYEE", "CA", "2024-01-01", "2024-12-31")));
 			Assert.Equal(new[] { "E2", "recordsaffected=1" }, Column(Call("spGetEmployeeNewHiresForState", "PRM_MASTER_EMPLOYEE", "NY", "2024-03-01", "2024-12-31")));
 			// date range on strings, sorted by CKDATE
 			string checks = Call("spGetCurrentCheckTable", "PRT_CURRENT_CHECK", "2024-02-01", "2024-12-31");

@@ -158,25 +158,63 @@ namespace Stubs.DataServer
 		}
 
 		/// <summary>
-		/// Rows matching a where clause: COL op value joined by AND/OR (AND binds tighter), op one of
-		/// = >= &lt;=, value a __param token, a literal, "" or a column. "_RNF_ = -1,-1" matches no row.
-		/// A null value compares as IS NULL.
+		/// Rows matching a where clause: COL op value joined by AND/OR (AND binds tighter) and grouped by
+		/// parentheses, op one of = >= &lt;=, value a __param token, a literal, "" or a column.
+		/// "_RNF_ = -1,-1" matches no row. A null value compares as IS NULL.
 		/// </summary>
 		private static List<DataRow> Where(DataTable data, string where, Hashtable parameters)
 		{
-			string[] tokens = (where ?? "").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] tokens = (where ?? "").Replace("(", " ( ").Replace(")", " ) ").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 			if (tokens.Length > 0 && tokens[0] == "_RNF_")
 				return new List<DataRow>();
-			List<List<string[]>> orGroups = new List<List<string[]>> { new List<string[]>() };
-			for (int i = 0; i < tokens.Length; i += 4)
+			if (tokens.Length == 0)
+				return data.Rows.Cast<DataRow>().ToList();
+			int next = 0;
+			Func<DataRow, bool> match = AnyOf(tokens, ref next, where, parameters);
+			if (next != tokens.Length)
+				throw new StoredProcedureException("Bad where clause: " + where);
+			return data.Rows.Cast<DataRow>().Where(match).ToList();
+		}
+
+		private static Func<DataRow, bool> AnyOf(string[] tokens, ref int next, string where, Hashtable parameters)
+		{
+			List<Func<DataRow, bool>> terms = new List<Func<DataRow, bool>> { AllOf(tokens, ref next, where, parameters) };
+			while (next < tokens.Length && tokens[next].Equals("OR", StringComparison.OrdinalIgnoreCase))
 			{
-				if (i + 2 >= tokens.Length)
-					throw new StoredProcedureException("Bad where clause: " + where);
-				orGroups[orGroups.Count - 1].Add(new[] { tokens[i], tokens[i + 1], tokens[i + 2] });
-				if (i + 3 < tokens.Length && tokens[i + 3].Equals("OR", StringComparison.OrdinalIgnoreCase))
-					orGroups.Add(new List<string[]>());
+				next++;
+				terms.Add(AllOf(tokens, ref next, where, parameters));
 			}
-			return data.Rows.Cast<DataRow>().Where(row => orGroups.Any(group => group.All(c => Compare(row, c, parameters)))).ToList();
+			return row => terms.Any(term => term(row));
+		}
+
+		private static Func<DataRow, bool> AllOf(string[] tokens, ref int next, string where, Hashtable parameters)
+		{
+			List<Func<DataRow, bool>> factors = new List<Func<DataRow, bool>> { Condition(tokens, ref next, where, parameters) };
+			while (next < tokens.Length && tokens[next].Equals("AND", StringComparison.OrdinalIgnoreCase))
+			{
+				next++;
+				factors.Add(Condition(tokens, ref next, where, parameters));
+			}
+			return row => factors.All(factor => factor(row));
+		}
+
+		/// <summary>A parenthesized group or one COL op value.</summary>
+		private static Func<DataRow, bool> Condition(string[] tokens, ref int next, string where, Hashtable parameters)
+		{
+			if (next < tokens.Length && tokens[next] == "(")
+			{
+				next++;
+				Func<DataRow, bool> group = AnyOf(tokens, ref next, where, parameters);
+				if (next >= tokens.Length || tokens[next] != ")")
+					throw new StoredProcedureException("Bad where clause: " + where);
+				next++;
+				return group;
+			}
+			if (next + 3 > tokens.Length)
+				throw new StoredProcedureException("Bad where clause: " + where);
+			string[] condition = { tokens[next], tokens[next + 1], tokens[next + 2] };
+			next += 3;
+			return row => Compare(row, condition, parameters);
 		}
 
 		private static bool Compare(DataRow row, string[] condition, Hashtable parameters)

@@ -151,7 +151,7 @@ namespace Sage.Data.CRE.Payroll
 			recordsaffected = 0;
 
 			DataTable result = null;
-			result = dbconnection.ExecuteScan("__paramPRM_EmployeeTableName", " EWORK2 = __paramreportingState   AND   EHIRE >= __paramstartDate   AND   EHIRE <= __paramendDate   OR   EREHIRE >= __paramstartDate   AND   EREHIRE <= __paramendDate ", vbTextVariableList, sortKeys, columns, columnsAndTypes, 0, "");
+			result = dbconnection.ExecuteScan("__paramPRM_EmployeeTableName", " EWORK2 = __paramreportingState   AND   ( ( EHIRE >= __paramstartDate   AND   EHIRE <= __paramendDate )   OR   ( EREHIRE >= __paramstartDate   AND   EREHIRE <= __paramendDate ) ) ", vbTextVariableList, sortKeys, columns, columnsAndTypes, 0, "");
 			returnValue.Tables.Add(result);
 			if (result != null)
 			{
