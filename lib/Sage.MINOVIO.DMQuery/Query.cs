@@ -79,14 +79,15 @@ namespace Sage.MINOVIO.DMQuery
 			StringBuilder expr = new StringBuilder();
 			if (_allDocs || _conditions.Count == 0)
 				expr.Append("[Document ID] > 0");
-			foreach (QueryCondition c in _conditions)
-			{
-				string term = "[" + c.ComparisonIndex.Id + "] " + Operator(c.ComparisonOperator) + " " + Literal(c.ComparisonIndex, c.ComparisonValue);
-				if (expr.Length == 0)
-					expr.Append(term);
-				else
-					expr.Insert(0, "(").Append(c.JoinOperator == JoinOperators.Or ? ") OR " : ") AND ").Append(term);
-			}
+			else
+				foreach (QueryCondition c in _conditions)
+				{
+					string term = "[" + c.ComparisonIndex.Id + "] " + Operator(c.ComparisonOperator) + " " + Literal(c.ComparisonIndex, c.ComparisonValue);
+					if (expr.Length == 0)
+						expr.Append(term);
+					else
+						expr.Insert(0, "(").Append(c.JoinOperator == JoinOperators.Or ? ") OR " : ") AND ").Append(term);
+				}
 			return parenthesize ? "(" + expr + ")" : expr.ToString();
 		}
 
