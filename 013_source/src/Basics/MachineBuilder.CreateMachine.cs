@@ -71,7 +71,7 @@ namespace Sage.Data.CRE
 			bool negated = *p == '^';
 			if (negated)
 				p++;
-			a.v charset = new a.v();
+			Charset charset = new Charset();
 			int length = 0;
 			for (; p < close && length < 256; p++)
 			{

@@ -5,7 +5,7 @@ namespace Sage.Data.CRE
 	/// </summary>
 	partial class RangeState
 	{
-		public void Initialize(a.v charset, int length, Machine machine)
+		public void Initialize(Charset charset, int length, Machine machine)
 		{
 			_machine = machine;
 			_charset = charset;

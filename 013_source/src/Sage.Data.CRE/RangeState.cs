@@ -2,7 +2,7 @@ namespace Sage.Data.CRE
 {
     partial class RangeState : GenericState
     {
-        private a.v _charset;
+        private Charset _charset;
         private int _length;
     }
 }

@@ -1,9 +1,9 @@
-namespace a
+namespace Sage.Data.CRE
 {
 	/// <summary>
 	/// The characters of a [...] range of a LIKE pattern (the charset buffer of the range states).
 	/// </summary>
-	internal unsafe struct v
+	internal unsafe struct Charset
 	{
 		public fixed sbyte chars[256];
 
