@@ -4,7 +4,7 @@ using System.Security;
 using Sage.Data.CRE.Transactional;
 
 /// <summary>
-/// The status checks and the short-named wrappers over the natives of dict.cs that the marshal classes call.
+/// The status checks and the wrappers over the natives of dict.cs that the marshal classes call.
 /// </summary>
 unsafe partial class Module1
 {
@@ -41,16 +41,6 @@ unsafe partial class Module1
 		return dupKey != 0 ? text + " (key " + dupKey + ")" : text;
 	}
 
-	internal static bool ot(int status, short dupKey, bool throwExceptionOnInvalidKey, string operation, string context)
-	{
-		return CheckStatus(status, dupKey, throwExceptionOnInvalidKey, operation, context);
-	}
-
-	internal static bool os(int status, short dupKey, bool throwExceptionOnInvalidKey, string operation, string context, ref FileDef fd)
-	{
-		return CheckFileStatus(status, dupKey, throwExceptionOnInvalidKey, operation, context, ref fd);
-	}
-
 	/// <summary>The .NET type a field's values convert to (as Converter.ValueToObject converts them).</summary>
 	internal static Type GetDataType(xio_fld_def* fldDef)
 	{
@@ -81,32 +71,18 @@ unsafe partial class Module1
 	}
 
 	// Row-level security definitions start out empty.
-	internal static void tn(xio_rls_secure_def* c) { *c = default(xio_rls_secure_def); }
-	internal static void tk(xio_rls_auth_def* c) { *c = default(xio_rls_auth_def); }
+	internal static void ClearSecureDef(xio_rls_secure_def* c) { *c = default(xio_rls_secure_def); }
+	internal static void ClearAuthDef(xio_rls_auth_def* c) { *c = default(xio_rls_auth_def); }
 
-	// XIO keys, headers and records.
+	// XIO keys, headers and the record filter.
 	// Key maintenance is a file option: the key number, marked by 256 to keep it apart from authorizations, to activate, its complement to suspend it.
-	internal static int ua(void* df, short file, short key) { return exi_set_option(df, file, 256 | key); }
-	internal static int tz(void* df, short file, short key) { return exi_set_option(df, file, ~(256 | key)); }
-	internal static int uj(void* df, short file, short head, bool doLock) { return exi_rd_header(df, file, head, doLock ? 1 : 0); }
-	internal static int ui(void* df, short file, short head) { return exi_free_header(df, file, head, false); }
-	internal static int uh(short file, short head) { return tsio_wr_header(file, head); }
-	internal static int vn(void* df, short file, short rec, short key, bool doLock) { return exi_rd_next(df, file, rec, key, doLock); }
-	internal static int vm(void* df, short file, short rec, short key, bool doLock) { return exi_rd_previous(df, file, rec, key, doLock); }
-	internal static int vl(void* df, short file, short rec, short key, bool doLock) { return exi_rd_first(df, file, rec, key, doLock); }
-	internal static int uy(void* df, short file, short rec, short key, bool doLock) { return exi_rd_last(df, file, rec, key, doLock); }
-	internal static int ux(void* df, short file, short rec, short key, bool doLock) { return exi_rd_record(df, file, rec, key, doLock); }
-	internal static int ur(void* df, short file, short rec, short key, bool doLock) { return exi_rd_current(df, file, rec, key, doLock); }
-	internal static int uw(void* df, short file, short rec, short key, bool doLock) { return exi_rd_gt(df, file, rec, key, doLock); }
-	internal static int uv(void* df, short file, short rec, short key, bool doLock) { return exi_rd_ge(df, file, rec, key, doLock); }
-	internal static int uu(void* df, short file, short rec) { return exi_init_record(df, file, rec); }
-	internal static int ut(void* df, short file, short rec) { return exi_lock_record(df, file, rec); }
-	internal static int us(void* df, short file, short rec) { return exi_unlock_record(df, file, rec); }
-	internal static int uo(void* df, short file, short rec) { return exi_del_record(df, file, rec); }
-	internal static int vf(void* df, short file) { return exi_free_notes(df, file); }
-	internal static int uz(void* df, short file) { return exi_free_file_links(df, file); }
-	internal static int sq(void* df, short file, short rec) { return tsio_clear_filter(file, rec); }
+	internal static int ActivateKey(void* df, short file, short key) { return exi_set_option(df, file, 256 | key); }
+	internal static int SuspendKey(void* df, short file, short key) { return exi_set_option(df, file, ~(256 | key)); }
+	internal static int ReadHeader(void* df, short file, short head, bool doLock) { return exi_rd_header(df, file, head, doLock ? 1 : 0); }
+	internal static int FreeHeader(void* df, short file, short head) { return exi_free_header(df, file, head, false); }
+	internal static int WriteHeader(short file, short head) { return tsio_wr_header(file, head); }
+	internal static int ClearFilter(void* df, short file, short rec) { return tsio_clear_filter(file, rec); }
 
 	// TSIO records.
-	internal static short ug(short file, short rec, int all) { return (short)tsio_unlock_record(file, rec); }
+	internal static short UnlockRecord(short file, short rec, int all) { return (short)tsio_unlock_record(file, rec); }
 }

@@ -8,35 +8,35 @@ namespace Sage.Data.CRE.Transactional
 		protected override unsafe xio_file_def* GetXioFileDef(xio_file_def* c)
 		{
 			short status = Module1.tsio_get_def((short)this.m_fileNum, c, (short)sizeof(xio_file_def));
-			Module1.ot(status, 0, false, "GetFileDef", "");
+			Module1.CheckStatus(status, 0, false, "GetFileDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_head_def* GetXioHeadDef(xio_head_def* c, int num)
 		{
 			short status = Module1.tsio_get_head_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_head_def));
-			Module1.ot(status, 0, false, "GetHeadDef", "");
+			Module1.CheckStatus(status, 0, false, "GetHeadDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rec_def* GetXioRecordDef(xio_rec_def* c, int num)
 		{
 			short status = Module1.tsio_get_rec_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_rec_def));
-			Module1.ot(status, 0, false, "GetRecordDef", "");
+			Module1.CheckStatus(status, 0, false, "GetRecordDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_key_def* GetXioKeyDef(xio_key_def* c, int num)
 		{
 			short status = Module1.tsio_get_key_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_key_def));
-			Module1.ot(status, 0, false, "GetKeyDef", "");
+			Module1.CheckStatus(status, 0, false, "GetKeyDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_fld_def* GetXioFieldDef(xio_fld_def* c, int num)
 		{
 			short status = Module1.tsio_get_fld_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_fld_def));
-			Module1.ot(status, 0, false, "GetFieldDef", "");
+			Module1.CheckStatus(status, 0, false, "GetFieldDef", "");
 			return c;
 		}
 
@@ -45,7 +45,7 @@ namespace Sage.Data.CRE.Transactional
 			sbyte* abbr = stackalloc sbyte[16];
 			sbyte* desc = stackalloc sbyte[64];
 			short status = Module1.tsio_get_item_alpha((short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
-			Module1.ot(status, 0, false, "GetItemAlpha", "");
+			Module1.CheckStatus(status, 0, false, "GetItemAlpha", "");
 			ItemAlpha item = new ItemAlpha();
 			Module1.ConvertItemAlpha(abbr, desc, ref item);
 			return item;
@@ -60,7 +60,7 @@ namespace Sage.Data.CRE.Transactional
 		protected override unsafe int OnGetFieldNum(string name)
 		{
 			short num;
-			Module1.ot(FieldNum(name, &num), 0, false, "GetFieldNum", name);
+			Module1.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
 			return num;
 		}
 

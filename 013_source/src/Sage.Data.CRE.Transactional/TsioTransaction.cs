@@ -17,7 +17,7 @@ namespace Sage.Data.CRE.Transactional
             }
             short pTsioGroup = (short) con.TransactionGroup;
             short status = Module1.tsio_start_transaction(false, pTsioGroup);
-            Module1.ot((int) status, 0, false, "Error starting transaction", "");
+            Module1.CheckStatus((int) status, 0, false, "Error starting transaction", "");
             this.m_mode = TransactionMode.Full;
         }
 
@@ -47,7 +47,7 @@ namespace Sage.Data.CRE.Transactional
             if (Module1.tsio_is_in_transaction(pTsioGroup))
             {
                 short status = Module1.tsio_commit_transaction(false, pTsioGroup);
-                Module1.ot(status, 0, false, "Error committing transaction", "");
+                Module1.CheckStatus(status, 0, false, "Error committing transaction", "");
                 m_mode = TransactionMode.Committed;
             }
             else
@@ -66,7 +66,7 @@ namespace Sage.Data.CRE.Transactional
             if (Module1.tsio_is_in_transaction(pTsioGroup))
             {
                 short status = Module1.tsio_rollback_transaction(false, pTsioGroup);
-                Module1.ot(status, 0, false, "Error rolling back transaction", "");
+                Module1.CheckStatus(status, 0, false, "Error rolling back transaction", "");
                 this.m_mode = TransactionMode.Rolled;
             }
             else

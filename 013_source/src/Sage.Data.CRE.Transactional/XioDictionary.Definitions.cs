@@ -8,31 +8,31 @@ namespace Sage.Data.CRE.Transactional
 	{
 		protected override unsafe xio_file_def* GetXioFileDef(xio_file_def* c)
 		{
-			Module1.ot(Module1.exi_get_def(this.DataFolder, (short)this.m_fileNum, c), 0, false, "GetFileDef", "");
+			Module1.CheckStatus(Module1.exi_get_def(this.DataFolder, (short)this.m_fileNum, c), 0, false, "GetFileDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_head_def* GetXioHeadDef(xio_head_def* c, int num)
 		{
-			Module1.ot(Module1.exi_get_head_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetHeadDef", "");
+			Module1.CheckStatus(Module1.exi_get_head_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetHeadDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rec_def* GetXioRecordDef(xio_rec_def* c, int num)
 		{
-			Module1.ot(Module1.exi_get_rec_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetRecordDef", "");
+			Module1.CheckStatus(Module1.exi_get_rec_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetRecordDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_key_def* GetXioKeyDef(xio_key_def* c, int num)
 		{
-			Module1.ot(Module1.exi_get_key_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetKeyDef", "");
+			Module1.CheckStatus(Module1.exi_get_key_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetKeyDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_fld_def* GetXioFieldDef(xio_fld_def* c, int num)
 		{
-			Module1.ot(Module1.tsio_em_get_field(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetFieldDef", "");
+			Module1.CheckStatus(Module1.tsio_em_get_field(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetFieldDef", "");
 			return c;
 		}
 
@@ -41,7 +41,7 @@ namespace Sage.Data.CRE.Transactional
 			sbyte* abbr = stackalloc sbyte[16];
 			sbyte* desc = stackalloc sbyte[64];
 			int status = Module1.exi_get_item_alpha(this.DataFolder, (short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
-			Module1.ot(status, 0, false, "GetItemAlpha", "");
+			Module1.CheckStatus(status, 0, false, "GetItemAlpha", "");
 			ItemAlpha item = new ItemAlpha();
 			Module1.ConvertItemAlpha(abbr, desc, ref item);
 			return item;
@@ -49,15 +49,15 @@ namespace Sage.Data.CRE.Transactional
 
 		protected override unsafe xio_rls_secure_def* GetXioSecureDef(xio_rls_secure_def* c, int num)
 		{
-			Module1.tn(c);
-			Module1.ot(Module1.exi_get_secure_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetSecureDef", "");
+			Module1.ClearSecureDef(c);
+			Module1.CheckStatus(Module1.exi_get_secure_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetSecureDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rls_auth_def* GetXioAuthDef(xio_rls_auth_def* c, int num)
 		{
-			Module1.tk(c);
-			Module1.ot(Module1.exi_get_auth_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetAuthDef", "");
+			Module1.ClearAuthDef(c);
+			Module1.CheckStatus(Module1.exi_get_auth_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetAuthDef", "");
 			return c;
 		}
 
@@ -70,7 +70,7 @@ namespace Sage.Data.CRE.Transactional
 		protected override unsafe int OnGetFieldNum(string name)
 		{
 			short num;
-			Module1.ot(FieldNum(name, &num), 0, false, "GetFieldNum", name);
+			Module1.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
 			return num;
 		}
 

@@ -14,7 +14,7 @@ namespace Sage.Data.CRE.Transactional
                 string text1;
                 short status = Module1.tsio_remove_transaction_group((short) pTsioGroupNumber, false);
                 text1 = "";
-                Module1.ot(status, 0, false, text1, text1);
+                Module1.CheckStatus(status, 0, false, text1, text1);
                 this.m_number = 0;
             }
         }

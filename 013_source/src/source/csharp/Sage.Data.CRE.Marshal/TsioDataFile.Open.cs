@@ -12,7 +12,7 @@ namespace Sage.Data.CRE.Transactional
 			od.LockMode = (short)Module1.CursorLockMode(mode);
 			od.ReadMode = (short)Module1.CursorReadMode(mode);
 			od.TransactionGroup = (short)tgn;
-			Module1.ot(Module1.tsio_open_file(&od), 0, false, "Open", filename);
+			Module1.CheckStatus(Module1.tsio_open_file(&od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_tgn = tgn;

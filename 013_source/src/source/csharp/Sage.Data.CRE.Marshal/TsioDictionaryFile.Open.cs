@@ -11,7 +11,7 @@ namespace Sage.Data.CRE.Transactional
 			Module1.StringToBuffer(filename, od.FileName, 255);
 			od.LockMode = (short)Module1.CursorLockMode(mode);
 			od.ReadMode = (short)Module1.CursorReadMode(mode);
-			Module1.ot(Module1.tsio_open_dictionary(&od), 0, false, "Open", filename);
+			Module1.CheckStatus(Module1.tsio_open_dictionary(&od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_fileNum = od.FileNum;

@@ -105,7 +105,7 @@ namespace Sage.Data.CRE.Transactional
 					m_fileNum = 0;
 				}
 				System.String empty = "";
-				global::Module1.ot(status, 0, false, empty, empty);
+				global::Module1.CheckStatus(status, 0, false, empty, empty);
 			}
 		}
 

@@ -82,7 +82,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String headerDescription = GetHeaderDescription();
-			return global::Module1.ot(status, 0, false, operation, headerDescription);
+			return global::Module1.CheckStatus(status, 0, false, operation, headerDescription);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -91,7 +91,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String empty = "";
-			return global::Module1.ot(status, 0, false, empty, empty);
+			return global::Module1.CheckStatus(status, 0, false, empty, empty);
 		}
 
 		private System.String GetHeaderDescription()

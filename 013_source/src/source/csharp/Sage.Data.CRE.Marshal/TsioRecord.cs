@@ -84,7 +84,7 @@ namespace Sage.Data.CRE.Transactional
 			System.String operation
 		)
 		{
-			return global::Module1.ot(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription());
+			return global::Module1.CheckStatus(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -94,7 +94,7 @@ namespace Sage.Data.CRE.Transactional
 			System.String opearation
 		)
 		{
-			return global::Module1.ot(status, 0, throwExceptionOnInvalidKey, opearation, GetRecordDescription());
+			return global::Module1.CheckStatus(status, 0, throwExceptionOnInvalidKey, opearation, GetRecordDescription());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -104,7 +104,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String empty = "";
-			return global::Module1.ot(status, 0, throwExceptionOnInvalidKey, empty, empty);
+			return global::Module1.CheckStatus(status, 0, throwExceptionOnInvalidKey, empty, empty);
 		}
 
 		private System.String GetRecordDescription()
@@ -398,7 +398,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public System.Boolean UnlockAllRecords()
 		{
-			System.Int32 status = global::Module1.ug((System.Int16)m_fileNum, (System.Int16)m_recNum, 1);
+			System.Int32 status = global::Module1.UnlockRecord((System.Int16)m_fileNum, (System.Int16)m_recNum, 1);
 			return HandleError((System.Int16)status, true, "UnlockAllRecords");
 		}
 

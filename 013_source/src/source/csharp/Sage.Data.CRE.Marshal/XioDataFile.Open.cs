@@ -12,7 +12,7 @@ namespace Sage.Data.CRE.Transactional
 			od.LockMode = (short)Module1.CursorLockMode(mode);
 			od.ReadMode = (short)Module1.CursorReadMode(mode);
 			od.TransactionGroup = (short)tgn;
-			Module1.ot(Module1.exi_open_file(DataFolder, &od), 0, false, "Open", filename);
+			Module1.CheckStatus(Module1.exi_open_file(DataFolder, &od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_tgn = tgn;
@@ -34,7 +34,7 @@ namespace Sage.Data.CRE.Transactional
 					m_mode = (CursorMode)0;
 					m_fileNum = 0;
 				}
-				Module1.ot(status, 0, false, "Close", "");
+				Module1.CheckStatus(status, 0, false, "Close", "");
 			}
 		}
 	}

@@ -11,7 +11,7 @@ namespace Sage.Data.CRE.Transactional
 			Module1.StringToBuffer(filename, od.FileName, 255);
 			od.LockMode = (short)Module1.CursorLockMode(mode);
 			od.ReadMode = (short)Module1.CursorReadMode(mode);
-			Module1.ot(Module1.exi_open_dictionary(DataFolder, &od), 0, false, "Open", filename);
+			Module1.CheckStatus(Module1.exi_open_dictionary(DataFolder, &od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_fileNum = od.FileNum;
@@ -30,7 +30,7 @@ namespace Sage.Data.CRE.Transactional
 					m_mode = (CursorMode)0;
 					m_fileNum = 0;
 				}
-				Module1.ot(status, 0, false, "Close", "");
+				Module1.CheckStatus(status, 0, false, "Close", "");
 			}
 		}
 	}

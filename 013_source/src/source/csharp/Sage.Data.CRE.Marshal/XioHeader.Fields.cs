@@ -11,7 +11,7 @@ namespace Sage.Data.CRE.Transactional
 		private bool HandleError(int status, string operation)
 		{
 			FileDef fd = m_fd;
-			return Module1.os(status, 0, false, operation, GetHeaderDescription(), ref fd);
+			return Module1.CheckFileStatus(status, 0, false, operation, GetHeaderDescription(), ref fd);
 		}
 
 		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
