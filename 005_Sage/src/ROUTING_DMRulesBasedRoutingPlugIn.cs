@@ -115,8 +115,7 @@ namespace Sage.MINOVIO.DMBusiness
         {
             // Need to serialize and encrypt the route and then persist it
             string locRouteTrackingXML = string.Empty;
-            // Create an XmlSerializer, a TextWriter, and write the route object
-            System.Xml.Serialization.XmlSerializer locXmlSerializer = _routeTrackingSerializer;
+            // Create a TextWriter, and write the route object with the shared XmlSerializer
             System.IO.MemoryStream locMemoryStream = new System.IO.MemoryStream();
             // Create the Writer Settings
             System.Xml.XmlWriterSettings locXmlWriterSettings = new System.Xml.XmlWriterSettings();
@@ -132,7 +131,7 @@ namespace Sage.MINOVIO.DMBusiness
             locXmlWriterSettings.ConformanceLevel = System.Xml.ConformanceLevel.Document;
             using (System.Xml.XmlWriter locXmlWriter = System.Xml.XmlWriter.Create(locMemoryStream, locXmlWriterSettings))
             {
-                locXmlSerializer.Serialize(locXmlWriter, route);
+                _routeTrackingSerializer.Serialize(locXmlWriter, route);
             }
             locRouteTrackingXML = System.Text.Encoding.UTF8.GetString(locMemoryStream.ToArray());
             locMemoryStream.Dispose();
