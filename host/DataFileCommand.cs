@@ -348,8 +348,8 @@ namespace BackEndHost
 			}
 			else
 				*(double*)(p + 86) = Math.Round(double.Parse(text, CultureInfo.InvariantCulture) * Math.Pow(10, file.Dictionary.GetFieldDef(num).NumericDecimalPlaces));
-			Module1.CheckStatus(xio ? Module1.exi_put_field(folder.Handle.ToPointer(), (short)file.FileNum, (short)rec, (short)num, &value)
-				: Module1.tsio_put_field((short)file.FileNum, (short)rec, (short)num, &value), 0, false, "PutField", field);
+			NativeMethods.CheckStatus(xio ? NativeMethods.exi_put_field(folder.Handle.ToPointer(), (short)file.FileNum, (short)rec, (short)num, &value)
+				: NativeMethods.tsio_put_field((short)file.FileNum, (short)rec, (short)num, &value), 0, false, "PutField", field);
 		}
 
 		private static int Items(IVirtualDictionary dict, string field)

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 // The buffers the native TSIO/XIO engine fills or reads (byte layouts, Pack=1; text is NUL-terminated ANSI).
-// Module1.Convert*Def, SimpleFieldDefinition and Converter read them by offset.
+// NativeMethods.Convert*Def, SimpleFieldDefinition and Converter read them by offset.
 namespace Sage.Data.CRE.Transactional
 {
 	/// <summary>One field value: 0 text, 82 text/binary pointer, 86 number, 94 logical, 96/98/100 month/day/year, 102-108 time.</summary>

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using Sage.Data.CRE.Transactional;
 
-unsafe partial class Module1
+unsafe partial class NativeMethods
 {
 	// Functions
 	[DllImport( "msvcr80.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true ), SuppressUnmanagedCodeSecurity] 

@@ -15,7 +15,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_haveFileDef)
 			{
 				xio_file_def def;
-				Module1.ConvertFileDef(GetXioFileDef(&def), ref m_fileDef);
+				NativeMethods.ConvertFileDef(GetXioFileDef(&def), ref m_fileDef);
 				m_haveFileDef = true;
 			}
 			return m_fileDef;
@@ -27,7 +27,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pHeadDefs.TryGetValue(num, out hd))
 			{
 				xio_head_def def;
-				Module1.ConvertHeadDef(GetXioHeadDef(&def, num), ref hd);
+				NativeMethods.ConvertHeadDef(GetXioHeadDef(&def, num), ref hd);
 				m_pHeadDefs[num] = hd;
 			}
 			return hd;
@@ -39,7 +39,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pRecordDefs.TryGetValue(num, out rd))
 			{
 				xio_rec_def def;
-				Module1.ConvertRecordDef(GetXioRecordDef(&def, num), ref rd);
+				NativeMethods.ConvertRecordDef(GetXioRecordDef(&def, num), ref rd);
 				m_pRecordDefs[num] = rd;
 			}
 			return rd;
@@ -51,7 +51,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pKeyDefs.TryGetValue(num, out kd))
 			{
 				xio_key_def def;
-				Module1.ConvertKeyDef(GetXioKeyDef(&def, num), ref kd);
+				NativeMethods.ConvertKeyDef(GetXioKeyDef(&def, num), ref kd);
 				m_pKeyDefs[num] = kd;
 			}
 			return kd;
@@ -63,7 +63,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pFieldDefs.TryGetValue(num, out fd))
 			{
 				xio_fld_def def;
-				Module1.ConvertFieldDef(GetXioFieldDef(&def, num), ref fd);
+				NativeMethods.ConvertFieldDef(GetXioFieldDef(&def, num), ref fd);
 				m_pFieldDefs[num] = fd;
 			}
 			return fd;
@@ -87,7 +87,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pSecureDefs.TryGetValue(num, out sd))
 			{
 				xio_rls_secure_def def;
-				Module1.ConvertSecureDef(GetXioSecureDef(&def, num), ref sd);
+				NativeMethods.ConvertSecureDef(GetXioSecureDef(&def, num), ref sd);
 				m_pSecureDefs[num] = sd;
 			}
 			return sd;
@@ -99,7 +99,7 @@ namespace Sage.Data.CRE.Transactional
 			if (!m_pAuthDefs.TryGetValue(num, out ad))
 			{
 				xio_rls_auth_def def;
-				Module1.ConvertAuthDef(GetXioAuthDef(&def, num), ref ad);
+				NativeMethods.ConvertAuthDef(GetXioAuthDef(&def, num), ref ad);
 				m_pAuthDefs[num] = ad;
 			}
 			return ad;

@@ -12,9 +12,9 @@ namespace Sage.Data.CRE.Transactional
             if (pTsioGroupNumber != 0)
             {
                 string text1;
-                short status = Module1.tsio_remove_transaction_group((short) pTsioGroupNumber, false);
+                short status = NativeMethods.tsio_remove_transaction_group((short) pTsioGroupNumber, false);
                 text1 = "";
-                Module1.CheckStatus(status, 0, false, text1, text1);
+                NativeMethods.CheckStatus(status, 0, false, text1, text1);
                 this.m_number = 0;
             }
         }

@@ -7,36 +7,36 @@ namespace Sage.Data.CRE.Transactional
 	{
 		protected override unsafe xio_file_def* GetXioFileDef(xio_file_def* c)
 		{
-			short status = Module1.tsio_get_def((short)this.m_fileNum, c, (short)sizeof(xio_file_def));
-			Module1.CheckStatus(status, 0, false, "GetFileDef", "");
+			short status = NativeMethods.tsio_get_def((short)this.m_fileNum, c, (short)sizeof(xio_file_def));
+			NativeMethods.CheckStatus(status, 0, false, "GetFileDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_head_def* GetXioHeadDef(xio_head_def* c, int num)
 		{
-			short status = Module1.tsio_get_head_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_head_def));
-			Module1.CheckStatus(status, 0, false, "GetHeadDef", "");
+			short status = NativeMethods.tsio_get_head_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_head_def));
+			NativeMethods.CheckStatus(status, 0, false, "GetHeadDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rec_def* GetXioRecordDef(xio_rec_def* c, int num)
 		{
-			short status = Module1.tsio_get_rec_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_rec_def));
-			Module1.CheckStatus(status, 0, false, "GetRecordDef", "");
+			short status = NativeMethods.tsio_get_rec_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_rec_def));
+			NativeMethods.CheckStatus(status, 0, false, "GetRecordDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_key_def* GetXioKeyDef(xio_key_def* c, int num)
 		{
-			short status = Module1.tsio_get_key_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_key_def));
-			Module1.CheckStatus(status, 0, false, "GetKeyDef", "");
+			short status = NativeMethods.tsio_get_key_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_key_def));
+			NativeMethods.CheckStatus(status, 0, false, "GetKeyDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_fld_def* GetXioFieldDef(xio_fld_def* c, int num)
 		{
-			short status = Module1.tsio_get_fld_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_fld_def));
-			Module1.CheckStatus(status, 0, false, "GetFieldDef", "");
+			short status = NativeMethods.tsio_get_fld_def((short)this.m_fileNum, (short)num, c, (short)sizeof(xio_fld_def));
+			NativeMethods.CheckStatus(status, 0, false, "GetFieldDef", "");
 			return c;
 		}
 
@@ -44,10 +44,10 @@ namespace Sage.Data.CRE.Transactional
 		{
 			sbyte* abbr = stackalloc sbyte[16];
 			sbyte* desc = stackalloc sbyte[64];
-			short status = Module1.tsio_get_item_alpha((short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
-			Module1.CheckStatus(status, 0, false, "GetItemAlpha", "");
+			short status = NativeMethods.tsio_get_item_alpha((short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
+			NativeMethods.CheckStatus(status, 0, false, "GetItemAlpha", "");
 			ItemAlpha item = new ItemAlpha();
-			Module1.ConvertItemAlpha(abbr, desc, ref item);
+			NativeMethods.ConvertItemAlpha(abbr, desc, ref item);
 			return item;
 		}
 
@@ -60,21 +60,21 @@ namespace Sage.Data.CRE.Transactional
 		protected override unsafe int OnGetFieldNum(string name)
 		{
 			short num;
-			Module1.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
+			NativeMethods.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
 			return num;
 		}
 
 		private unsafe short FieldNum(string name, short* num)
 		{
 			MarshalString s;
-			Module1.MarshalStringCreate(&s, name);
+			NativeMethods.MarshalStringCreate(&s, name);
 			try
 			{
-				return Module1.tsio_num((short)this.m_fileNum, 0, 0, Module1.MarshalStringValue(&s), num);
+				return NativeMethods.tsio_num((short)this.m_fileNum, 0, 0, NativeMethods.MarshalStringValue(&s), num);
 			}
 			finally
 			{
-				Module1.MarshalStringFree(&s);
+				NativeMethods.MarshalStringFree(&s);
 			}
 		}
 	}

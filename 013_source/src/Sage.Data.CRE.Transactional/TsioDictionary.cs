@@ -10,21 +10,21 @@ namespace Sage.Data.CRE.Transactional
 
         protected override unsafe xio_rls_secure_def* GetXioSecureDef(xio_rls_secure_def* c, int num)
         {
-            Module1.ClearSecureDef(c);
+            NativeMethods.ClearSecureDef(c);
             string text1;
-            short recordNumber = Module1.tsio_get_secure_def((short) this.m_fileNum, (short) num, c);
+            short recordNumber = NativeMethods.tsio_get_secure_def((short) this.m_fileNum, (short) num, c);
             text1 = "";
-            Module1.CheckStatus(recordNumber, 0, false, text1, text1);
+            NativeMethods.CheckStatus(recordNumber, 0, false, text1, text1);
             return c;
         }
 
         protected override unsafe xio_rls_auth_def* GetXioAuthDef(xio_rls_auth_def* c, int num)
         {
-            Module1.ClearAuthDef(c);
+            NativeMethods.ClearAuthDef(c);
             string text1;
-            short recordNumber = Module1.tsio_get_auth_def((short) this.m_fileNum, (short) num, c);
+            short recordNumber = NativeMethods.tsio_get_auth_def((short) this.m_fileNum, (short) num, c);
             text1 = "";
-            Module1.CheckStatus(recordNumber, 0, false, text1, text1);
+            NativeMethods.CheckStatus(recordNumber, 0, false, text1, text1);
             return c;
         }
     }

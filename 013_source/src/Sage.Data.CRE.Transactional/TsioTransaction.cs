@@ -16,8 +16,8 @@ namespace Sage.Data.CRE.Transactional
                 throw new ArgumentException();
             }
             short pTsioGroup = (short) con.TransactionGroup;
-            short status = Module1.tsio_start_transaction(false, pTsioGroup);
-            Module1.CheckStatus((int) status, 0, false, "Error starting transaction", "");
+            short status = NativeMethods.tsio_start_transaction(false, pTsioGroup);
+            NativeMethods.CheckStatus((int) status, 0, false, "Error starting transaction", "");
             this.m_mode = TransactionMode.Full;
         }
 
@@ -44,10 +44,10 @@ namespace Sage.Data.CRE.Transactional
                 m_mode = TransactionMode.None;
             }
             short pTsioGroup = (short) m_con.TransactionGroup;
-            if (Module1.tsio_is_in_transaction(pTsioGroup))
+            if (NativeMethods.tsio_is_in_transaction(pTsioGroup))
             {
-                short status = Module1.tsio_commit_transaction(false, pTsioGroup);
-                Module1.CheckStatus(status, 0, false, "Error committing transaction", "");
+                short status = NativeMethods.tsio_commit_transaction(false, pTsioGroup);
+                NativeMethods.CheckStatus(status, 0, false, "Error committing transaction", "");
                 m_mode = TransactionMode.Committed;
             }
             else
@@ -63,10 +63,10 @@ namespace Sage.Data.CRE.Transactional
                 this.m_mode = TransactionMode.None;
             }
             short pTsioGroup = (short) this.m_con.TransactionGroup;
-            if (Module1.tsio_is_in_transaction(pTsioGroup))
+            if (NativeMethods.tsio_is_in_transaction(pTsioGroup))
             {
-                short status = Module1.tsio_rollback_transaction(false, pTsioGroup);
-                Module1.CheckStatus(status, 0, false, "Error rolling back transaction", "");
+                short status = NativeMethods.tsio_rollback_transaction(false, pTsioGroup);
+                NativeMethods.CheckStatus(status, 0, false, "Error rolling back transaction", "");
                 this.m_mode = TransactionMode.Rolled;
             }
             else

@@ -8,31 +8,31 @@ namespace Sage.Data.CRE.Transactional
 	{
 		protected override unsafe xio_file_def* GetXioFileDef(xio_file_def* c)
 		{
-			Module1.CheckStatus(Module1.exi_get_def(this.DataFolder, (short)this.m_fileNum, c), 0, false, "GetFileDef", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_get_def(this.DataFolder, (short)this.m_fileNum, c), 0, false, "GetFileDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_head_def* GetXioHeadDef(xio_head_def* c, int num)
 		{
-			Module1.CheckStatus(Module1.exi_get_head_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetHeadDef", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_get_head_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetHeadDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rec_def* GetXioRecordDef(xio_rec_def* c, int num)
 		{
-			Module1.CheckStatus(Module1.exi_get_rec_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetRecordDef", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_get_rec_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetRecordDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_key_def* GetXioKeyDef(xio_key_def* c, int num)
 		{
-			Module1.CheckStatus(Module1.exi_get_key_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetKeyDef", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_get_key_def(this.DataFolder, (short)this.m_fileNum, (short)num, c), 0, false, "GetKeyDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_fld_def* GetXioFieldDef(xio_fld_def* c, int num)
 		{
-			Module1.CheckStatus(Module1.tsio_em_get_field(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetFieldDef", "");
+			NativeMethods.CheckStatus(NativeMethods.tsio_em_get_field(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetFieldDef", "");
 			return c;
 		}
 
@@ -40,24 +40,24 @@ namespace Sage.Data.CRE.Transactional
 		{
 			sbyte* abbr = stackalloc sbyte[16];
 			sbyte* desc = stackalloc sbyte[64];
-			int status = Module1.exi_get_item_alpha(this.DataFolder, (short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
-			Module1.CheckStatus(status, 0, false, "GetItemAlpha", "");
+			int status = NativeMethods.exi_get_item_alpha(this.DataFolder, (short)this.m_fileNum, (short)fieldNum, (short)num, abbr, desc);
+			NativeMethods.CheckStatus(status, 0, false, "GetItemAlpha", "");
 			ItemAlpha item = new ItemAlpha();
-			Module1.ConvertItemAlpha(abbr, desc, ref item);
+			NativeMethods.ConvertItemAlpha(abbr, desc, ref item);
 			return item;
 		}
 
 		protected override unsafe xio_rls_secure_def* GetXioSecureDef(xio_rls_secure_def* c, int num)
 		{
-			Module1.ClearSecureDef(c);
-			Module1.CheckStatus(Module1.exi_get_secure_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetSecureDef", "");
+			NativeMethods.ClearSecureDef(c);
+			NativeMethods.CheckStatus(NativeMethods.exi_get_secure_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetSecureDef", "");
 			return c;
 		}
 
 		protected override unsafe xio_rls_auth_def* GetXioAuthDef(xio_rls_auth_def* c, int num)
 		{
-			Module1.ClearAuthDef(c);
-			Module1.CheckStatus(Module1.exi_get_auth_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetAuthDef", "");
+			NativeMethods.ClearAuthDef(c);
+			NativeMethods.CheckStatus(NativeMethods.exi_get_auth_def(this.DataFolder, (short)this.m_fileNum, (short)num, c, m_standardLookup), 0, false, "GetAuthDef", "");
 			return c;
 		}
 
@@ -70,21 +70,21 @@ namespace Sage.Data.CRE.Transactional
 		protected override unsafe int OnGetFieldNum(string name)
 		{
 			short num;
-			Module1.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
+			NativeMethods.CheckStatus(FieldNum(name, &num), 0, false, "GetFieldNum", name);
 			return num;
 		}
 
 		private unsafe int FieldNum(string name, short* num)
 		{
 			MarshalString s;
-			Module1.MarshalStringCreate(&s, name);
+			NativeMethods.MarshalStringCreate(&s, name);
 			try
 			{
-				return Module1.exi_num(this.DataFolder, (short)this.m_fileNum, 0, (short)(m_standardLookup ? 1 : 0), Module1.MarshalStringValue(&s), num);
+				return NativeMethods.exi_num(this.DataFolder, (short)this.m_fileNum, 0, (short)(m_standardLookup ? 1 : 0), NativeMethods.MarshalStringValue(&s), num);
 			}
 			finally
 			{
-				Module1.MarshalStringFree(&s);
+				NativeMethods.MarshalStringFree(&s);
 			}
 		}
 	}

@@ -16,19 +16,19 @@ namespace Sage.Data.CRE.Transactional
 				throw new ArgumentException("XioTransaction requires a connection object.");
 			}
 			this.m_tgn = (short)con.TransactionGroup;
-			Module1.CheckStatus(Module1.exi_ir(this.DataFolder, this.m_tgn), 0, false, "Error starting transaction", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_ir(this.DataFolder, this.m_tgn), 0, false, "Error starting transaction", "");
 			this.m_mode = TransactionMode.Full;
 		}
 
 		public unsafe void Commit()
 		{
-			Module1.CheckStatus(Module1.exi_or(this.DataFolder, this.m_tgn), 0, false, "Error committing transaction", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_or(this.DataFolder, this.m_tgn), 0, false, "Error committing transaction", "");
 			this.m_mode = TransactionMode.Committed;
 		}
 
 		public unsafe void Rollback()
 		{
-			Module1.CheckStatus(Module1.exi_ars(this.DataFolder, this.m_tgn), 0, false, "Error rolling back transaction", "");
+			NativeMethods.CheckStatus(NativeMethods.exi_ars(this.DataFolder, this.m_tgn), 0, false, "Error rolling back transaction", "");
 			this.m_mode = TransactionMode.Rolled;
 		}
 	}

@@ -79,7 +79,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			short convertSuccess = 0;
 			if (fieldDef.formatted != 0) 
-				convertSuccess = (short)Module1._CFO_FORMAT_FIELD(DataFolder, 
+				convertSuccess = (short)NativeMethods._CFO_FORMAT_FIELD(DataFolder, 
 					(short)fieldDef.fieldcode, (short)fieldDef.sectionnum, value);
 			return convertSuccess;
 		}
@@ -95,7 +95,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			short convertSuccess = 0;
 			if (fieldDef.formatted != 0) 
-				convertSuccess = (short)Module1._CFO_UNFORMAT_FIELD(DataFolder, 
+				convertSuccess = (short)NativeMethods._CFO_UNFORMAT_FIELD(DataFolder, 
 					(short)fieldDef.fieldcode, (short)fieldDef.sectionnum, value);
 			return convertSuccess;
 		}

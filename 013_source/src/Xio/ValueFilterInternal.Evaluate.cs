@@ -68,7 +68,7 @@ namespace Sage.Data.CRE.Transactional
 							if (_stringCompareOperator == FilterStringCompareOperator.filterStringCompareLike)
 								_expression = new Sage.Data.CRE.SQLRegex((sbyte*)text);
 							else
-								Module1.StringToBuffer(Convert.ToString(_value), (sbyte*)c, 81);
+								NativeMethods.StringToBuffer(Convert.ToString(_value), (sbyte*)c, 81);
 						}
 						finally
 						{

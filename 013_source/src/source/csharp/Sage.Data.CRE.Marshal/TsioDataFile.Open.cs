@@ -8,11 +8,11 @@ namespace Sage.Data.CRE.Transactional
 		public unsafe void Open(string filename, int tgn, CursorMode mode, bool standardLookup)
 		{
 			tsio_open_def od = new tsio_open_def();
-			Module1.StringToBuffer(filename, od.FileName, 255);
-			od.LockMode = (short)Module1.CursorLockMode(mode);
-			od.ReadMode = (short)Module1.CursorReadMode(mode);
+			NativeMethods.StringToBuffer(filename, od.FileName, 255);
+			od.LockMode = (short)NativeMethods.CursorLockMode(mode);
+			od.ReadMode = (short)NativeMethods.CursorReadMode(mode);
 			od.TransactionGroup = (short)tgn;
-			Module1.CheckStatus(Module1.tsio_open_file(&od), 0, false, "Open", filename);
+			NativeMethods.CheckStatus(NativeMethods.tsio_open_file(&od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_tgn = tgn;

@@ -181,7 +181,7 @@ namespace Sage.Data.CRE.Transactional
 			System.Int32 fileNum = m_fileNum;
 			if (fileNum != 0)
 			{
-				status = global::Module1.tsio_cls_file((System.Int16)fileNum);
+				status = global::NativeMethods.tsio_cls_file((System.Int16)fileNum);
 				if (status == 0)
 				{
 					m_dict = null;
@@ -191,7 +191,7 @@ namespace Sage.Data.CRE.Transactional
 					m_fileNum = 0;
 				}
 				System.String empty = "";
-				global::Module1.CheckStatus(status, 0, false, empty, empty);
+				global::NativeMethods.CheckStatus(status, 0, false, empty, empty);
 			}
 		}
 

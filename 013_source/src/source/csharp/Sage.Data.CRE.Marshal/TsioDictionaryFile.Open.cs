@@ -8,10 +8,10 @@ namespace Sage.Data.CRE.Transactional
 		public unsafe void Open(string filename, CursorMode mode)
 		{
 			xio_open_dict_def od = new xio_open_dict_def();
-			Module1.StringToBuffer(filename, od.FileName, 255);
-			od.LockMode = (short)Module1.CursorLockMode(mode);
-			od.ReadMode = (short)Module1.CursorReadMode(mode);
-			Module1.CheckStatus(Module1.tsio_open_dictionary(&od), 0, false, "Open", filename);
+			NativeMethods.StringToBuffer(filename, od.FileName, 255);
+			od.LockMode = (short)NativeMethods.CursorLockMode(mode);
+			od.ReadMode = (short)NativeMethods.CursorReadMode(mode);
+			NativeMethods.CheckStatus(NativeMethods.tsio_open_dictionary(&od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_fileNum = od.FileNum;

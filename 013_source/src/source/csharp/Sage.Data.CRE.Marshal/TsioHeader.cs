@@ -82,7 +82,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String headerDescription = GetHeaderDescription();
-			return global::Module1.CheckStatus(status, 0, false, operation, headerDescription);
+			return global::NativeMethods.CheckStatus(status, 0, false, operation, headerDescription);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -91,7 +91,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String empty = "";
-			return global::Module1.CheckStatus(status, 0, false, empty, empty);
+			return global::NativeMethods.CheckStatus(status, 0, false, empty, empty);
 		}
 
 		private System.String GetHeaderDescription()
@@ -148,7 +148,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool FetchCurrent([MarshalAs(UnmanagedType.U1)] System.Boolean doLock)
 		{
-			System.Int16 status = global::Module1.tsio_rd_header((System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)(doLock == true ? 1 : 0));
+			System.Int16 status = global::NativeMethods.tsio_rd_header((System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)(doLock == true ? 1 : 0));
 			if (m_filterManager.InUse())
 			{
 				System.Boolean result = m_filterManager.EvaluateRecord(this);
@@ -165,7 +165,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void ReleaseCurrent()
 		{
-			System.Int16 status = global::Module1.tsio_free_header((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int16 status = global::NativeMethods.tsio_free_header((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, "ReleaseCurrent");
 		}
 
@@ -174,7 +174,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void Update()
 		{
-			System.Int16 status = global::Module1.tsio_wr_header((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int16 status = global::NativeMethods.tsio_wr_header((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, "Update");
 		}
 	}

@@ -8,7 +8,7 @@ namespace Sage.Data.CRE.Transactional
 		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
 		{
 			short type;
-			HandleError(Module1.tsio_get_field((short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), true, "GetRawField");
+			HandleError(NativeMethods.tsio_get_field((short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), true, "GetRawField");
 		}
 
 		protected override unsafe SimpleFieldDefinition GetFieldDefinition(int fieldNum)
@@ -17,7 +17,7 @@ namespace Sage.Data.CRE.Transactional
 			if (def == null)
 			{
 				xio_fld_def fd;
-				HandleError(Module1.tsio_get_fld_def((short)m_fileNum, (short)fieldNum, &fd, (short)sizeof(xio_fld_def)), true, "GetFieldDefinition");
+				HandleError(NativeMethods.tsio_get_fld_def((short)m_fileNum, (short)fieldNum, &fd, (short)sizeof(xio_fld_def)), true, "GetFieldDefinition");
 				m_fields[fieldNum] = def = new SimpleFieldDefinition(&fd);
 			}
 			return def;

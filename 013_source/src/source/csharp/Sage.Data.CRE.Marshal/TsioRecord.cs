@@ -84,7 +84,7 @@ namespace Sage.Data.CRE.Transactional
 			System.String operation
 		)
 		{
-			return global::Module1.CheckStatus(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription());
+			return global::NativeMethods.CheckStatus(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -94,7 +94,7 @@ namespace Sage.Data.CRE.Transactional
 			System.String opearation
 		)
 		{
-			return global::Module1.CheckStatus(status, 0, throwExceptionOnInvalidKey, opearation, GetRecordDescription());
+			return global::NativeMethods.CheckStatus(status, 0, throwExceptionOnInvalidKey, opearation, GetRecordDescription());
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -104,7 +104,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			System.String empty = "";
-			return global::Module1.CheckStatus(status, 0, throwExceptionOnInvalidKey, empty, empty);
+			return global::NativeMethods.CheckStatus(status, 0, throwExceptionOnInvalidKey, empty, empty);
 		}
 
 		private System.String GetRecordDescription()
@@ -174,12 +174,12 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int16 status = global::Module1.tsio_rd_next((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int16 status = global::NativeMethods.tsio_rd_next((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = global::Module1.tsio_rd_next((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+					status = global::NativeMethods.tsio_rd_next((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 					if (status != 0) break;
 				}
 			}
@@ -206,12 +206,12 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int16 status = global::Module1.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int16 status = global::NativeMethods.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = global::Module1.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+					status = global::NativeMethods.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 					if (status != 0) break;
 				}
 			}
@@ -238,7 +238,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int16 status = global::Module1.tsio_rd_first((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int16 status = global::NativeMethods.tsio_rd_first((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError(status, true, "FetchFirst");
 		}
 
@@ -262,8 +262,8 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			global::Module1.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
-			System.Int16 status = global::Module1.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			global::NativeMethods.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int16 status = global::NativeMethods.tsio_rd_previous((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError(status, true, "FetchLast");
 		}
 
@@ -287,7 +287,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int16 status = global::Module1.tsio_rd_record((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int16 status = global::NativeMethods.tsio_rd_record((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError(status, false, "FetchEQ");
 		}
 
@@ -311,7 +311,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int16 status = global::Module1.tsio_rd_current((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int16 status = global::NativeMethods.tsio_rd_current((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError(status, true, "FetchCurrent");
 		}
 
@@ -335,7 +335,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int32 status = global::Module1.tsio_rd_gt((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int32 status = global::NativeMethods.tsio_rd_gt((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError((System.Int16)status, true, "FetchGT");
 		}
 
@@ -359,7 +359,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			System.Int16 lock_flag = (System.Int16)(doLock == true ? 1 : 0);
 			System.Int16 keynum = (System.Int16)keyNum;
-			System.Int32 status = global::Module1.tsio_rd_ge((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
+			System.Int32 status = global::NativeMethods.tsio_rd_ge((System.Int16)m_fileNum, (System.Int16)m_recNum, keynum, lock_flag);
 			return HandleError((System.Int16)status, true, "FetchGE");
 		}
 
@@ -372,7 +372,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public System.Boolean FetchDefaults()
 		{
-			System.Int32 status = global::Module1.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			return HandleError((System.Int16)status, true, "FetchDefaults");
 		}
 
@@ -385,7 +385,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public System.Boolean LockRecord()
 		{
-			System.Int32 status = global::Module1.tsio_lock_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.tsio_lock_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			return HandleError((System.Int16)status, true, "LockRecord");
 		}
 
@@ -398,7 +398,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public System.Boolean UnlockAllRecords()
 		{
-			System.Int32 status = global::Module1.UnlockRecord((System.Int16)m_fileNum, (System.Int16)m_recNum, 1);
+			System.Int32 status = global::NativeMethods.UnlockRecord((System.Int16)m_fileNum, (System.Int16)m_recNum, 1);
 			return HandleError((System.Int16)status, true, "UnlockAllRecords");
 		}
 
@@ -407,7 +407,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void Clear()
 		{
-			System.Int16 status = global::Module1.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int16 status = global::NativeMethods.tsio_init_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, true, "Clear");
 		}
 
@@ -416,7 +416,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void Delete()
 		{
-			System.Int32 status = global::Module1.tsio_del_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.tsio_del_record((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError((System.Int16)status, true, "Delete");
 		}
 
@@ -425,7 +425,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void FreeNotes()
 		{
-			System.Int32 status = global::Module1.tsio_free_notes((System.Int16)m_fileNum);
+			System.Int32 status = global::NativeMethods.tsio_free_notes((System.Int16)m_fileNum);
 			HandleError((System.Int16)status, true, "FreeNotes");
 		}
 
@@ -434,7 +434,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void FreeLinks()
 		{
-			System.Int32 status = global::Module1.tsio_free_file_links((System.Int16)m_fileNum);
+			System.Int32 status = global::NativeMethods.tsio_free_file_links((System.Int16)m_fileNum);
 			HandleError((System.Int16)status, true, "FreeLinks");
 		}
 
@@ -472,7 +472,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public override void ClearFilter()
 		{
-			global::Module1.tsio_clear_filter((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			global::NativeMethods.tsio_clear_filter((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			base.ClearFilter();
 		}
 	}

@@ -8,11 +8,11 @@ namespace Sage.Data.CRE.Transactional
 		public unsafe void Open(string filename, int tgn, CursorMode mode, bool standardLookup)
 		{
 			xio_open_def od = new xio_open_def();
-			Module1.StringToBuffer(filename, od.FileName, 255);
-			od.LockMode = (short)Module1.CursorLockMode(mode);
-			od.ReadMode = (short)Module1.CursorReadMode(mode);
+			NativeMethods.StringToBuffer(filename, od.FileName, 255);
+			od.LockMode = (short)NativeMethods.CursorLockMode(mode);
+			od.ReadMode = (short)NativeMethods.CursorReadMode(mode);
 			od.TransactionGroup = (short)tgn;
-			Module1.CheckStatus(Module1.exi_open_file(DataFolder, &od), 0, false, "Open", filename);
+			NativeMethods.CheckStatus(NativeMethods.exi_open_file(DataFolder, &od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_tgn = tgn;
@@ -25,7 +25,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			if (m_fileNum != 0)
 			{
-				int status = Module1.exi_cls_file(DataFolder, (short)m_fileNum);
+				int status = NativeMethods.exi_cls_file(DataFolder, (short)m_fileNum);
 				if (status == 0)
 				{
 					m_dict = null;
@@ -34,7 +34,7 @@ namespace Sage.Data.CRE.Transactional
 					m_mode = (CursorMode)0;
 					m_fileNum = 0;
 				}
-				Module1.CheckStatus(status, 0, false, "Close", "");
+				NativeMethods.CheckStatus(status, 0, false, "Close", "");
 			}
 		}
 	}

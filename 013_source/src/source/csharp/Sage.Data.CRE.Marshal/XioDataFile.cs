@@ -132,8 +132,8 @@ namespace Sage.Data.CRE.Transactional
 		public unsafe System.Int32 ActivateKey(System.Int32 keyNumber, [MarshalAs(UnmanagedType.U1)] System.Boolean activate)
 		{
 			if (activate)
-				return global::Module1.ActivateKey((void*)m_df.Handle.ToPointer(), (System.Int16)m_fileNum, (System.Int16)keyNumber);
-			return global::Module1.SuspendKey((void*)m_df.Handle.ToPointer(), (System.Int16)m_fileNum, (System.Int16)keyNumber);
+				return global::NativeMethods.ActivateKey((void*)m_df.Handle.ToPointer(), (System.Int16)m_fileNum, (System.Int16)keyNumber);
+			return global::NativeMethods.SuspendKey((void*)m_df.Handle.ToPointer(), (System.Int16)m_fileNum, (System.Int16)keyNumber);
 		}
 
 		/// <summary>

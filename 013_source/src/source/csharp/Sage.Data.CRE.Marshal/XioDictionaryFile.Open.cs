@@ -8,10 +8,10 @@ namespace Sage.Data.CRE.Transactional
 		public unsafe void Open(string filename, CursorMode mode)
 		{
 			xio_open_dict_def od = new xio_open_dict_def();
-			Module1.StringToBuffer(filename, od.FileName, 255);
-			od.LockMode = (short)Module1.CursorLockMode(mode);
-			od.ReadMode = (short)Module1.CursorReadMode(mode);
-			Module1.CheckStatus(Module1.exi_open_dictionary(DataFolder, &od), 0, false, "Open", filename);
+			NativeMethods.StringToBuffer(filename, od.FileName, 255);
+			od.LockMode = (short)NativeMethods.CursorLockMode(mode);
+			od.ReadMode = (short)NativeMethods.CursorReadMode(mode);
+			NativeMethods.CheckStatus(NativeMethods.exi_open_dictionary(DataFolder, &od), 0, false, "Open", filename);
 			m_filename = filename;
 			m_mode = mode;
 			m_fileNum = od.FileNum;
@@ -22,7 +22,7 @@ namespace Sage.Data.CRE.Transactional
 		{
 			if (m_fileNum != 0)
 			{
-				int status = Module1.exi_cls_file(DataFolder, (short)m_fileNum);
+				int status = NativeMethods.exi_cls_file(DataFolder, (short)m_fileNum);
 				if (status == 0)
 				{
 					m_dict = null;
@@ -30,7 +30,7 @@ namespace Sage.Data.CRE.Transactional
 					m_mode = (CursorMode)0;
 					m_fileNum = 0;
 				}
-				Module1.CheckStatus(status, 0, false, "Close", "");
+				NativeMethods.CheckStatus(status, 0, false, "Close", "");
 			}
 		}
 	}

@@ -11,13 +11,13 @@ namespace Sage.Data.CRE.Transactional
 		private bool HandleError(int status, string operation)
 		{
 			FileDef fd = m_fd;
-			return Module1.CheckFileStatus(status, 0, false, operation, GetHeaderDescription(), ref fd);
+			return NativeMethods.CheckFileStatus(status, 0, false, operation, GetHeaderDescription(), ref fd);
 		}
 
 		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
 		{
 			short type;
-			HandleError(Module1.exi_get_field(DataFolder, (short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), "GetRawField");
+			HandleError(NativeMethods.exi_get_field(DataFolder, (short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), "GetRawField");
 		}
 
 		protected override unsafe SimpleFieldDefinition GetFieldDefinition(int fieldNum)
@@ -26,7 +26,7 @@ namespace Sage.Data.CRE.Transactional
 			if (def == null)
 			{
 				xio_fld_def fd;
-				HandleError(Module1.tsio_em_get_field(DataFolder, (short)m_fileNum, (short)fieldNum, &fd, false), "GetFieldDefinition");
+				HandleError(NativeMethods.tsio_em_get_field(DataFolder, (short)m_fileNum, (short)fieldNum, &fd, false), "GetFieldDefinition");
 				m_fields[fieldNum] = def = new SimpleFieldDefinition(&fd);
 			}
 			return def;

@@ -149,7 +149,7 @@ namespace Sage.Data.CRE.Transactional
 		[return:MarshalAs(UnmanagedType.U1)]
 		public unsafe bool FetchCurrent([MarshalAs(UnmanagedType.U1)] System.Boolean doLock)
 		{
-			System.Int32 status = global::Module1.ReadHeader(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, doLock);
+			System.Int32 status = global::NativeMethods.ReadHeader(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, doLock);
 			if (m_filterManager.InUse())
 			{
 				System.Boolean result = m_filterManager.EvaluateRecord(this);
@@ -166,7 +166,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public unsafe void ReleaseCurrent()
 		{
-			System.Int32 status = global::Module1.FreeHeader(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.FreeHeader(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, "ReleaseCurrent");
 		}
 
@@ -175,7 +175,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public void Update()
 		{
-			System.Int32 status = global::Module1.WriteHeader((System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.WriteHeader((System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, "Update");
 		}
 	}

@@ -10,7 +10,7 @@ namespace Sage.Data.CRE.Transactional
 		public override unsafe void GetRawField(int fieldNumber, x_value_def* valueDef)
 		{
 			short type;
-			HandleError(Module1.exi_get_field(DataFolder, (short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), true, "GetRawField");
+			HandleError(NativeMethods.exi_get_field(DataFolder, (short)m_fileNum, (short)m_recNum, (short)fieldNumber, valueDef, &type), true, "GetRawField");
 		}
 
 		protected override unsafe SimpleFieldDefinition GetFieldDefinition(int fieldNum)
@@ -19,7 +19,7 @@ namespace Sage.Data.CRE.Transactional
 			if (def == null)
 			{
 				xio_fld_def fd;
-				HandleError(Module1.tsio_em_get_field(DataFolder, (short)m_fileNum, (short)fieldNum, &fd, false), true, "GetFieldDefinition");
+				HandleError(NativeMethods.tsio_em_get_field(DataFolder, (short)m_fileNum, (short)fieldNum, &fd, false), true, "GetFieldDefinition");
 				m_fields[fieldNum] = def = new SimpleFieldDefinition(&fd);
 			}
 			return def;
@@ -34,7 +34,7 @@ namespace Sage.Data.CRE.Transactional
 			for (int i = 0; i + 1 < listOfFileAndAuthNumbers.Count; i += 2)
 			{
 				int auth = System.Convert.ToInt32(listOfFileAndAuthNumbers[i + 1]);
-				int status = Module1.exi_set_option(DataFolder, System.Convert.ToInt16(listOfFileAndAuthNumbers[i]), on != 0 ? auth : ~auth);
+				int status = NativeMethods.exi_set_option(DataFolder, System.Convert.ToInt16(listOfFileAndAuthNumbers[i]), on != 0 ? auth : ~auth);
 				HandleError(status, true, on != 0 ? "EnableRLS" : "DisableRLS");
 			}
 		}

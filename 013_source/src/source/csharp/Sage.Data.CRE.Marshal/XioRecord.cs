@@ -100,7 +100,7 @@ namespace Sage.Data.CRE.Transactional
 			System.String operation
 		)
 		{
-			return global::Module1.CheckFileStatus(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription(), ref m_fd);
+			return global::NativeMethods.CheckFileStatus(status, dupKey, throwExceptionOnInvalidKey, operation, GetRecordDescription(), ref m_fd);
 		}
 
 		[return:MarshalAs(UnmanagedType.U1)]
@@ -111,7 +111,7 @@ namespace Sage.Data.CRE.Transactional
 		)
 		{
 			Sage.Data.CRE.Transactional.FileDef fd = m_fd;
-			return global::Module1.CheckFileStatus(status, 0, throwExceptionOnInvalidKey, operation, GetRecordDescription(), ref fd);
+			return global::NativeMethods.CheckFileStatus(status, 0, throwExceptionOnInvalidKey, operation, GetRecordDescription(), ref fd);
 		}
 
 		private System.String GetRecordDescription()
@@ -179,12 +179,12 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_next(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_next(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = global::Module1.exi_rd_next(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+					status = global::NativeMethods.exi_rd_next(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 					if (status != 0) break;
 				}
 			}
@@ -209,12 +209,12 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_previous(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_previous(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			if (m_filterManager.InUse())
 			{
 				while (!m_filterManager.EvaluateRecord(this))
 				{
-					status = global::Module1.exi_rd_previous(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+					status = global::NativeMethods.exi_rd_previous(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 					if (status != 0) break;
 				}
 			}
@@ -239,7 +239,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_first(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_first(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, true, "FetchFirst");
 		}
 
@@ -261,7 +261,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_last(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_last(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, true, "FetchLast");
 		}
 
@@ -283,7 +283,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, false, "FetchEQ");
 		}
 
@@ -305,7 +305,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_current(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_current(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, true, "FetchCurrent");
 		}
 
@@ -327,7 +327,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_gt(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_gt(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, true, "FetchGT");
 		}
 
@@ -349,7 +349,7 @@ namespace Sage.Data.CRE.Transactional
 			[MarshalAs(UnmanagedType.U1)] System.Boolean doLock
 		)
 		{
-			System.Int32 status = global::Module1.exi_rd_ge(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
+			System.Int32 status = global::NativeMethods.exi_rd_ge(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum, (System.Int16)keyNum, doLock);
 			return HandleError(status, true, "FetchGE");
 		}
 
@@ -362,7 +362,7 @@ namespace Sage.Data.CRE.Transactional
 		[return:MarshalAs(UnmanagedType.U1)]
 		public unsafe System.Boolean FetchDefaults()
 		{
-			System.Int32 status = global::Module1.exi_init_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.exi_init_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			return HandleError(status, true, "FetchDefaults");
 		}
 
@@ -375,7 +375,7 @@ namespace Sage.Data.CRE.Transactional
 		[return:MarshalAs(UnmanagedType.U1)]
 		public unsafe System.Boolean LockRecord()
 		{
-			System.Int32 status = global::Module1.exi_lock_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.exi_lock_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			return HandleError(status, true, "LockRecord");
 		}
 
@@ -388,7 +388,7 @@ namespace Sage.Data.CRE.Transactional
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe System.Boolean UnlockAllRecords()
 		{
-			System.Int32 status = global::Module1.exi_unlock_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.exi_unlock_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			return HandleError(status, true, "UnlockAllRecords");
 		}
 
@@ -397,7 +397,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public unsafe void Clear()
 		{
-			System.Int32 status = global::Module1.exi_init_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.exi_init_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, true, "Clear");
 		}
 
@@ -406,7 +406,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public unsafe void Delete()
 		{
-			System.Int32 status = global::Module1.exi_del_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			System.Int32 status = global::NativeMethods.exi_del_record(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			HandleError(status, true, "Delete");
 		}
 
@@ -415,7 +415,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public unsafe void FreeNotes()
 		{
-			System.Int32 status = global::Module1.exi_free_notes(DataFolder, (System.Int16)m_fileNum);
+			System.Int32 status = global::NativeMethods.exi_free_notes(DataFolder, (System.Int16)m_fileNum);
 			HandleError(status, true, "FreeNotes");
 		}
 
@@ -424,7 +424,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public unsafe void FreeLinks()
 		{
-			System.Int32 status = global::Module1.exi_free_file_links(DataFolder, (System.Int16)m_fileNum);
+			System.Int32 status = global::NativeMethods.exi_free_file_links(DataFolder, (System.Int16)m_fileNum);
 			HandleError(status, true, "FreeLinks");
 		}
 
@@ -468,7 +468,7 @@ namespace Sage.Data.CRE.Transactional
 		/// </summary>
 		public override unsafe void ClearFilter()
 		{
-			global::Module1.ClearFilter(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
+			global::NativeMethods.ClearFilter(DataFolder, (System.Int16)m_fileNum, (System.Int16)m_recNum);
 			base.ClearFilter();
 		}
 	}

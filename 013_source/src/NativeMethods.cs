@@ -6,7 +6,7 @@ using Sage.Data.CRE.Transactional;
 /// <summary>
 /// The status checks and the wrappers over the natives of dict.cs that the marshal classes call.
 /// </summary>
-unsafe partial class Module1
+unsafe partial class NativeMethods
 {
 	[DllImport( "Sage.Data.CRE.Transactional.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true ), SuppressUnmanagedCodeSecurity]
 	public static extern int _CFO_FORMAT_FIELD(void* void_0, short short_1, short short_2, sbyte* char_ptr_3);
