@@ -38,12 +38,12 @@ namespace Sage.LiveCode.CodeSpace
                     if (row.IsNull(fieldName))
                         continue;
                     object v = row[fieldName];
-                    double val = v is char ? (double)(char)v : (double)Convert.ChangeType(v, typeof(double));
+                    double val = v is char ? (char)v : (double)Convert.ChangeType(v, typeof(double));
                     avg += val;
                     count++;
                 }
                 if (count != 0)
-                    avg /= (double)count;
+                    avg /= count;
             }
 
 			UpdateDataSetWithValue(dataSet, "AVG_RESULTS", typeof(System.Double), avg);
@@ -78,7 +78,7 @@ namespace Sage.LiveCode.CodeSpace
                 if (row.IsNull(fieldName))
                     continue;
                 object v = row[fieldName];
-                double val = v is char ? (double)(char)v : (double)Convert.ChangeType(v, typeof(double));
+                double val = v is char ? (char)v : (double)Convert.ChangeType(v, typeof(double));
                 sum += val;
             }
 
