@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -25,11 +26,19 @@ namespace BackEnd.Tests
 			return port;
 		}
 
-		/// <summary>Debian's aiosmtpd (python3-aiosmtpd) on 127.0.0.1, keeping each message it receives in a maildir.</summary>
+		/// <summary>data/sendmail/smtpserver.py on 127.0.0.1 (STARTTLS, then AUTH as billing/secret), with a new self-signed
+		/// certificate that this process is told to trust, keeping each message it receives in a maildir.</summary>
 		private static Process StartSmtpServer(int port, string maildir)
 		{
-			Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-				"-m aiosmtpd -n -l 127.0.0.1:" + port + " -c aiosmtpd.handlers.Mailbox " + maildir) { UseShellExecute = false });
+			Directory.CreateDirectory(Path.GetDirectoryName(maildir));
+			Process openssl = Process.Start(new ProcessStartInfo("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -keyout "
+				+ maildir + ".key -out " + maildir + ".pem") { UseShellExecute = false, RedirectStandardError = true });
+			openssl.StandardError.ReadToEnd();
+			openssl.WaitForExit();
+			string trusted = new X509Certificate2(maildir + ".pem").GetCertHashString();
+			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => certificate.GetCertHashString() == trusted;
+			Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sendmail", "smtpserver.py")
+				+ " " + port + " " + maildir + ".pem " + maildir + ".key " + maildir + " billing secret") { UseShellExecute = false });
 			for (int tries = 0; tries < 100; tries++)
 			{
 				try
@@ -93,6 +102,7 @@ namespace BackEnd.Tests
 			{
 				server.Kill();
 				server.WaitForExit();
+				ServicePointManager.ServerCertificateValidationCallback = null;
 			}
 		}
 

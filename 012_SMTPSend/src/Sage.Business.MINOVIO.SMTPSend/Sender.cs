@@ -61,6 +61,7 @@ namespace Sage.Business.MINOVIO.SMTPSend
 					{
 						smtpClient.UseDefaultCredentials = false;
 						smtpClient.Credentials = new NetworkCredential(accountName, pD);
+						smtpClient.EnableSsl = true;
 					}
 					else
 					{
