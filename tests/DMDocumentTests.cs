@@ -168,7 +168,8 @@ namespace BackEnd.Tests
 		public void TheLogNamesTheTimberlineUserWhoDeletedADocument()
 		{
 			Assert.Equal("document 8 deleted: True\n", Dm("-u", "jsmith", Dm(), "8", "delete"));
-			Assert.Contains("DocDeleted 5f0c8a43-1d7e-4a57-9b44-1c2a6f3e8d01 by " + Environment.UserName + " (jsmith)", CypressVault.Read("DocuVault").Log);
+			Assert.Contains(CypressVault.Read("DocuVault").Log, l => l.StartsWith("DocDeleted 5f0c8a43-1d7e-4a57-9b44-1c2a6f3e8d01 by " + Environment.UserName + " (jsmith) ")
+				&& l.Contains(" TS_AP_Vendor=V200 TS_AP_Invoice=7 "));
 		}
 
 		[Fact]

@@ -1,3 +1,7 @@
+using System;
+using System.Globalization;
+using System.Security;
+using System.Text;
 using Sage.Messaging;
 using Sage.Xml;
 
@@ -28,7 +32,12 @@ namespace Sage.MINOVIO.DMCommon
 			message["TimberlineUser"] = XmlStringEscape.Escape(timberlineUserName);
 			object docId = idxs == null ? null : idxs.GetSingleValue("TS_DM_DocID");
 			message["DMDocId"] = docId == null ? "" : docId.ToString();
-			Send(message.Xml, null);
+			StringBuilder indexes = new StringBuilder("<Indexes>");
+			if (idxs != null)
+				foreach (string name in idxs.Keys)
+					foreach (object value in (DMIndexValuesCollection)idxs[name])
+						indexes.Append("<Index Name=\"" + SecurityElement.Escape(name) + "\" Value=\"" + SecurityElement.Escape(Convert.ToString(value, CultureInfo.InvariantCulture)) + "\"/>");
+			Send(message.Xml, indexes.Append("</Indexes>").ToString());
 		}
 
 		private static MessageResponseCollection Send(string xml, object arg)

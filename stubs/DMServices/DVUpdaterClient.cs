@@ -1,6 +1,6 @@
 // Stand-in for the DV-update service and its client (Sage.Messaging.DVUpdaterClient): it carries out "DVAUpdate" messages
 // on the global vault (Locator.DocuVaultName) of the DocuVault stand-in. MethodName: GetDocSecurity, SetDocSecurity,
-// RouteDocument, SetWorkflowIndexes (argument: <Indexes><Index Name Value/>...</Indexes>), LogMessage, DoesLinkedDocExist.
+// RouteDocument, SetWorkflowIndexes and LogMessage (argument: <Indexes><Index Name Value/>...</Indexes>), DoesLinkedDocExist.
 // It answers with the Sage.Messaging response XML.
 using System;
 using System.Collections.Generic;
@@ -84,8 +84,15 @@ namespace Sage.Messaging
 					break;
 				}
 				case "LogMessage":
-					vault.Log.Add(mtd["LogType"] + " " + mtd["DMDocId"] + " by " + XmlStringEscape.UnEscape(mtd["LogonId"]) + " (" + XmlStringEscape.UnEscape(mtd["TimberlineUser"]) + ")");
+				{
+					string entry = mtd["LogType"] + " " + mtd["DMDocId"] + " by " + XmlStringEscape.UnEscape(mtd["LogonId"]) + " (" + XmlStringEscape.UnEscape(mtd["TimberlineUser"]) + ")";
+					XmlDocument indexes = new XmlDocument();
+					indexes.LoadXml(argument);
+					foreach (XmlElement idx in indexes.DocumentElement.SelectNodes("Index"))
+						entry += " " + idx.GetAttribute("Name") + "=" + idx.GetAttribute("Value");
+					vault.Log.Add(entry);
 					break;
+				}
 				case "DoesLinkedDocExist":
 				{
 					string vendor = XmlStringEscape.UnEscape(mtd["Vendor"]), invoice = XmlStringEscape.UnEscape(mtd["Invoice"]);
